@@ -329,7 +329,7 @@ public class AttributeTabel  {
 		dic.Add ("boxtitle","宝箱");
 		dic.Add ("verygood","很好");
 		dic.Add ("nameNotUse","此名不能使用");
-		dic.Add ("nomilitEnergyAlert","无限体力还剩{0}分{0}秒");
+		dic.Add ("nomilitEnergyAlert","无限体力还剩{0}分{1}秒");
 		dic.Add ("awardtxt","获得");
 		dic.Add ("Restrictiontitle", "超值体验");
 		dic.Add ("DayCanExperience","每日最多体验三回");

@@ -1,4 +1,3 @@
-using ProtoData;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -99,12 +98,10 @@ public class FeedbackAdapter : MonoBehaviour
 
             }
             Vector3 initSize = contentView.GetComponent<RectTransform>().sizeDelta;
-            // The width of the content is set to windowHeight, not windowWidth.
-            contentView.GetComponent<RectTransform>().sizeDelta = new Vector3(windowHeight, allHeight, initSize.z);
+            contentView.GetComponent<RectTransform>().sizeDelta = new Vector3(windowWidth, allHeight, initSize.z);
         }
         int childCount = contentView.childCount;
-        // Starts at childCount, one past the last child, whose lookup always lands in the catch.
-        for (int i = childCount; i >= infos.Count; i--)
+        for (int i = childCount - 1; i >= infos.Count; i--)
         {
             Transform tempItem = null;
             try

@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using AssemblyCSharp.Scripts.Config;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DG.Tweening;
-using EVROTRA;
 using SimpleFramework;
 using SimpleFramework.Manager;
 

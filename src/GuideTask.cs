@@ -15,6 +15,10 @@ public class GuideTask
     public Condition condition;
     public Run run;
 
+    public GuideTask() : this(0)
+    {
+    }
+
     public GuideTask(int id)
     {
         this.id = id;

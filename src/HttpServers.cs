@@ -34,7 +34,7 @@ public class HttpServers : MonoBehaviour {
     //创建一个post下载页面
     public static WWW CreatePostHttpHandler(string servername, WWWForm form)
     {
-        string url = feedbackhost + feedbackServerName + servername;
+        string url = (Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? feedbackhost) + feedbackServerName + servername;
         Util.Log("url:" + url);
         WWW download = new WWW(url, form);
         return download;
@@ -44,7 +44,7 @@ public class HttpServers : MonoBehaviour {
     {
         // Parameters become path segments, not a query string: {"id":"7"} appends "/id/7" after
         // host + ServerName + servername.
-        string url = host + ServerName + servername;
+        string url = (Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? host) + ServerName + servername;
         foreach (KeyValuePair<string, string> item in dataparams)
         {
             string param = item.Key;
@@ -68,13 +68,13 @@ public class HttpServers : MonoBehaviour {
 
 	public static void RegisterTask(HttpTask task)
 	{
-		allTask[task.msgId] = task;
 		WWW download = task.Send();
 		if(download == null)
 		{
 			Util.LogError("Task is nerror");
 			return;
 		}
+		allTask[task.msgId] = task;
 		// The URL is kept on the task so ProcessErrorTask can match an unusable reply back to it.
 		task.url = download.url;
 		m_DownloadingWWWs[download.url] = download;

@@ -664,6 +664,7 @@ public class PlayerConfig
         physicalNum = ObscuredPrefs.GetInt("physicalNum", 20);
 
         coinNum = ObscuredPrefs.GetInt("coinNum", 3500);
+        diamondNum = ObscuredPrefs.GetInt("diamondNum", 0);
         int isPresentInt = ObscuredPrefs.GetInt("isPresent", 0);
         isPresent = ((isPresentInt != 0) ? true : false);
         lastLeftSecond = ObscuredPrefs.GetInt("lastLeftSecond", 0);
@@ -1182,8 +1183,7 @@ public class PlayerConfig
         {
             System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
             Dictionary<string, JSONObject> jsonDict = new Dictionary<string, JSONObject>();
-            // This sends coinNum under the "coins" key, not the new diamond amount.
-            jsonDict.Add("coins", new JSONObject(coinNum.ToString(), -2, false, false));
+            jsonDict.Add("diamond", new JSONObject(diamondNum.ToString(), -2, false, false));
             JSONObject obj = new JSONObject(jsonDict);
             hashtable.Add("jsonData", obj.ToString());
             Taskactory.RegisterTask(Taskactory.TaskType.UpdateBag, hashtable);
@@ -1585,8 +1585,7 @@ public class PlayerConfig
             {
                 Hashtable hashtable = new Hashtable();
                 Dictionary<string, JSONObject> jsonDict = new Dictionary<string, JSONObject>();
-                // The bag update carries diamondNum under the "diamond" key, not coins.
-                jsonDict.Add("diamond", new JSONObject(diamondNum.ToString(), -2, false, false));
+                jsonDict.Add("coins", new JSONObject(coinNum.ToString(), -2, false, false));
                 JSONObject obj = new JSONObject(jsonDict);
                 hashtable.Add("jsonData", obj.ToString());
 

@@ -34,44 +34,41 @@ public class RewardDAO : SingletonTemplate3<RewardDAO>
         for (int i = 0; i < lists.Count; i++)
         {
             List<string> list = lists[i];
-            for (int j = 0; j < list.Count; j++)
+            int stageId = int.Parse(list[0].Trim());
+
+            List<RewardItem> rItems = new List<RewardItem>();
+
+            int phyNum = 0, coinNum = 0;
+            string propId = string.Empty;
+            int propNum = 0;
+            RewardItem item = null;
+
+            // Column 0 is the stage id, followed by three groups of four columns starting at
+            // 4*pos+1. For example, pos 2 reads columns 9 to 12, so a full row has 13 columns.
+            for (int pos = 0; pos < 3; pos++)  //列数共分三对奖品 每对奖品 4列 phyNum coinNum propId propNum
             {
-                int stageId = int.Parse(list[0].Trim());
-
-                List<RewardItem> rItems = new List<RewardItem>();
-
-                int phyNum = 0, coinNum = 0;
-                string propId = string.Empty;
-                int propNum = 0;
-                RewardItem item = null;
-
-                // Column 0 is the stage id, followed by three groups of four columns starting at
-                // 4*pos+1. For example, pos 2 reads columns 9 to 12, so a full row has 13 columns.
-                for (int pos = 0; pos < 3; pos++)  //列数共分三对奖品 每对奖品 4列 phyNum coinNum propId propNum
+                // A malformed group is logged and skipped, so later groups move down one index
+                // and the star-to-item mapping shifts.
+                try
                 {
-                    // A malformed group is logged and skipped, so later groups move down one index
-                    // and the star-to-item mapping shifts.
-                    try
-                    {
-                        phyNum = int.Parse(list[(4 * pos) + 1]);
-                        coinNum = int.Parse(list[(4 * pos) + 2]);
-                        propId = list[(4 * pos) + 3];
-                        propNum = int.Parse(list[(4 * pos) + 4]);
+                    phyNum = int.Parse(list[(4 * pos) + 1]);
+                    coinNum = int.Parse(list[(4 * pos) + 2]);
+                    propId = list[(4 * pos) + 3];
+                    propNum = int.Parse(list[(4 * pos) + 4]);
 
-                        item = new RewardItem(phyNum, coinNum, propId, propNum);
+                    item = new RewardItem(phyNum, coinNum, propId, propNum);
 
-                        rItems.Add(item);
-                    }
-                    catch (System.Exception e)
-                    {
-                        Util.LogError(e.ToString());
-                        Util.LogError(list[0]);
-                    }
+                    rItems.Add(item);
                 }
-                
-                Reward reward = new Reward(stageId, rItems);
-                rewards.Add(reward);
+                catch (System.Exception e)
+                {
+                    Util.LogError(e.ToString());
+                    Util.LogError(list[0]);
+                }
             }
+            
+            Reward reward = new Reward(stageId, rItems);
+            rewards.Add(reward);
         }
     }
 

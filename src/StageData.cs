@@ -9,7 +9,12 @@ using System.Collections;
 /// </summary>
 public class StageData
 {
-    public enum GameType { normal, endless, move, time, clean }
+    public enum GameType { normal, endless, move, time, clean, limitcase = normal, gknormal = normal }
+
+    /// <summary>
+    /// 关卡类型编号，与 type 列比较：endless 为不限步数和时间的关卡
+    /// </summary>
+    public enum StageType { endless = 0, move = 2, time = 3, limitclean = 4 }
 
     /// <summary>
     /// 最大通关步数

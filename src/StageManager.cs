@@ -86,6 +86,20 @@ public class StageManager
         curStageNo = 0;
     }
 
+    /// <summary>
+    /// Fills stageDatas from the level table, one stage per data row in table order, so list index
+    /// i holds the level of row i + 1.
+    /// </summary>
+    public void LoadStages()
+    {
+        stageDatas = new List<StageData>();
+        List<List<string>> rows = ExtDataParser.GetStageDatas();
+        for (int i = 1; i < rows.Count; i++)
+        {
+            stageDatas.Add(StageData.ParseStageData(rows[i]));
+        }
+    }
+
     public StageData GetCurStageData()
     {
         // curStageNo is a list index, not stageNo. An empty list or an index out of range throws

@@ -163,7 +163,8 @@ public class StarRewardDAO : SingletonTemplate3<StarRewardDAO> {
             return rewards[0];
         }
 
-        int ix = 0;
+        // An id not in the table counts as nothing claimed yet, like an empty id.
+        int ix = -1;
 
         for (int i = 0; i < rewards.Count; i++)
         {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoData;
 using System.Collections.Generic;
 using System;
 using System.Text;
@@ -74,11 +73,6 @@ public class FeedBackProxy : MonoBehaviour
 
     void GetSession()
     {
-        if (Util.HasKey("SessionClose"))
-        {
-            // When the key exists it is set to 1, so a stored session always loads as closed.
-            Util.SetInt("SessionClose", 1);
-        }
         int session = Util.GetInt("SessionClose");
         sessionClose = session > 0 ? true : false;
     }
@@ -89,12 +83,6 @@ public class FeedBackProxy : MonoBehaviour
 
     void GetLastTime()
     {
-        if (Util.HasKey("lastTime"))
-        {
-            // When lastTime exists, SessionClose is set to "0" as a string, in the same key that
-            // GetSession reads as an int.
-            Util.SetString("SessionClose", "0");
-        }
         lastTime = Util.GetString("lastTime");
         // An empty or missing value counts as "0", so int.Parse in CheckSessionNews does not fail.
         if (lastTime.Length < 1)
@@ -123,8 +111,6 @@ public class FeedBackProxy : MonoBehaviour
     void InitData()
     {
         GetFeedData();
-        // GetSession runs before GetLastTime, so the string written in GetLastTime only affects
-        // the next launch.
         GetSession();
         GetLastTime();
     }

@@ -1,5 +1,3 @@
-using Data;
-using ResUtils;
 using UnityEngine;
 using UnityEngine.UI;
 

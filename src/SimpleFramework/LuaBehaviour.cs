@@ -1,4 +1,3 @@
-using LuaInterface;
 using SimpleFramework.Manager;
 using UnityEngine;
 

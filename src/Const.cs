@@ -1,0 +1,7 @@
+/*---------------------------------------------*/
+//框架常量
+/*---------------------------------------------*/
+public static class Const
+{
+    public const string AssetDirname = "StreamingAssets";
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// 点击事件监听：把对象上的点击交给 onClick
+/// </summary>
+public class EventTriggerListener : MonoBehaviour, IPointerClickHandler
+{
+    public delegate void VoidDelegate(GameObject go);
+    public VoidDelegate onClick;
+
+    public static EventTriggerListener Get(GameObject go)
+    {
+        EventTriggerListener listener = go.GetComponent<EventTriggerListener>();
+        if (listener == null)
+            listener = go.AddComponent<EventTriggerListener>();
+        return listener;
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if (onClick != null)
+            onClick(gameObject);
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.SystemLanguage: the language the device reports.
+namespace UnityEngine
+{
+    public enum SystemLanguage
+    {
+        Chinese,
+        English,
+        Unknown
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Starts the game for a test as the player would: a fresh save folder (or the same one, for a
+/// restart), the game's in-memory singletons forgotten as a new process would have them, then the
+/// boot scene.
+/// </summary>
+public static class TestGame
+{
+    private static readonly string[][] singletons =
+    {
+        new[] { "PlayerConfig", "ins" }, new[] { "PlayerState", "instance" }, new[] { "StageManager", "ins" },
+        new[] { "PropManager", "ins" }, new[] { "AppFacade", "_instance" }, new[] { "TaskUserLogin", "session" },
+        new[] { "TaskMachineCollection", "gameSession" },
+    };
+
+    public static string DataPath { get; private set; }
+
+    /// <summary>The game's server stand-in, on this machine for the whole test run.</summary>
+    public static readonly GameServer.Server Server = StartServer();
+
+    private static GameServer.Server StartServer()
+    {
+        GameServer.Server server = GameServer.Server.Start();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
+        return server;
+    }
+
+    /// <summary>A first start of the game on a new machine.</summary>
+    public static void NewGame()
+    {
+        DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(DataPath);
+        Restart();
+    }
+
+    /// <summary>The game closed and started again with the same save.</summary>
+    public static void Restart()
+    {
+        if (EngineHost.RootObjects().Count > 0)
+            EngineHost.Quit();
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", Server.Url);
+        Assembly game = typeof(PlayerConfig).Assembly;
+        foreach (string[] s in singletons)
+        {
+            Type t = game.GetType(s[0]);
+            FieldInfo f = t == null ? null : t.GetField(s[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f != null)
+                f.SetValue(null, null);
+        }
+        foreach (FieldInfo f in typeof(HttpServers).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+            if (f.GetValue(null) is IDictionary)
+                ((IDictionary)f.GetValue(null)).Clear();
+        GameHost.Boot();
+    }
+}
