@@ -92,6 +92,7 @@ public static partial class Scenes
             Add<GuiManager>(Root("GuiManager"));
         if (UnityEngine.Object.FindObjectOfType<HttpServers>() == null)
             Add<HttpServers>(Root("HttpServers"));
+        ServerScene(GameObject.Find("Canvas"));
     }
 
     private static void Level()

@@ -85,13 +85,14 @@ public class HttpServers : MonoBehaviour {
 		// Finished keys are collected first because removing from a dictionary while enumerating
 		// it throws.
 		var keysToRemove = new List<string>();
+		var errorUrls = new List<string>();
 		foreach (KeyValuePair<string, WWW> keyValue in m_DownloadingWWWs)
 		{
             string url = keyValue.Key;
 			WWW download = keyValue.Value;
 			
 			// Error is checked before isDone so a failed download is never parsed. Transport
-			// errors are only recorded here; the task is neither called nor removed.
+			// errors are recorded, and the task gets the error reply below.
 			if (download.error != null)
 			{
 				try
@@ -101,6 +102,7 @@ public class HttpServers : MonoBehaviour {
 						m_DownloadingErrors.Add(download.url, download.error);
 					}
 					keysToRemove.Add(url);
+					errorUrls.Add(url);
 				}
 				catch(Exception e)
 				{
@@ -126,6 +128,11 @@ public class HttpServers : MonoBehaviour {
 			
 			// Dispose
 			www.Dispose();		
+		}
+
+		foreach (string url in errorUrls)
+		{
+			ProcessErrorTask(url);
 		}
 		
 		foreach (KeyValuePair<string, string> keyValue in m_LoadText)

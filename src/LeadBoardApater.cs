@@ -132,9 +132,8 @@ public class LeadBoardApater : MonoBehaviour,
             contentView.GetComponent<RectTransform>().sizeDelta = new Vector3(initSize.x, itemHeight*infos.Count, initSize.z);
         }
         int childCount = contentView.childCount;
-        // Walks from the end down to the first unused row; the first index equals childCount and
-        // lands in the catch.
-        for (int i = childCount; i >= infos.Count; i--) {
+        // Walks from the last row down to the first unused one.
+        for (int i = childCount - 1; i >= infos.Count; i--) {
             Transform tempItem = null;
             try
             {

@@ -21,6 +21,11 @@ public class renameSubmit : UGuiBtnEvent {
    
     }
 
+    void OnDestroy()
+    {
+        ServerManager.Instance.ServerEvent -= OnReturnBack;
+    }
+
 
     void OnReturnBack(bool flag)
     {

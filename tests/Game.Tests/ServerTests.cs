@@ -1,0 +1,299 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json;
+using System.Threading;
+using KTPlayLeaderboard;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The game against its server stand-in: login, leaderboards, own rank, rename, feedback chat,
+/// background reports, and a server that is down or answers what nobody asked.
+/// </summary>
+public class ServerTests
+{
+    private static readonly HttpClient http = new HttpClient();
+
+    /// <summary>Steps frames (requests finish in the background) until done, for a few seconds at most.</summary>
+    private static bool Until(Func<bool> done)
+    {
+        for (int i = 0; i < 300 && !done(); i++)
+        {
+            Thread.Sleep(50);
+            GameHost.Wait(GameHost.Frame);
+        }
+        return done();
+    }
+
+    private static void StartLoggedIn()
+    {
+        TestGame.NewGame();
+        Assert.True(Until(() => TaskUserLogin.session != null && TaskMachineCollection.gameSession != null));
+    }
+
+    /// <summary>Another player, on another device: logs in, takes a name, submits scores.</summary>
+    private static string Rival(string name, params (string board, int score)[] scores)
+    {
+        string session = Get("zodiacAnimal.php/User/Login/message_id/1/device_id/" + Guid.NewGuid().ToString("N"))
+            .GetProperty("data").GetProperty("session").GetString();
+        Get("zodiacAnimal.php/User/IsDuplicate/message_id/1/session/" + session + "/user_name/" + name);
+        foreach (var s in scores)
+            Get("zodiacAnimal.php/RankingInfo/SubmitScore/message_id/1/session/" + session + "/ranking_id/" + s.board + "/score/" + s.score);
+        return name;
+    }
+
+    private static JsonElement Get(string path)
+    {
+        return JsonDocument.Parse(http.GetStringAsync(TestGame.Server.Url + path).Result).RootElement;
+    }
+
+    /// <summary>The pages the leaderboard manager hands on to the screens (what FieldScene listens to).</summary>
+    private static List<KTLeaderboardPaginator> Pages()
+    {
+        List<KTLeaderboardPaginator> pages = new List<KTLeaderboardPaginator>();
+        LeaderBoardManager.globalLeaderboardEvent += p => pages.Add(p);
+        return pages;
+    }
+
+    private static string Translated(string key)
+    {
+        return MyLocalization.ins.Translate(AttributeTabel.GetString(key));
+    }
+
+    private static T Component<T>(string path) where T : Component
+    {
+        return GameHost.Find(path).GetComponent<T>();
+    }
+
+    [Fact]
+    public void StartLogsInAndReportsTheMachine()
+    {
+        StartLoggedIn();
+        Assert.False(string.IsNullOrEmpty(TaskUserLogin.UserName));
+        List<string> sent = TestGame.Server.Requests();
+        Assert.Contains(sent, r => r.StartsWith("/zodiacAnimal.php/User/Login/"));
+        Assert.Contains(sent, r => r.StartsWith("/Index.php/Machine/Collection/"));
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void SavedStageIsReportedAndTheBoardShowsItWithItsRank()
+    {
+        StartLoggedIn();
+        string rival = Rival("R" + Guid.NewGuid().ToString("N").Substring(0, 8), ("gk_level", 20), ("gk20", 999999));
+        StageInfo stage = new StageInfo();
+        stage.number = 20;
+        stage.score = 4321;
+        stage.lv = 3;
+        int sent = TestGame.Server.Requests().Count;
+        PlayerConfig.GetInstance().Save(stage);
+        Assert.True(Until(() => TestGame.Server.Requests().Skip(sent).Count(r => r.Contains("/SubmitScore/")) == 3));
+        Assert.Contains(TestGame.Server.Requests().Skip(sent), r => r.Contains("/ranking_id/gk20/score/4321"));
+        Assert.Contains(TestGame.Server.Requests().Skip(sent), r => r.Contains("/ranking_id/gk_level/score/20"));
+
+        List<KTLeaderboardPaginator> pages = Pages();
+        GameHost.Click("Canvas/Button_Pride");
+        Assert.True(GameHost.Find("Canvas/rangePanel").activeSelf);
+        Assert.True(Until(() => pages.Count > 0));
+        KTLeaderboardPaginator page = pages[0];
+        Assert.Equal("gk_level", page.leaderboardName);
+        List<string> names = page.items.Cast<KTUser>().Select(u => u.nickname).ToList();
+        Assert.Contains(rival, names);
+        Assert.Equal(names.IndexOf(TaskUserLogin.UserName) + 1, (int)page.myRank);
+        Assert.Equal("20", page.myScore);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void TabsFetchTheirBoardAndMarkOnlyTheChosenTab()
+    {
+        StartLoggedIn();
+        List<KTLeaderboardPaginator> pages = Pages();
+        GameHost.Click("Canvas/Button_Pride");
+        Assert.True(Until(() => pages.Count == 1));
+        string[] tabs = { "Tab_GlobalScore", "Tab_GlobalStar", "Tab_GlobalGk" };
+        string[] boards = { "scoreCount", "starCount", "gk_level" };
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            GameHost.Click("Canvas/rangePanel/" + tabs[i]);
+            Assert.True(Until(() => pages.Count == i + 2));
+            Assert.Equal(boards[i], pages[i + 1].leaderboardName);
+            foreach (string tab in tabs)
+                Assert.Equal(tab != tabs[i], Component<Button>("Canvas/rangePanel/" + tab).interactable);
+        }
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void DraggingTheListToItsEndLoadsTheNextPage()
+    {
+        StartLoggedIn();
+        string prefix = "P" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        for (int i = 0; i < 15; i++)
+            Rival(prefix + (char)('a' + i), ("gkCount", 1000 - i));
+        List<KTLeaderboardPaginator> pages = Pages();
+        GameHost.Click("Canvas/Button_Pride");
+        Assert.True(Until(() => pages.Count == 1));
+        GameObject content = GameHost.Find("Canvas/rangePanel/leadScroll/Content");
+        GameHost.Drag("Canvas/rangePanel/leadScroll/Content/item0", "Canvas/rangePanel/leadScroll/Content/item0");
+        Assert.True(Until(() => LeadBoardApater.Ins.Infos.Count == 10));
+        GameHost.Drag("Canvas/rangePanel/leadScroll/Content/item0", "Canvas/rangePanel/leadScroll/Content/item0");
+        Assert.True(Until(() => LeadBoardApater.Ins.Infos.Count == 15));
+        Assert.Equal(15, content.transform.childCount);
+        Transform row = content.transform.GetChild(11);
+        Assert.Equal(prefix + "l", row.Find("playerName").GetComponent<Text>().text);
+        Assert.Equal("989", row.Find("scoreNum").GetComponent<Text>().text);
+        Assert.Equal("12", row.Find("prideIcon/rangeNum").GetComponent<Text>().text);
+        Assert.Contains(TestGame.Server.Requests(), r => r.Contains("/start_num/10/size/10/ranking_id/gkCount"));
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void SettingsShowTheNameAndOwnRank()
+    {
+        StartLoggedIn();
+        List<KTLeaderboardPaginator> pages = Pages();
+        GameHost.Click("Canvas/Button_Pride");
+        Assert.True(Until(() => pages.Count == 1));
+        GameHost.Click("Canvas/setupButton");
+        Text range = Component<Text>("Canvas_window/setupPanel(Clone)/range");
+        string rank = pages[0].myRank == 0 ? Translated("noRank") : pages[0].myRank.ToString();
+        Assert.True(Until(() => range.text == rank));
+        Assert.Equal(TaskUserLogin.UserName, Component<Text>("Canvas_window/setupPanel(Clone)/name").text);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void RenameRefusesATakenNameAndCostsFiftyDiamondsAfterTheFirst()
+    {
+        StartLoggedIn();
+        string taken = Rival("T" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        string free = "F" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        string before = TaskUserLogin.UserName;
+        GameHost.Click("Canvas/setupButton");
+        GameHost.Click("Canvas_window/setupPanel(Clone)/renameButton");
+        string window = "Canvas_window/renamePanel(Clone)/window";
+        Assert.Equal("0", Component<Text>(window + "/diaCost").text);
+
+        GameHost.Type(window + "/mainInputField", taken);
+        GameHost.Click(window + "/submitBtn");
+        Assert.True(Until(() => Component<Text>(window + "/fail").text == Translated("nameExits")));
+        Assert.Equal(before, TaskUserLogin.UserName);
+
+        GameHost.Type(window + "/mainInputField", free);
+        GameObject panel = GameHost.Find("Canvas_window/renamePanel(Clone)");
+        GameHost.Click(window + "/submitBtn");
+        Assert.True(Until(() => TaskUserLogin.UserName == free && panel == null));
+        Assert.Equal(1, PlayerConfig.GetInstance().getRenameTime());
+        Assert.Equal(0, PlayerConfig.GetInstance().GetDiamonds());
+
+        // The second rename costs 50: refused without them, charged once with them.
+        GameHost.Click("Canvas_window/setupPanel(Clone)/renameButton");
+        Assert.Equal(free, Component<Text>("Canvas_window/setupPanel(Clone)/name").text);
+        Assert.Equal("50", Component<Text>(window + "/diaCost").text);
+        GameHost.Type(window + "/mainInputField", free + "x");
+        Assert.Equal(Translated("diamonNotTip"), Component<Text>(window + "/fail").text);
+        PlayerConfig.GetInstance().AddDiamond(120);
+        GameHost.Click(window + "/submitBtn");
+        Assert.True(Until(() => TaskUserLogin.UserName == free + "x"));
+        Assert.Equal(70, PlayerConfig.GetInstance().GetDiamonds());
+        Assert.Equal(2, PlayerConfig.GetInstance().getRenameTime());
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void FeedbackMessageAndReplyAreKeptInTheHistory()
+    {
+        StartLoggedIn();
+        GameHost.Click("Canvas/Button_Feedback");
+        // With no messages yet, the first poll finds the chat closed.
+        Assert.True(Until(() => Util.GetInt("SessionClose") == 1));
+        string text = "help " + Guid.NewGuid().ToString("N").Substring(0, 6);
+        // Nothing in the game sends yet (no send button script): the request is registered as it would.
+        HttpServers.RegisterTask(new TaskSendContent(text));
+        Assert.True(Until(() => Util.GetString("FeedData").Contains(text)));
+        TestGame.Server.Reply(TaskMachineCollection.gameSession, "staff", "we hear you");
+        Assert.True(Until(() => Util.GetString("FeedData").Contains("staff:we hear you")));
+        Transform content = GameHost.Find("Canvas_window/feedBackPanel/feedBackScroll/Content").transform;
+        Assert.Contains("we hear you", content.GetChild(content.childCount - 1).Find("SenderName").GetComponent<Text>().text);
+
+        // The history comes back from the prefs after a restart.
+        TestGame.Restart();
+        Assert.True(Until(() => TaskMachineCollection.gameSession != null));
+        GameHost.Click("Canvas/Button_Feedback");
+        content = GameHost.Find("Canvas_window/feedBackPanel/feedBackScroll/Content").transform;
+        Assert.Contains(text, content.GetChild(content.childCount - 2).Find("SenderName").GetComponent<Text>().text);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    /// <summary>A request whose reply carries a message id that no task waits for.</summary>
+    private class StrayTask : HttpTask
+    {
+        public bool received;
+
+        public StrayTask()
+        {
+            msgId = 4242;
+        }
+
+        public override WWW Send()
+        {
+            return HttpServers.CreateLeadBoardHttpNewHandler("/User/Login", new Dictionary<string, string> { { "message_id", "4243" }, { "device_id", "stray" } });
+        }
+
+        public override void Receive(JSONObject obj)
+        {
+            received = true;
+        }
+    }
+
+    [Fact]
+    public void DownServerGivesTheErrorReplyAndUnknownRepliesAreDropped()
+    {
+        StartLoggedIn();
+        System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        string down = "http://127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port + "/";
+        probe.Stop();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", down);
+        HttpServers.RegisterTask(new TaskSendContent("lost"));
+        Assert.True(Until(() => Util.GetString("FeedData").Contains("lost" + Translated("sendError"))));
+
+        // Logged out (as a start without the server leaves it), the button logs in instead of opening the board.
+        TaskUserLogin.session = null;
+        GameHost.Click("Canvas/Button_Pride");
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", TestGame.Server.Url);
+        GameHost.Click("Canvas/Button_Pride");
+        Assert.True(Until(() => TaskUserLogin.session != null));
+        Assert.False(GameHost.Find("Canvas/rangePanel").activeSelf);
+        GameHost.Click("Canvas/Button_Pride");
+        Assert.True(GameHost.Find("Canvas/rangePanel").activeSelf);
+
+        StrayTask stray = new StrayTask();
+        HttpServers.RegisterTask(stray);
+        Assert.True(Until(() => TestGame.Server.Requests().Any(r => r.Contains("/device_id/stray"))));
+        for (int i = 0; i < 10; i++)
+        {
+            Thread.Sleep(20);
+            GameHost.Wait(GameHost.Frame);
+        }
+        Assert.False(stray.received);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void BridgeBoardReachesTheScreensOnTheNextFrame()
+    {
+        TestGame.NewGame();
+        List<KTLeaderboardPaginator> pages = Pages();
+        KTLeaderboardPaginator page = new KTLeaderboardPaginator();
+        page.leaderboardName = "gk_level";
+        WindowsBridge.GetGlobalLeadBoardComplete(page);
+        Assert.Empty(pages);
+        GameHost.Wait(GameHost.Frame);
+        Assert.Same(page, Assert.Single(pages));
+    }
+}
