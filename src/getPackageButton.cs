@@ -16,7 +16,7 @@ public class getPackageButton : UGuiBtnEvent {
     {
         string keyCode = keyCodeText.text.Trim();
         Debug.Log("keyCode:--"+keyCode);
-        Regex regex = new Regex("^[a-zA-Z0-9]");
+        Regex regex = new Regex("^[a-zA-Z0-9]+$");
         // A code must be exactly 16 characters after trimming.
         if (keyCode.Length != 16 || !regex.IsMatch(keyCode))
         {
