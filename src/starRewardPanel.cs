@@ -20,6 +20,7 @@ public class starRewardPanel : SingletonTemplate1<starRewardPanel>
     /// </summary>
     void Start()
     {
+        getRewardBtn.onClick.AddListener(GetReward);
         playerConfig = PlayerConfig.GetInstance();
         StarReward starReward = PlayerConfig.GetInstance().currentStarReward;
         if (starReward != null)
@@ -56,6 +57,22 @@ public class starRewardPanel : SingletonTemplate1<starRewardPanel>
         }
 
         starDescTxt.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("starDescTxt")), playerConfig.starNum.ToString());
+    }
+
+    /// <summary>
+    /// 领取当前一档：发放道具，记下领过的档，下一档成为当前档（最后一档领完后没有）
+    /// </summary>
+    private void GetReward()
+    {
+        StarReward starReward = playerConfig.currentStarReward;
+        if (!PropManager.Ins.addProp(PropDAO.Instance.getOneProp(starReward.rewardId).PropType, starReward.rewardNum))
+        {
+            Toast.ShowToast(MyLocalization.ins.Translate(AttributeTabel.GetString("propLimit")));
+            return;
+        }
+        playerConfig.saveLastStarReward(starReward.id);
+        playerConfig.currentStarReward = StarRewardDAO.Instance.GetNextStarReward(starReward.id);
+        getRewardBtn.interactable = false;
     }
 
     void Update()
