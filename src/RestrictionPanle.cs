@@ -81,6 +81,7 @@ public class RestrictionPanle : View
         diamondPriceTxt.text = prop.prop.diamPrice.ToString();
 
         GameObject button = item.transform.FindChild("Button").gameObject;
+        button.GetComponent<BtnBuyRestrictionProp>().prop = prop;
 
         if (prop.num > 0)
         {
