@@ -90,12 +90,73 @@ public static partial class Scenes
         Add<SimpleFramework.GlobalGenerator>(Root("GlobalGenerator"));
         if (GuiManager.ins == null)
             Add<GuiManager>(Root("GuiManager"));
+        if (LeaderBoardManager.ins == null)
+            Add<LeaderBoardManager>(Root("LeaderBoardManager"));
         if (UnityEngine.Object.FindObjectOfType<HttpServers>() == null)
             Add<HttpServers>(Root("HttpServers"));
     }
 
+    /// <summary>The level scene: the board, the drawer, the info panel with the start button, the result panel.</summary>
     private static void Level()
     {
         Common();
+        GameObject canvas = GameObject.Find("Canvas");
+        GameObject sceneObject = Child(canvas, "FieldScene");
+        sceneObject.SetActive(false);
+        FieldScene scene = Add<FieldScene>(sceneObject);
+        Add<GameView>(sceneObject);
+        scene.fieldTopLeftPoint.localPosition = new Vector3(-200f, 250f, 0f);
+        scene.fieldBottomRightPoint.localPosition = new Vector3(200f, -250f, 0f);
+        scene.inventoryTopLeftPoint.localPosition = new Vector3(-200f, -350f, 0f);
+
+        GameObject begin = Child(scene.GkInfoPanle, "BeginGame");
+        begin.AddComponent<Button>();
+        Add<BeginGame>(begin);
+        scene.PlayerBestStar = Children(scene.GkInfoPanle, "star", 3);
+        scene.propPorItems = Transforms(Children(scene.GkInfoPanle, "propItem", 3));
+
+        GameObject again = Child(scene.winPanle, "again");
+        again.AddComponent<Button>();
+        Add<exitResetBtn>(again);
+        GameObject next = Child(scene.winPanle, "next");
+        next.AddComponent<Button>();
+        Add<Next>(next).enabled = false;
+        scene.btnArray = new GameObject[] { again, next };
+        scene.xingArray = Children(scene.winPanle, "xing", 3);
+        scene.rewardItem = Transforms(Children(scene.winPanle, "reward", 3));
+        GameObject[] propButtons = Children(scene.PropPanle, "prop", 3);
+        scene.propButtonImg = new Image[propButtons.Length];
+        propGameController propBar = sceneObject.AddComponent<propGameController>();
+        propBar.items = Transforms(propButtons);
+        propBar.propNums = new Text[propButtons.Length];
+        for (int i = 0; i < propButtons.Length; i++)
+        {
+            scene.propButtonImg[i] = propButtons[i].AddComponent<Image>();
+            propBar.propNums[i] = Child(Child(propButtons[i], "numArea"), "propNum").AddComponent<Text>();
+        }
+
+        Child(Root("Background"), "Image").AddComponent<Image>();
+        GameObject propBuffer = Root("propBuffer");
+        propBuffer.AddComponent<AutoUpScore>().txt = propBuffer.AddComponent<Text>();
+        scene.Btn_last_step.AddComponent<Button>();
+        Add<BtnUseProp>(scene.Btn_last_step);
+        Root("audio").AddComponent<AudioSource>();
+        Root("otherAudio").AddComponent<AudioSource>();
+        LevelScene(canvas);
+        PropScene(canvas);
+        sceneObject.SetActive(true);
+    }
+
+    public static GameObject[] Children(GameObject parent, string prefix, int count)
+    {
+        GameObject[] list = new GameObject[count];
+        for (int i = 0; i < count; i++)
+            list[i] = Child(parent, prefix + i);
+        return list;
+    }
+
+    private static Transform[] Transforms(GameObject[] objects)
+    {
+        return Array.ConvertAll(objects, go => go.transform);
     }
 }

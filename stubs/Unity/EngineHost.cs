@@ -801,29 +801,38 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Finds a scene object by its path from a root ("Canvas/Panel/Button"), active or not.</summary>
+        /// <summary>
+        /// Finds a scene object by its path from a root ("Canvas/Panel/Button"), active or not; "name#k"
+        /// is the k-th of the siblings with that name, counting from 0, as the tree prints them.
+        /// </summary>
         public static GameObject Find(string path)
         {
             string[] parts = path.Split('/');
+            List<Transform> level = new List<Transform>();
             foreach (GameObject root in RootObjects())
+                level.Add(root.transform);
+            Transform t = null;
+            foreach (string part in parts)
             {
-                if (root.name != parts[0])
-                    continue;
-                Transform t = root.transform;
-                for (int i = 1; i < parts.Length && t != null; i++)
-                {
-                    Transform next = null;
-                    foreach (Transform c in t.children)
-                        if (c.name == parts[i] && !c.destroyed)
-                        {
-                            next = c;
-                            break;
-                        }
-                    t = next;
-                }
-                if (t != null)
-                    return t.gameObject;
+                t = Pick(level, part);
+                if (t == null)
+                    return null;
+                level = t.children;
             }
+            return t.gameObject;
+        }
+
+        private static Transform Pick(List<Transform> siblings, string part)
+        {
+            int hash = part.LastIndexOf('#');
+            int index = 0;
+            if (hash > 0 && int.TryParse(part.Substring(hash + 1), out index))
+                part = part.Substring(0, hash);
+            else
+                index = 0;
+            foreach (Transform c in siblings)
+                if (c.name == part && !c.destroyed && index-- == 0)
+                    return c;
             return null;
         }
 
@@ -850,7 +859,7 @@ namespace UnityEngine
             GameObject go = t.gameObject;
             if (activeOnly && !go.activeSelf)
                 return;
-            sb.Append(new string(' ', depth * 2)).Append(go.name);
+            sb.Append(new string(' ', depth * 2)).Append(NameInTree(t));
             if (!go.activeSelf)
                 sb.Append(" (inactive)");
             List<string> parts = new List<string>();
@@ -871,6 +880,21 @@ namespace UnityEngine
             foreach (Transform c in t.children)
                 if (!c.destroyed)
                     Describe(c, depth + 1, activeOnly, sb);
+        }
+
+        private static string NameInTree(Transform t)
+        {
+            if (t.parent == null)
+                return t.name;
+            int same = 0;
+            foreach (Transform c in t.parent.children)
+            {
+                if (c == t)
+                    break;
+                if (c.name == t.name && !c.destroyed)
+                    same++;
+            }
+            return same == 0 ? t.name : t.name + "#" + same;
         }
     }
 }

@@ -105,12 +105,12 @@ namespace UnityEngine
 
         /// <summary>
         /// Form-encodes text: letters, digits and - _ . * stay, a space becomes '+', and every
-        /// other byte of the text in the given encoding becomes %XX.
+        /// other byte of the text in the given encoding becomes %XX. No text escapes to "".
         /// </summary>
         public static string EscapeURL(string s, Encoding e)
         {
             StringBuilder result = new StringBuilder();
-            foreach (byte b in e.GetBytes(s))
+            foreach (byte b in e.GetBytes(s ?? ""))
             {
                 char c = (char)b;
                 if ((c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9')
