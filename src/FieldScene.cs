@@ -699,6 +699,7 @@ public class FieldScene : Scene {
         SetKeyNum(0);
         SetFailTxt();
         ShowTotalTxt();
+        showFailRewardTxt();
         setGkInfo();
         UGUITool.Ins.InitData(winPanle); // set width height 
         yield return 0;
@@ -1147,6 +1148,7 @@ public class FieldScene : Scene {
         SetWinTxt();
         yield return new WaitForSeconds(0.3f);
         ShowTotalTxt();
+        showSuccesRewardTxt();
 
         setGkInfo();
         setRangePanel(true, winPanle);

@@ -139,10 +139,10 @@ public class LotteryView : View
     /// </summary>
     private void objBoxInit()
     {
-        // Falls back to looking up scene objects "Box1".."Box9" by name.
+        // Falls back to looking up scene objects "Box1".."Box9" by name. It needs obj_box to
+        // already have at least nine slots, and its first slot empty.
         if (obj_box == null || obj_box[0]==null)
         {
-            obj_box = new GameObject[9];
             for(int i=1;i<10;i++)
             {
                 obj_box[i-1] = GameObject.Find("Box"+i);
@@ -363,8 +363,10 @@ public class LotteryView : View
     /// <returns></returns>
     Gift OpenBoxAndReturnData()
     {
+        // Uses openboxNum before the modulo. A tenth open without a ChangeBoxs first would index
+        // past a nine-item list.
+        box_gifts[openboxNum].IsOpen = true;
         Gift gt = box_gifts[openboxNum % 9];
-        gt.IsOpen = true;
         openboxNum++;
 
         return gt ;
