@@ -81,4 +81,60 @@ public class LevelTests
         GameHost.Wait(1f);
         Assert.Equal("第7关", scene.GkinfoName.text);
     }
+
+    [Fact]
+    public void PlacingRulesAndScoring()
+    {
+        TestGame.NewGame();
+        FieldScene scene = Open(5);
+        Begin();
+
+        // A piece dropped on an occupied cell goes back to the drawer.
+        Place(0, 1, 0);
+        Assert.Equal(3, Field.ins.gridManager.dataSize);
+        Assert.Equal(2, Field.ins.gridManager.GetInventSize());
+        Assert.Equal(0, (int)PlayerState.GetInstance().totalScore);
+
+        // A piece whose top colour matches a neighbour's clears both tops; the clearing chain
+        // scores each block cleared.
+        Place(0, 1, 1);
+        Assert.Equal(2, Field.ins.gridManager.dataSize);
+        int firstScore = (int)PlayerState.GetInstance().totalScore;
+        Assert.True(firstScore > 0);
+        Place(1, 1, 1);
+        Assert.True((int)PlayerState.GetInstance().totalScore > firstScore);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void ATimedLevelNotClearedEndsOnTheLosePanelAndStoresNothing()
+    {
+        TestGame.NewGame();
+        FieldScene scene = Open(15);
+        Begin();
+        Assert.False(scene.winPanle.activeSelf);
+        GameHost.Wait(62f);
+        Assert.True(scene.winPanle.activeSelf);
+        Assert.True(scene.btnArray[0].activeSelf);
+        Assert.False(scene.btnArray[1].activeSelf);
+        Assert.Null(PlayerConfig.GetInstance().GetPlayerStageInfo(16));
+        Assert.Empty(EngineHost.errors);
+
+        // Trying again resets the level to its info panel.
+        Assert.True(GameHost.Click("Canvas/FieldScene/winPanle/again"));
+        Assert.False(scene.winPanle.activeSelf);
+        Assert.True(scene.GkInfoPanle.activeSelf);
+    }
+
+    [Fact]
+    public void WithoutStaminaTheStartButtonOpensTheStaminaPanel()
+    {
+        TestGame.NewGame();
+        PlayerConfig.GetInstance().physicalNum = 0;
+        FieldScene scene = Open(5);
+        Begin();
+        Assert.NotNull(GameHost.Find("Canvas_window/PhysicalBuyPanel(Clone)"));
+        Assert.Null(Field.ins.gridManager);
+        Assert.True(scene.GkInfoPanle.activeSelf);
+    }
 }
