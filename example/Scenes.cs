@@ -94,7 +94,11 @@ public static partial class Scenes
             Add<LeaderBoardManager>(Root("LeaderBoardManager"));
         if (UnityEngine.Object.FindObjectOfType<HttpServers>() == null)
             Add<HttpServers>(Root("HttpServers"));
-        RewardScene(GameObject.Find("Canvas"));
+        GameObject canvas = GameObject.Find("Canvas");
+        MenuScene(canvas);
+        StoreScene(canvas);
+        RewardScene(canvas);
+        ServerScene(canvas);
     }
 
     /// <summary>The level scene: the board, the drawer, the info panel with the start button, the result panel.</summary>

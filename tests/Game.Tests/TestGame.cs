@@ -15,7 +15,8 @@ public static class TestGame
     {
         new[] { "PlayerConfig", "ins" }, new[] { "PlayerState", "instance" }, new[] { "StageManager", "ins" },
         new[] { "PropManager", "ins" }, new[] { "AppFacade", "_instance" }, new[] { "TaskUserLogin", "session" },
-        new[] { "TaskMachineCollection", "gameSession" },
+        new[] { "TaskMachineCollection", "gameSession" }, new[] { "RestrictionManager", "ins" },
+        new[] { "PackManager", "currentPack" },
     };
 
     public static string DataPath { get; private set; }
