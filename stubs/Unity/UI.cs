@@ -111,11 +111,18 @@ namespace UnityEngine.UI
 
         private string m_Text = "";
         public SubmitEvent onEndEdit = new SubmitEvent();
+        /// <summary>The text that shows what is typed.</summary>
+        public Text textComponent;
 
         public string text
         {
             get { return m_Text; }
-            set { m_Text = value ?? ""; }
+            set
+            {
+                m_Text = value ?? "";
+                if (textComponent != null)
+                    textComponent.text = m_Text;
+            }
         }
 
         /// <summary>What the player types ends the edit, as on the device.</summary>
