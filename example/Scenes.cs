@@ -92,10 +92,18 @@ public static partial class Scenes
             Add<GuiManager>(Root("GuiManager"));
         if (UnityEngine.Object.FindObjectOfType<HttpServers>() == null)
             Add<HttpServers>(Root("HttpServers"));
+        GameObject canvas = EngineHost.Find("Canvas");
+        MenuScene(canvas);
+        StoreScene(canvas);
+        RewardScene(canvas);
+        ServerScene(canvas);
     }
 
     private static void Level()
     {
         Common();
+        GameObject canvas = EngineHost.Find("Canvas");
+        LevelScene(canvas);
+        PropScene(canvas);
     }
 }

@@ -78,6 +78,19 @@ public class EnergyTimeWidget : MonoBehaviour {
     }
 
     /// <summary>
+    /// Saves the time the widget stops (scene change or quit) and the seconds left on the running
+    /// slot, which InitTimeData catches up from on the next start.
+    /// </summary>
+    void OnDestroy() {
+        playerConfig.SaveTime(Util.GetNormalTime().ToString());
+        playerConfig.setLastLeftSecond((int)playerConfig.getLeftSecond());
+    }
+
+    void OnApplicationQuit() {
+        OnDestroy();
+    }
+
+    /// <summary>
     /// 刷新走时显示
     /// </summary>
     void FreshTxt() {

@@ -48,14 +48,14 @@ public class InfiniteEnergyWidget : MonoBehaviour {
     void TimeUpdate() {
         long curTime = Util.GetNormalTime();
         long oldTime = PlayerConfig.GetInstance().no_limit_reback;
-        if (curTime > oldTime && oldTime > 0) {
-            // The countdown lasts 3600 seconds from the stored start time; the shown code does not
-            // clamp it at zero.
+        if (curTime > oldTime && oldTime > 0 && curTime - oldTime <= 3600) {
+            // The countdown lasts 3600 seconds from the stored start time.
             int seconds = 3600 - (int)(curTime - oldTime);
             CheckTextTime();
             textTime.text = Util.SecondToTime(seconds);
         } else {
-            // A start time of 0 or one not yet passed hides the widget and runs the expiry check.
+            // A start time of 0, one not yet passed or over an hour ago hides the widget and runs
+            // the expiry check.
             MaskHide();
             PlayerConfig.GetInstance().ChckNoLimitPropFail();
         }

@@ -27,7 +27,7 @@ public class expenseBtn : UGuiBtnEvent {
                 // Stamina and diamonds change only after the cap check passes.
                 playerConfig.AddPhysical(physicalCount);
                 playerConfig.reduceDiamond(diamondCount);
-                playerConfig.isPresent = true;
+                playerConfig.saveFlag(true);
                 Toast.ShowToast(MyLocalization.ins.Translate(AttributeTabel.GetString("buySuccess")));
             }
             else

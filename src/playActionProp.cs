@@ -12,7 +12,7 @@ public class playActionProp : SingletonTemplate1<playActionProp>
         base.Awake();
     }
 
-    public void Start()
+    public void OnGUI()
     {
         // Plays the frames at a fixed 60 by 60 rectangle, 10 units in from the corner.
         AnimatorHelper.Instance.PlayAnimation(actionImgs, new Rect(10, 10, 60, 60));
