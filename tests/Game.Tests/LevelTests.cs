@@ -1,0 +1,140 @@
+using System;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+/// <summary>
+/// Playing a level of the normal game type: the info panel, the start button, placing drawer
+/// pieces on the board, clearing, and the result panel.
+/// </summary>
+public class LevelTests
+{
+    private readonly ITestOutputHelper output;
+
+    public LevelTests(ITestOutputHelper output)
+    {
+        this.output = output;
+    }
+
+    /// <summary>Opens the level scene on the stage at the list index, as choosing it does.</summary>
+    public static FieldScene Open(int stageIndex)
+    {
+        StageManager.GetInstance().curStageNo = stageIndex;
+        Application.LoadLevel("FieldScene");
+        GameHost.Wait(1f);
+        return (FieldScene)Scene.instance;
+    }
+
+    public static void Begin()
+    {
+        Assert.True(GameHost.Click("Canvas/FieldScene/GkInfoPanle/BeginGame"));
+        GameHost.Wait(1f);
+    }
+
+    /// <summary>The board cell (its background) at the row and column.</summary>
+    public static GameObject Cell(int row, int col)
+    {
+        Vector3 pos = Field.ins.gridManager.GridToWorld(row, col);
+        foreach (GameObject bg in GameObject.FindGameObjectsWithTag("GridBg"))
+            if (bg.transform.localPosition == pos)
+                return bg;
+        return null;
+    }
+
+    /// <summary>Picks the drawer piece in the slot and places it on the cell, then lets it clear.</summary>
+    public static void Place(int slot, int row, int col)
+    {
+        Assert.True(GameHost.Click("Canvas/FieldScene/" + slot));
+        Assert.True(EngineHost.Click(Cell(row, col)));
+        GameHost.Wait(4f);
+    }
+
+    private void Dump()
+    {
+        output.WriteLine(EngineHost.Tree());
+        foreach (string e in EngineHost.errors)
+            output.WriteLine(e);
+    }
+
+    [Fact]
+    public void ClearingTheBoardWinsTheLevelAndOpensTheNext()
+    {
+        TestGame.NewGame();
+        FieldScene scene = Open(5);
+        Assert.Equal("第6关", scene.GkinfoName.text);
+        Begin();
+        Assert.Equal(19, (int)PlayerConfig.GetInstance().physicalNum);
+        Assert.Equal(3, Field.ins.gridManager.dataSize);
+
+        Place(0, 1, 1);
+        Place(1, 1, 1);
+        Assert.Equal(0, Field.ins.gridManager.dataSize);
+        Assert.True(scene.winPanle.activeSelf);
+        GameHost.Wait(3f);
+        Dump();
+        StageInfo record = PlayerConfig.GetInstance().GetPlayerStageInfo(6);
+        Assert.True(record.score >= scene.scoreStar[0]);
+        Assert.Equal(3, record.lv);
+        Assert.Empty(EngineHost.errors);
+
+        Assert.True(GameHost.Click("Canvas/FieldScene/winPanle/next"));
+        GameHost.Wait(1f);
+        Assert.Equal("第7关", scene.GkinfoName.text);
+    }
+
+    [Fact]
+    public void PlacingRulesAndScoring()
+    {
+        TestGame.NewGame();
+        FieldScene scene = Open(5);
+        Begin();
+
+        // A piece dropped on an occupied cell goes back to the drawer.
+        Place(0, 1, 0);
+        Assert.Equal(3, Field.ins.gridManager.dataSize);
+        Assert.Equal(2, Field.ins.gridManager.GetInventSize());
+        Assert.Equal(0, (int)PlayerState.GetInstance().totalScore);
+
+        // A piece whose top colour matches a neighbour's clears both tops; the clearing chain
+        // scores each block cleared.
+        Place(0, 1, 1);
+        Assert.Equal(2, Field.ins.gridManager.dataSize);
+        int firstScore = (int)PlayerState.GetInstance().totalScore;
+        Assert.True(firstScore > 0);
+        Place(1, 1, 1);
+        Assert.True((int)PlayerState.GetInstance().totalScore > firstScore);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void ATimedLevelNotClearedEndsOnTheLosePanelAndStoresNothing()
+    {
+        TestGame.NewGame();
+        FieldScene scene = Open(15);
+        Begin();
+        Assert.False(scene.winPanle.activeSelf);
+        GameHost.Wait(62f);
+        Assert.True(scene.winPanle.activeSelf);
+        Assert.True(scene.btnArray[0].activeSelf);
+        Assert.False(scene.btnArray[1].activeSelf);
+        Assert.Null(PlayerConfig.GetInstance().GetPlayerStageInfo(16));
+        Assert.Empty(EngineHost.errors);
+
+        // Trying again resets the level to its info panel.
+        Assert.True(GameHost.Click("Canvas/FieldScene/winPanle/again"));
+        Assert.False(scene.winPanle.activeSelf);
+        Assert.True(scene.GkInfoPanle.activeSelf);
+    }
+
+    [Fact]
+    public void WithoutStaminaTheStartButtonOpensTheStaminaPanel()
+    {
+        TestGame.NewGame();
+        PlayerConfig.GetInstance().physicalNum = 0;
+        FieldScene scene = Open(5);
+        Begin();
+        Assert.NotNull(GameHost.Find("Canvas_window/PhysicalBuyPanel(Clone)"));
+        Assert.Null(Field.ins.gridManager);
+        Assert.True(scene.GkInfoPanle.activeSelf);
+    }
+}
