@@ -13,6 +13,12 @@ public static partial class Scenes
 
     static partial void StoreScene(GameObject canvas)
     {
+        GameObject level = EngineHost.Find("Canvas/FieldScene");
+        if (level != null)
+        {
+            LevelInfoPanel(level.GetComponent<FieldScene>());
+            return;
+        }
         GameObject head = Child(canvas, "Head Panel");
         Child(head, "Button_coins").AddComponent<Button_coins>();
         Child(head, "Button_diamond").AddComponent<Button_diamond>();
@@ -26,6 +32,26 @@ public static partial class Scenes
         recharge.rewardPanel = Resources.Load("rechargePanel") as GameObject;
         recharge.mask = EngineHost.Find("Canvas_window/mask").transform;
         Child(head, "Button_propHelp").AddComponent<commonOpenWindowButton>().panelName = "propHelpPanel";
+    }
+
+    /// <summary>
+    /// The level's info panel: the level's props bought with coins before it starts (on the
+    /// panel's prop slots) and the button to the props' demo page.
+    /// </summary>
+    private static void LevelInfoPanel(FieldScene scene)
+    {
+        GameObject goal = Child(scene.GkInfoPanle, "propPurpse");
+        propPurpseInGoal buy = goal.AddComponent<propPurpseInGoal>();
+        buy.items = scene.propPorItems;
+        buy.CoinsCount = Child(goal, "CoinsCount").AddComponent<Text>();
+        foreach (Transform item in scene.propPorItems)
+        {
+            item.Find("frameImg").gameObject.AddComponent<Image>();
+            item.Find("propName").gameObject.AddComponent<Text>();
+            item.Find("propIcon").gameObject.AddComponent<Image>();
+            item.Find("coinPanel/propPrice").gameObject.AddComponent<Text>();
+        }
+        Child(scene.GkInfoPanle, "propIntroduceBtn").AddComponent<propIntroduceBtn>();
     }
 
     static partial void StorePrefab(string path, GameObject go)

@@ -68,6 +68,9 @@ public class EnergyTimeWidget : MonoBehaviour {
             int count = differ / 1800;
             if (abs != 0) {
                 count += 1;
+            } else {
+                // Whole slots only: the running one has all its 1800 seconds to go.
+                abs = 1800;
             }
             playerConfig.setLeftSecond(abs);
             playerConfig.needString = convertSecondToString(abs);

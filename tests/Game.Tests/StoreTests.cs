@@ -225,6 +225,19 @@ public class StoreTests
     }
 
     [Fact]
+    public void StaminaSpentInALevelIsNotRefilledBackInTheMenu()
+    {
+        TestGame.NewGame();
+        LevelTests.Open(5);
+        LevelTests.Begin();
+        Application.LoadLevel("GK1");
+        GameHost.Wait(1f);
+        Assert.Equal(19, (int)Player.physicalNum);
+        Assert.InRange(Player.getLeftSecond(), 1790f, 1800f);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
     public void UnlimitedStaminaPassShowsTheTimeLeftAndEndsAfterAnHour()
     {
         TestGame.NewGame();
@@ -261,6 +274,93 @@ public class StoreTests
         GameHost.Click(Head + "Button_propHelp");
         Assert.Equal("炸弹", Text("Canvas_window/propHelpPanel(Clone)/content/item6/itemTitle"));
         Assert.Equal("游戏中炸毁4个小动物或障碍物。", Text("Canvas_window/propHelpPanel(Clone)/content/item6/itemDes"));
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void LevelPropsAreBoughtWithCoinsBeforeTheLevelAndRefundedWhenUnselected()
+    {
+        TestGame.NewGame();
+        LevelTests.Open(5);
+        string info = "Canvas/FieldScene/GkInfoPanle/";
+        Assert.Equal("回退", Text(info + "propItem0/propName"));
+        Assert.Equal("100", Text(info + "propItem0/coinPanel/propPrice"));
+
+        // The slot toggles (not in the scripts) write the selection.
+        propPurpseInGoal.Instance.curSelectFlag = "110";
+        GameHost.Wait(0.1f);
+        Assert.Equal(3500 - 100 - 300, (int)Player.coinNum);
+        Assert.Equal(11, (int)Player.rebackCount);
+        Assert.Equal(6, (int)Player.spaceTimeCount);
+        Assert.Equal("400", Text(info + "propPurpse/CoinsCount"));
+
+        propPurpseInGoal.Instance.curSelectFlag = "010";
+        GameHost.Wait(0.1f);
+        Assert.Equal(3500 - 300, (int)Player.coinNum);
+        Assert.Equal(10, (int)Player.rebackCount);
+        Assert.Equal("300", Text(info + "propPurpse/CoinsCount"));
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void TooFewCoinsBeforeALevelOffersCoinsForDiamonds()
+    {
+        TestGame.NewGame();
+        Player.saveCoins(150);
+        Player.AddDiamond(15);
+        LevelTests.Open(5);
+        propPurpseInGoal.Instance.curSelectFlag = "010";
+        GameHost.Wait(0.1f);
+        Assert.Equal(150, (int)Player.coinNum);
+        Assert.Equal("000", propPurpseInGoal.Instance.curSelectFlag);
+        Assert.Equal(Translate("buyCoinTips"), Text("Canvas_window/secConfirmPanel(Clone)/descriptionText"));
+
+        GameHost.Click("Canvas_window/secConfirmPanel(Clone)/BtnOK");
+        GameHost.Click("Canvas_window/CoinsBuyPanel(Clone)/item0/coinsBuyBtn");
+        GameHost.Click("Canvas_window/CoinsBuyPanel(Clone)/Button_closePhysical");
+        GameHost.Wait(0.3f);
+        Assert.Null(EngineHost.Find("Canvas_window/secConfirmPanel(Clone)"));
+        propPurpseInGoal.Instance.curSelectFlag = "010";
+        GameHost.Wait(0.1f);
+        Assert.Equal(0, (int)Player.coinNum);
+        Assert.Equal(6, (int)Player.spaceTimeCount);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void UnlimitedUndoPassCountsDownInALevelAndEndsAfterAnHour()
+    {
+        TestGame.NewGame();
+        Player.no_limit_reback = Util.GetNormalTime() - 600;
+        Player.SaveNo_limit_Prop();
+        LevelTests.Open(5);
+        LevelTests.Begin();
+        Assert.Matches("^(50:00|49:5[89])$", Text("Canvas/FieldScene/infinite_mask_panle/TimeLeve"));
+
+        Player.no_limit_reback = Util.GetNormalTime() - 3601;
+        Player.SaveNo_limit_Prop();
+        GameHost.Wait(1.5f);
+        Assert.Equal(0, (long)Player.no_limit_reback);
+        Assert.False(EngineHost.Find("Canvas/FieldScene/infinite_mask_panle").activeSelf);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void PropDemoPagePausesTheLevelAndPlaysTheChosenProp()
+    {
+        TestGame.NewGame();
+        LevelTests.Open(5);
+        GameHost.Click("Canvas/FieldScene/GkInfoPanle/propIntroduceBtn");
+        string page = "Canvas_window/propIntroPanel(Clone)/";
+        Assert.True(Field.ins.isPause);
+        Assert.Equal("时间逆流", Text(page + "item1/item0Title"));
+
+        GameHost.Click(page + "item1/animaArea/animaBtn");
+        GameHost.Wait(0.1f);
+        Assert.Equal("time(Clone)", EngineHost.Find(page + "item1/animaArea/anima").transform.GetChild(0).name);
+
+        GameHost.Click(page + "Button_close");
+        Assert.False(Field.ins.isPause);
         Assert.Empty(EngineHost.errors);
     }
 }
