@@ -2,7 +2,6 @@
 // header buttons of the level-select scene, and the panels those buttons open with the scripts each
 // panel carries. Labels that the scripts read but never fill (the coin and stamina packs) hold the
 // text the prefab would show.
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
