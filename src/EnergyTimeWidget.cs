@@ -68,6 +68,9 @@ public class EnergyTimeWidget : MonoBehaviour {
             int count = differ / 1800;
             if (abs != 0) {
                 count += 1;
+            } else {
+                // Whole slots only: the running one has all its 1800 seconds to go.
+                abs = 1800;
             }
             playerConfig.setLeftSecond(abs);
             playerConfig.needString = convertSecondToString(abs);
@@ -75,6 +78,19 @@ public class EnergyTimeWidget : MonoBehaviour {
             return;
         }
 
+    }
+
+    /// <summary>
+    /// Saves the time the widget stops (scene change or quit) and the seconds left on the running
+    /// slot, which InitTimeData catches up from on the next start.
+    /// </summary>
+    void OnDestroy() {
+        playerConfig.SaveTime(Util.GetNormalTime().ToString());
+        playerConfig.setLastLeftSecond((int)playerConfig.getLeftSecond());
+    }
+
+    void OnApplicationQuit() {
+        OnDestroy();
     }
 
     /// <summary>

@@ -161,20 +161,8 @@ namespace UnityEngine
                 return null;
             if (name.Contains("/"))
             {
-                string path = name.TrimStart('/');
-                int slash = path.IndexOf('/');
-                string first = slash < 0 ? path : path.Substring(0, slash);
-                foreach (GameObject root in EngineHost.RootObjects())
-                {
-                    if (root.name != first || !root.activeInHierarchy)
-                        continue;
-                    if (slash < 0)
-                        return root;
-                    Transform t = root.transform.Find(path.Substring(slash + 1));
-                    if (t != null && t.gameObject.activeInHierarchy)
-                        return t.gameObject;
-                }
-                return null;
+                GameObject found = EngineHost.Find(name.TrimStart('/'));
+                return found != null && found.activeInHierarchy ? found : null;
             }
             foreach (GameObject go in EngineHost.AllSceneObjects())
                 if (go.name == name && go.activeInHierarchy)
