@@ -25,9 +25,15 @@ public static partial class Scenes
 
     static partial void ServerScene(GameObject canvas)
     {
-        if (Object.FindObjectOfType<FieldScene>() != null)
+        GameObject level = EngineHost.Find("Canvas/FieldScene");
+        if (level != null)
+        {
+            // The level's board (before play and on the result panel): rows, the player's rank and score.
+            FieldScene scene = level.GetComponent<FieldScene>();
+            ScorePanel(scene.GkInfoPanle);
+            ScorePanel(scene.winPanle);
             return;
-        Root("LeaderBoardManager").AddComponent<LeaderBoardManager>();
+        }
         Add<FeedBackProxy>(Root("FeedBackProxy"));
         if (Object.FindObjectOfType<NewGameController>() == null)
             Add<NewGameController>(Root("NewGameController"));
@@ -56,6 +62,14 @@ public static partial class Scenes
         scroll.AddComponent<FeedbackAdapter>();
         feedback.SetActive(false);
         Child(canvas, "Button_Feedback").AddComponent<showWindowBtn>().panel = feedback;
+    }
+
+    private static void ScorePanel(GameObject panel)
+    {
+        GameObject scores = Child(panel, "ScorePanel");
+        Rows(Child(Child(scores, "RangeScroll"), "Content"), 5);
+        Child(scores, "myRange").AddComponent<Text>();
+        Child(scores, "myGk").AddComponent<Text>();
     }
 
     private static void Tab<T>(GameObject parent, string name) where T : Component

@@ -76,6 +76,7 @@ public class LotteryView : View
        
 
         InitEffect();
+        Init();
     }
 
     /// <summary>

@@ -80,40 +80,59 @@ public class ServerTests
     }
 
     [Fact]
-    public void SavedStageIsReportedAndTheBoardShowsItWithItsRank()
+    public void AWonLevelReportsScoreBagAndPropsAndShowsTheBoardWithTheRank()
     {
         StartLoggedIn();
-        string rival = Rival("R" + Guid.NewGuid().ToString("N").Substring(0, 8), ("gk_level", 20), ("gk20", 999999));
-        StageInfo stage = new StageInfo();
-        stage.number = 20;
-        stage.score = 4321;
-        stage.lv = 3;
+        string rival = Rival("R" + Guid.NewGuid().ToString("N").Substring(0, 8), ("gk_level", 20), ("gk6", 999999));
         int sent = TestGame.Server.Requests().Count;
-        PlayerConfig.GetInstance().Save(stage);
-        Assert.True(Until(() => TestGame.Server.Requests().Skip(sent).Count(r => r.Contains("/SubmitScore/")) == 3));
-        Assert.Contains(TestGame.Server.Requests().Skip(sent), r => r.Contains("/ranking_id/gk20/score/4321"));
-        Assert.Contains(TestGame.Server.Requests().Skip(sent), r => r.Contains("/ranking_id/gk_level/score/20"));
-
         List<KTLeaderboardPaginator> pages = Pages();
-        GameHost.Click("Canvas/Button_Pride");
-        Assert.True(GameHost.Find("Canvas/rangePanel").activeSelf);
-        Assert.True(Until(() => pages.Count > 0));
-        KTLeaderboardPaginator page = pages[0];
-        Assert.Equal("gk_level", page.leaderboardName);
-        List<string> names = page.items.Cast<KTUser>().Select(u => u.nickname).ToList();
-        Assert.Contains(rival, names);
-        Assert.Equal(names.IndexOf(TaskUserLogin.UserName) + 1, (int)page.myRank);
-        Assert.Equal("20", page.myScore);
+        LevelTests.Open(5);
+        LevelTests.Begin();
+        LevelTests.Place(0, 1, 1);
+        GameHost.Click("Canvas/FieldScene/Btn_last_step");
+        LevelTests.Place(0, 1, 1);
+        // The last piece wins; frames pass at the device's pace while the replies come in.
+        int opened = pages.Count;
+        GameHost.Click("Canvas/FieldScene/1");
+        EngineHost.Click(LevelTests.Cell(1, 1));
+        Assert.True(Until(() => pages.Skip(opened).Any(p => p.leaderboardName == "gk6")));
+        // The pop-up shows the rank by level.
+        KTLeaderboardPaginator byLevel = pages.Single(p => p.leaderboardName == "gk_level");
+        Assert.Equal(byLevel.myRank.ToString(), Component<Text>("Canvas_window/RankPanle/rankTxt_1").text);
+
+        StageInfo record = PlayerConfig.GetInstance().GetPlayerStageInfo(6);
+        List<string> reports = TestGame.Server.Requests().Skip(sent).ToList();
+        Assert.Contains(reports, r => r.Contains("/SubmitScore/") && r.EndsWith("/ranking_id/gk6/score/" + record.score));
+        Assert.Contains(reports, r => r.Contains("/SubmitScore/") && r.EndsWith("/ranking_id/gk_level/score/6"));
+        Assert.Contains(reports, r => r.StartsWith("/Index.php/Bag/Update/") && r.EndsWith("/jsonData/%7B%22GoBack%22%3A9%7D"));
+        Assert.Contains(reports, r => r.StartsWith("/Index.php/Prop/Use/") && r.EndsWith("/prop_name/GoBack/prop_num/1/prop_price/10/stage_id/6"));
+
+        // The coins won are reported when the reward is paid.
+        Assert.True(Until(() => TestGame.Server.Requests().Skip(sent).Any(r => r.StartsWith("/Index.php/Bag/Update/")
+            && r.EndsWith("/jsonData/%7B%22coins%22%3A" + (int)PlayerConfig.GetInstance().coinNum + "%7D"))));
+        Assert.True((int)PlayerConfig.GetInstance().coinNum > 3500);
+
+        // The level's board: the rival first, the player at its rank.
+        Transform rows = GameHost.Find("Canvas/FieldScene/winPanle/ScorePanel/RangeScroll/Content").transform;
+        Assert.Equal(rival, rows.GetChild(0).Find("playerName").GetComponent<Text>().text);
+        Assert.Equal("999999", rows.GetChild(0).Find("scoreNum").GetComponent<Text>().text);
+        KTLeaderboardPaginator board = pages.Last(p => p.leaderboardName == "gk6");
+        Assert.Equal(string.Format(Translated("myRange"), board.myRank), Component<Text>("Canvas/FieldScene/winPanle/ScorePanel/myRange").text);
+        Transform mine = rows.GetChild((int)board.myRank - 1);
+        Assert.Equal(TaskUserLogin.UserName, mine.Find("playerName").GetComponent<Text>().text);
+        Assert.True(int.Parse(mine.Find("scoreNum").GetComponent<Text>().text) >= record.score);
         Assert.Empty(EngineHost.errors);
     }
 
     [Fact]
-    public void TabsFetchTheirBoardAndMarkOnlyTheChosenTab()
+    public void PrideAndTabsFetchTheirBoardAndMarkOnlyTheChosenTab()
     {
         StartLoggedIn();
         List<KTLeaderboardPaginator> pages = Pages();
         GameHost.Click("Canvas/Button_Pride");
+        Assert.True(GameHost.Find("Canvas/rangePanel").activeSelf);
         Assert.True(Until(() => pages.Count == 1));
+        Assert.Equal("gk_level", pages[0].leaderboardName);
         string[] tabs = { "Tab_GlobalScore", "Tab_GlobalStar", "Tab_GlobalGk" };
         string[] boards = { "scoreCount", "starCount", "gk_level" };
         for (int i = 0; i < tabs.Length; i++)
