@@ -87,6 +87,7 @@ public class ServerTests
         int sent = TestGame.Server.Requests().Count;
         List<KTLeaderboardPaginator> pages = Pages();
         LevelTests.Open(5);
+        Assert.True(Until(() => pages.Any(p => p.leaderboardName == "gk6")));
         LevelTests.Begin();
         LevelTests.Place(0, 1, 1);
         GameHost.Click("Canvas/FieldScene/Btn_last_step");
