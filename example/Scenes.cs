@@ -94,6 +94,7 @@ public static partial class Scenes
             Add<LeaderBoardManager>(Root("LeaderBoardManager"));
         if (UnityEngine.Object.FindObjectOfType<HttpServers>() == null)
             Add<HttpServers>(Root("HttpServers"));
+        MenuScene(GameObject.Find("Canvas"));
     }
 
     /// <summary>The level scene: the board, the drawer, the info panel with the start button, the result panel.</summary>
@@ -144,6 +145,7 @@ public static partial class Scenes
         Root("otherAudio").AddComponent<AudioSource>();
         LevelScene(canvas);
         PropScene(canvas);
+        MenuLevelScene(canvas);
         sceneObject.SetActive(true);
     }
 
