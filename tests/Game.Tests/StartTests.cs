@@ -11,7 +11,7 @@ public class StartTests
         Assert.NotNull(manager);
         Assert.Single(manager.GetComponents<SimpleFramework.Manager.ResourceManager>());
         Assert.Single(manager.GetComponents<SimpleFramework.Manager.GameManager>());
-        Assert.Equal(20, StageManager.GetInstance().StageCount);
+        Assert.Equal(21, StageManager.GetInstance().StageCount);
 
         // The start command is removed once run: a second start adds nothing.
         AppFacade.Instance.StartUp();
