@@ -28,6 +28,7 @@ public class Button_buyStar : UGuiBtnEvent {
                 int needDiamond = Tag.diamondNeed[i] * needStarNum;
                 if (PlayerConfig.GetInstance().reduceDiamond(needDiamond))//钻石是否足够
                 {
+                    PlayerConfig.GetInstance().SaveBuyStarNum(PlayerConfig.GetInstance().GetBuyStarNum() + needStarNum);
                     LockPanel.Ins.lockIndex = LockPanel.Ins.getNextLockGkId();
                     LockPanel.Ins.lockNum = LockPanel.Ins.getNextLockStar();
                     PlayerConfig.GetInstance().SaveLock(false);
