@@ -133,7 +133,7 @@ public class GkTask3
         }
         catch (System.Exception e)
         {
-            result = true;
+            result = false;
         }
         return result;
     }

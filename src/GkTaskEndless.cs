@@ -196,7 +196,6 @@ public class GkTaskEndless : MonoBehaviour
         bool con = false;
         try
         {
-            // Whatever the button state, this method always returns false, so run_6 never fires.
             if ((GuiManager.ins.scene as FieldScene).btnArray[1].activeInHierarchy)
             {
                 con = true;
@@ -209,7 +208,7 @@ public class GkTaskEndless : MonoBehaviour
 
 
 
-        return false;
+        return con;
     }
     TaskStatus run_6(GuiManager manager)
     {
