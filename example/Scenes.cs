@@ -94,7 +94,11 @@ public static partial class Scenes
             Add<LeaderBoardManager>(Root("LeaderBoardManager"));
         if (UnityEngine.Object.FindObjectOfType<HttpServers>() == null)
             Add<HttpServers>(Root("HttpServers"));
-        MenuScene(GameObject.Find("Canvas"));
+        GameObject canvas = GameObject.Find("Canvas");
+        MenuScene(canvas);
+        StoreScene(canvas);
+        RewardScene(canvas);
+        ServerScene(canvas);
     }
 
     /// <summary>The level scene: the board, the drawer, the info panel with the start button, the result panel.</summary>
@@ -145,6 +149,7 @@ public static partial class Scenes
         Root("otherAudio").AddComponent<AudioSource>();
         LevelScene(canvas);
         PropScene(canvas);
+        RewardScene(canvas);
         MenuLevelScene(canvas);
         sceneObject.SetActive(true);
     }
