@@ -24,8 +24,7 @@ public static partial class Scenes
         EngineHost.Fill(controller);
         GuideLayer(controller);
 
-        // Star rewards and the leaderboard with its tabs.
-        MenuButton(canvas, "Button_StarReward").AddComponent<showStarRewardPamel>();
+        // The leaderboard with its tabs.
         GameObject range = Child(canvas, "RangePanel");
         range.SetActive(false);
         MenuButton(range, "Tab_GlobalGk").AddComponent<Tab_GlobalGk>();
