@@ -113,6 +113,7 @@ public static partial class Scenes
         scene.fieldTopLeftPoint.localPosition = new Vector3(-200f, 250f, 0f);
         scene.fieldBottomRightPoint.localPosition = new Vector3(200f, -250f, 0f);
         scene.inventoryTopLeftPoint.localPosition = new Vector3(-200f, -350f, 0f);
+        scene.winPanle.name = "WinPanel";
         scene.PowerPanel = (GameObject)Resources.Load("PhysicalBuyPanel");
 
         GameObject begin = Child(scene.GkInfoPanle, "BeginGame");
@@ -152,6 +153,7 @@ public static partial class Scenes
         PropScene(canvas);
         RewardScene(canvas);
         StoreScene(canvas);
+        MenuLevelScene(canvas);
         sceneObject.SetActive(true);
     }
 
