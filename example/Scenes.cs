@@ -124,7 +124,7 @@ public static partial class Scenes
 
         GameObject again = Child(scene.winPanle, "again");
         again.AddComponent<Button>();
-        Add<exitResetBtn>(again);
+        again.AddComponent<exitResetBtn>();
         GameObject next = Child(scene.winPanle, "next");
         next.AddComponent<Button>();
         Add<Next>(next).enabled = false;

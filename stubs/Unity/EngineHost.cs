@@ -872,6 +872,8 @@ namespace UnityEngine
                     part = "Text \"" + ((UI.Text)c).text + "\"";
                 else if (c is UI.Image)
                     part = "Image " + (((UI.Image)c).sprite == null ? "-" : ((UI.Image)c).sprite.name);
+                else if (c.GetType().GetField("text") != null && c.GetType().GetField("text").FieldType == typeof(string))
+                    part += " \"" + c.GetType().GetField("text").GetValue(c) + "\"";
                 parts.Add(part);
             }
             if (parts.Count > 0)
