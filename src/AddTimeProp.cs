@@ -28,8 +28,6 @@ public class AddTimeProp : BaseProp
         // The icon flies toward the object named TimeCount; if no such object exists, IconFly
         // returns without animating.
         IconFly("TimeCount");
-
-        UseNum++;
         
         //数量减一
         PlayerConfig.GetInstance().consumeProp(PropType);

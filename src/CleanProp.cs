@@ -21,7 +21,6 @@ public class CleanProp : BaseProp
     public override PropUseState PreUse(Dictionary<string, string> data)
     {
         Field.ins.UseProp(PropType);
-        UseNum++;
 
         //数量减一
         PlayerConfig.GetInstance().consumeProp(PropType);

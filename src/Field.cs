@@ -200,7 +200,7 @@ public class Field : FSMOwner
 
     void UsePropCount(PropManager.PropType item)
     {
-        CanUsePropCount[(int)item].UseNum = CanUsePropCount[(int)item].UseNum - 1;
+        CanUsePropCount[(int)item].UseNum = CanUsePropCount[(int)item].UseNum + 1;
     }
 
     public bool UseProp(PropManager.PropType item)
@@ -326,6 +326,7 @@ public class Field : FSMOwner
             }
         }
         GameUseProp(PropManager.PropType.GoBack);
+        PropManager.Ins.Use(PropManager.PropType.GoBack);
         myScene.SetBuyGoBackPanle(false);
     }
 
@@ -408,9 +409,6 @@ public class Field : FSMOwner
 
         myScene.RestTimeWidget();
 
-          // BuyTime decrements the in-game count itself, on top of the decrement UseProp makes
-          // when the Time helper is applied.
-          UsePropCount(PropManager.PropType.Time);
         PropManager.Ins.Use(PropManager.PropType.Time);
 
         try

@@ -16,7 +16,6 @@ public class MoveProp : BaseProp
     public override PropUseState PreUse(Dictionary<string, string> data)
     {
         Field.ins.UseProp(PropType);
-        UseNum++;
 
         //数量减一
         PlayerConfig.GetInstance().consumeProp(PropType);
