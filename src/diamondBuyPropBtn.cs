@@ -25,6 +25,7 @@ public class diamondBuyPropBtn : UGuiBtnEvent {
             }
             else
             {
+                playerConfig.AddDiamond(diamondCount);
                 Toast.ShowToast(PropDAO.Instance.GetErrorTxtByPropId(propId));
             }
             
