@@ -31,21 +31,23 @@ public class PropTests
         GameHost.Wait(4f);
     }
 
-    /// <summary>Places the drawer piece in the slot on the first empty cell where it clears nothing.</summary>
-    private static void PlaceApart(int slot)
+    /// <summary>Places a drawer piece on an empty cell where it clears nothing.</summary>
+    private static void PlaceApart()
     {
-        int top = -1;
         foreach (Grid piece in Field.ins.gridManager.inventoryData)
-            if (piece != null && piece.data.isShow && piece.data.inventoryPos == slot)
-                top = piece.data.colorIdxList[0];
-        for (int row = 0; row < Field.ins.gridManager.GetRows(); row++)
-            for (int col = 0; col < Field.ins.gridManager.GetCols(); col++)
-                if (At(row, col) == null && !Touches(row + 1, col, top) && !Touches(row - 1, col, top)
-                    && !Touches(row, col + 1, top) && !Touches(row, col - 1, top))
-                {
-                    PlaceAt(slot, row, col);
-                    return;
-                }
+        {
+            if (piece == null || !piece.data.isShow)
+                continue;
+            int top = piece.data.colorIdxList[0];
+            for (int row = 0; row < Field.ins.gridManager.GetRows(); row++)
+                for (int col = 0; col < Field.ins.gridManager.GetCols(); col++)
+                    if (At(row, col) == null && !Touches(row + 1, col, top) && !Touches(row - 1, col, top)
+                        && !Touches(row, col + 1, top) && !Touches(row, col - 1, top))
+                    {
+                        PlaceAt(piece.data.inventoryPos, row, col);
+                        return;
+                    }
+        }
         Assert.Fail("no cell apart");
     }
 
@@ -76,6 +78,19 @@ public class PropTests
     {
         GameObject toast = EngineHost.Find("Canvas_window/Toast");
         return toast == null ? null : toast.GetComponent<Text>().text;
+    }
+
+    /// <summary>Whether the server has received, after the first requests, one holding both parts.</summary>
+    private static bool Sent(int after, string part, string other)
+    {
+        for (int tries = 0; tries < 100; tries++)
+        {
+            List<string> all = TestGame.Server.Requests();
+            if (all.GetRange(after, all.Count - after).Exists(r => r.Contains(part) && r.Contains(other)))
+                return true;
+            System.Threading.Thread.Sleep(50);
+        }
+        return false;
     }
 
     private static string Say(string key)
@@ -121,8 +136,7 @@ public class PropTests
         GameHost.Wait(1f);
         Assert.True(scene.winPanle.activeSelf);
         Assert.False(scene.btnArray[1].activeSelf);
-        List<string> sent = TestGame.Server.Requests().GetRange(requests, TestGame.Server.Requests().Count - requests);
-        Assert.Contains(sent, r => r.Contains("/Prop/Use/") && r.Contains("/prop_name/Time/prop_num/1/"));
+        Assert.True(Sent(requests, "/Prop/Use/", "/prop_name/Time/prop_num/1/"));
         Assert.Empty(EngineHost.errors);
     }
 
@@ -137,7 +151,7 @@ public class PropTests
         for (int steps = 10; steps > 0; steps--)
         {
             Assert.Equal(steps.ToString(), scene.Top_left_time_Txt.text);
-            PlaceApart(steps % 5);
+            PlaceApart();
         }
 
         // Out of steps with no Move prop: buying one for 20 diamonds gives 3 steps.
@@ -146,8 +160,8 @@ public class PropTests
         Assert.Equal("3", scene.Top_left_time_Txt.text);
         Assert.Equal(10, (int)Config.diamondNum);
         Assert.Equal(0, (int)Config.stepCount);
-        for (int slot = 0; slot < 3; slot++)
-            PlaceApart(slot);
+        for (int steps = 3; steps > 0; steps--)
+            PlaceApart();
         Assert.True(scene.BuyStepPanle.activeSelf);
         Assert.False(scene.winPanle.activeSelf);
 
@@ -183,7 +197,7 @@ public class PropTests
         FieldScene scene = LevelTests.Open(22);
         LevelTests.Begin();
         int ice = IceCount();
-        PlaceApart(0);
+        PlaceApart();
         Assert.Equal(5, Field.ins.gridManager.GetInventSize());
         GameHost.Wait(15f);
         Assert.True(IceCount() > ice);
