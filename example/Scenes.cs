@@ -113,6 +113,8 @@ public static partial class Scenes
         scene.fieldTopLeftPoint.localPosition = new Vector3(-200f, 250f, 0f);
         scene.fieldBottomRightPoint.localPosition = new Vector3(200f, -250f, 0f);
         scene.inventoryTopLeftPoint.localPosition = new Vector3(-200f, -350f, 0f);
+        scene.winPanle.name = "WinPanel";
+        scene.PowerPanel = (GameObject)Resources.Load("PhysicalBuyPanel");
 
         GameObject begin = Child(scene.GkInfoPanle, "BeginGame");
         begin.AddComponent<Button>();
@@ -150,6 +152,8 @@ public static partial class Scenes
         LevelScene(canvas);
         PropScene(canvas);
         RewardScene(canvas);
+        StoreScene(canvas);
+        MenuLevelScene(canvas);
         sceneObject.SetActive(true);
     }
 

@@ -20,7 +20,7 @@ namespace UnityEngine
     {
         public float speed = 1f;
         public string currentState = "";
-        private float playedAt;
+        private float playedAt = Time.time;
         public readonly List<string> triggers = new List<string>();
 
         public void Play(string stateName)

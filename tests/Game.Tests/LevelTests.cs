@@ -77,7 +77,7 @@ public class LevelTests
         Assert.Equal(3, record.lv);
         Assert.Empty(EngineHost.errors);
 
-        Assert.True(GameHost.Click("Canvas/FieldScene/winPanle/next"));
+        Assert.True(GameHost.Click("Canvas/FieldScene/WinPanel/next"));
         GameHost.Wait(1f);
         Assert.Equal("第7关", scene.GkinfoName.text);
     }
@@ -121,7 +121,7 @@ public class LevelTests
         Assert.Empty(EngineHost.errors);
 
         // Trying again resets the level to its info panel.
-        Assert.True(GameHost.Click("Canvas/FieldScene/winPanle/again"));
+        Assert.True(GameHost.Click("Canvas/FieldScene/WinPanel/again"));
         Assert.False(scene.winPanle.activeSelf);
         Assert.True(scene.GkInfoPanle.activeSelf);
     }
@@ -130,8 +130,8 @@ public class LevelTests
     public void WithoutStaminaTheStartButtonOpensTheStaminaPanel()
     {
         TestGame.NewGame();
-        PlayerConfig.GetInstance().physicalNum = 0;
         FieldScene scene = Open(5);
+        PlayerConfig.GetInstance().physicalNum = 0;
         Begin();
         Assert.NotNull(GameHost.Find("Canvas_window/PhysicalBuyPanel(Clone)"));
         Assert.Null(Field.ins.gridManager);

@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The game types that limit a level (time, move, clean, endless), the props used in a level, and
-/// buying in a level. Levels 21-24 are the time, move, endless and clean levels without a guide.
+/// buying in a level. Levels 22-25 are the time, move, endless and clean levels without a guide.
 /// </summary>
 public class PropTests
 {
@@ -102,7 +102,7 @@ public class PropTests
     public void ATimedLevelRunsOutAndTheTimePropGivesMoreTime()
     {
         TestGame.NewGame();
-        FieldScene scene = LevelTests.Open(20);
+        FieldScene scene = LevelTests.Open(21);
         LevelTests.Begin();
         int requests = TestGame.Server.Requests().Count;
 
@@ -146,7 +146,7 @@ public class PropTests
         TestGame.NewGame();
         Config.cutStep(2);
         Config.AddDiamond(30);
-        FieldScene scene = LevelTests.Open(21);
+        FieldScene scene = LevelTests.Open(22);
         LevelTests.Begin();
         for (int steps = 10; steps > 0; steps--)
         {
@@ -175,7 +175,7 @@ public class PropTests
     public void ACleanLevelCountsItsClearsAndTheCleanPropAddsOne()
     {
         TestGame.NewGame();
-        FieldScene scene = LevelTests.Open(23);
+        FieldScene scene = LevelTests.Open(24);
         LevelTests.Begin();
         Assert.Equal("3", scene.Top_left_time_Txt.text);
         PlaceAt(1, 1, 2);
@@ -194,7 +194,7 @@ public class PropTests
     public void AnEndlessLevelFillsWithIceUntilNoCellIsLeft()
     {
         TestGame.NewGame();
-        FieldScene scene = LevelTests.Open(22);
+        FieldScene scene = LevelTests.Open(23);
         LevelTests.Begin();
         int ice = IceCount();
         PlaceApart();
@@ -213,7 +213,7 @@ public class PropTests
     public void HammerAndBombClearTheCellTappedAfterSelection()
     {
         TestGame.NewGame();
-        FieldScene scene = LevelTests.Open(22);
+        FieldScene scene = LevelTests.Open(23);
         LevelTests.Begin();
 
         // The hammer takes ice only; a block is refused and costs nothing.
@@ -283,7 +283,7 @@ public class PropTests
     {
         TestGame.NewGame();
         Config.cutTime(2);
-        FieldScene scene = LevelTests.Open(20);
+        FieldScene scene = LevelTests.Open(21);
         LevelTests.Begin();
 
         float left = Field.ins.Countdown;
@@ -330,7 +330,7 @@ public class PropTests
     public void SkippingALevelCostsDiamondsAndWinsIt()
     {
         TestGame.NewGame();
-        FieldScene scene = LevelTests.Open(20);
+        FieldScene scene = LevelTests.Open(21);
         LevelTests.Begin();
         Assert.True(GameHost.Click("Canvas/FieldScene/TopPanle/skipBtn"));
         GameHost.Wait(0.5f);
@@ -347,7 +347,7 @@ public class PropTests
         GameHost.Wait(3f);
         Assert.True(scene.winPanle.activeSelf);
         Assert.Equal(50, (int)Config.diamondNum);
-        Assert.Equal(3, Config.GetPlayerStageInfo(21).lv);
+        Assert.Equal(3, Config.GetPlayerStageInfo(22).lv);
         Assert.Empty(EngineHost.errors);
     }
 }
