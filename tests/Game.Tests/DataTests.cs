@@ -95,7 +95,7 @@ public class DataTests
         TestGame.NewGame();
 
         // One reward a level, the three stars' items in their columns.
-        Assert.Equal(24, RewardDAO.Instance.GetAllRewards().Count);
+        Assert.Equal(StageManager.GetInstance().StageCount, RewardDAO.Instance.GetAllRewards().Count);
         RewardItem third = RewardDAO.Instance.GetOneReward(18, 3);
         Assert.Equal(new object[] { 1, 150, "1004", 2 }, new object[] { third.phyNum, third.coinNum, third.propId, third.propNum });
         Assert.Null(RewardDAO.Instance.GetOneReward(18, 0));
