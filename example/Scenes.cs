@@ -113,6 +113,7 @@ public static partial class Scenes
         scene.fieldTopLeftPoint.localPosition = new Vector3(-200f, 250f, 0f);
         scene.fieldBottomRightPoint.localPosition = new Vector3(200f, -250f, 0f);
         scene.inventoryTopLeftPoint.localPosition = new Vector3(-200f, -350f, 0f);
+        scene.winPanle.name = "WinPanel";
         scene.PowerPanel = (GameObject)Resources.Load("PhysicalBuyPanel");
 
         GameObject begin = Child(scene.GkInfoPanle, "BeginGame");
@@ -123,7 +124,7 @@ public static partial class Scenes
 
         GameObject again = Child(scene.winPanle, "again");
         again.AddComponent<Button>();
-        Add<exitResetBtn>(again);
+        again.AddComponent<exitResetBtn>();
         GameObject next = Child(scene.winPanle, "next");
         next.AddComponent<Button>();
         Add<Next>(next).enabled = false;
@@ -152,6 +153,7 @@ public static partial class Scenes
         PropScene(canvas);
         RewardScene(canvas);
         StoreScene(canvas);
+        MenuLevelScene(canvas);
         ServerScene(canvas);
         sceneObject.SetActive(true);
     }

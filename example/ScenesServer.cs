@@ -1,6 +1,6 @@
-// The server area's part of the scenes, as the host builds them: the leaderboard manager, the
-// leaderboard button with its panel (tabs and the paged list), the feedback chat window, and the
-// settings and rename panels' scripts. Objects and scripts only; no game logic and no game values.
+// The server area's part of the scenes, as the host builds them: the leaderboard panel's paged list,
+// the level's boards, the feedback chat window and the rename panel's scripts. Objects and scripts
+// only; no game logic and no game values.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,11 +10,6 @@ public static partial class Scenes
     {
         switch (path)
         {
-            case "setupPanel":
-                // The settings panel shows the player's name and rank; its rename button opens the rename window.
-                setupPanelController setup = Add<setupPanelController>(go);
-                setup.scrpit = go.transform.Find("renameButton").gameObject.AddComponent<commonOpenWindowButton>();
-                break;
             case "renamePanel":
                 // The window sits in the panel (closing destroys its parent); the submit button is submitBtn.
                 nameChangeEvent rename = Add<nameChangeEvent>(go.transform.Find("window").gameObject);
@@ -35,19 +30,9 @@ public static partial class Scenes
             return;
         }
         Add<FeedBackProxy>(Root("FeedBackProxy"));
-        if (Object.FindObjectOfType<NewGameController>() == null)
-            Add<NewGameController>(Root("NewGameController"));
-        if (Object.FindObjectOfType<setupButton>() == null)
-            Child(canvas, "setupButton").AddComponent<setupButton>();
 
-        // Leaderboards: the button opens the panel with the three tabs and the paged list.
-        GameObject rangePanel = Child(canvas, "rangePanel");
-        rangePanel.SetActive(false);
-        Child(canvas, "Button_Pride").AddComponent<Button_Pride>().rangePanel = rangePanel;
-        Tab<Tab_GlobalGk>(rangePanel, "Tab_GlobalGk");
-        Tab<Tab_GlobalScore>(rangePanel, "Tab_GlobalScore");
-        Tab<Tab_GlobalStar>(rangePanel, "Tab_GlobalStar");
-        GameObject list = Child(rangePanel, "leadScroll");
+        // The leaderboard panel's paged list.
+        GameObject list = Child(EngineHost.Find("Canvas/RangePanel"), "leadScroll");
         list.GetComponent<RectTransform>().sizeDelta = new Vector2(560f, 700f);
         Rows(Child(list, "Content"), 5);
         list.AddComponent<LeadBoardApater>();
@@ -70,14 +55,6 @@ public static partial class Scenes
         Rows(Child(Child(scores, "RangeScroll"), "Content"), 5);
         Child(scores, "myRange").AddComponent<Text>();
         Child(scores, "myGk").AddComponent<Text>();
-    }
-
-    private static void Tab<T>(GameObject parent, string name) where T : Component
-    {
-        GameObject tab = Child(parent, name);
-        tab.AddComponent<Image>();
-        tab.AddComponent<Button>();
-        tab.AddComponent<T>();
     }
 
     /// <summary>A list's first rows, laid out in the scene (the first one is the template for more).</summary>

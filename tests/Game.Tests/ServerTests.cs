@@ -15,6 +15,7 @@ using Xunit;
 /// </summary>
 public class ServerTests
 {
+    private const string Setup = "Canvas/Foot Panel/Details Panel/Button_Setup";
     private static readonly HttpClient http = new HttpClient();
 
     /// <summary>Steps frames (requests finish in the background) until done, for a few seconds at most.</summary>
@@ -26,6 +27,16 @@ public class ServerTests
             GameHost.Wait(GameHost.Frame);
         }
         return done();
+    }
+
+    /// <summary>Frames at the device's pace, so that replies on their way come in.</summary>
+    private static void Pace(int frames)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            Thread.Sleep(50);
+            GameHost.Wait(GameHost.Frame);
+        }
     }
 
     private static void StartLoggedIn()
@@ -83,11 +94,13 @@ public class ServerTests
     public void AWonLevelReportsScoreBagAndPropsAndShowsTheBoardWithTheRank()
     {
         StartLoggedIn();
+        GameView.cur_rank = -1; // as a new process has it (the pop-up shows only a rank not shown before)
         string rival = Rival("R" + Guid.NewGuid().ToString("N").Substring(0, 8), ("gk_level", 20), ("gk6", 999999));
         int sent = TestGame.Server.Requests().Count;
         List<KTLeaderboardPaginator> pages = Pages();
         LevelTests.Open(5);
         Assert.True(Until(() => pages.Any(p => p.leaderboardName == "gk6")));
+        Pace(10);
         LevelTests.Begin();
         LevelTests.Place(0, 1, 1);
         GameHost.Click("Canvas/FieldScene/Btn_last_step");
@@ -114,11 +127,11 @@ public class ServerTests
         Assert.True((int)PlayerConfig.GetInstance().coinNum > 3500);
 
         // The level's board: the rival first, the player at its rank.
-        Transform rows = GameHost.Find("Canvas/FieldScene/winPanle/ScorePanel/RangeScroll/Content").transform;
+        Transform rows = GameHost.Find("Canvas/FieldScene/WinPanel/ScorePanel/RangeScroll/Content").transform;
         Assert.Equal(rival, rows.GetChild(0).Find("playerName").GetComponent<Text>().text);
         Assert.Equal("999999", rows.GetChild(0).Find("scoreNum").GetComponent<Text>().text);
         KTLeaderboardPaginator board = pages.Last(p => p.leaderboardName == "gk6");
-        Assert.Equal(string.Format(Translated("myRange"), board.myRank), Component<Text>("Canvas/FieldScene/winPanle/ScorePanel/myRange").text);
+        Assert.Equal(string.Format(Translated("myRange"), board.myRank), Component<Text>("Canvas/FieldScene/WinPanel/ScorePanel/myRange").text);
         Transform mine = rows.GetChild((int)board.myRank - 1);
         Assert.Equal(TaskUserLogin.UserName, mine.Find("playerName").GetComponent<Text>().text);
         Assert.True(int.Parse(mine.Find("scoreNum").GetComponent<Text>().text) >= record.score);
@@ -131,18 +144,18 @@ public class ServerTests
         StartLoggedIn();
         List<KTLeaderboardPaginator> pages = Pages();
         GameHost.Click("Canvas/Button_Pride");
-        Assert.True(GameHost.Find("Canvas/rangePanel").activeSelf);
+        Assert.True(GameHost.Find("Canvas/RangePanel").activeSelf);
         Assert.True(Until(() => pages.Count == 1));
         Assert.Equal("gk_level", pages[0].leaderboardName);
         string[] tabs = { "Tab_GlobalScore", "Tab_GlobalStar", "Tab_GlobalGk" };
         string[] boards = { "scoreCount", "starCount", "gk_level" };
         for (int i = 0; i < tabs.Length; i++)
         {
-            GameHost.Click("Canvas/rangePanel/" + tabs[i]);
+            GameHost.Click("Canvas/RangePanel/" + tabs[i]);
             Assert.True(Until(() => pages.Count == i + 2));
             Assert.Equal(boards[i], pages[i + 1].leaderboardName);
             foreach (string tab in tabs)
-                Assert.Equal(tab != tabs[i], Component<Button>("Canvas/rangePanel/" + tab).interactable);
+                Assert.Equal(tab != tabs[i], Component<Button>("Canvas/RangePanel/" + tab).interactable);
         }
         Assert.Empty(EngineHost.errors);
     }
@@ -157,10 +170,10 @@ public class ServerTests
         List<KTLeaderboardPaginator> pages = Pages();
         GameHost.Click("Canvas/Button_Pride");
         Assert.True(Until(() => pages.Count == 1));
-        GameObject content = GameHost.Find("Canvas/rangePanel/leadScroll/Content");
-        GameHost.Drag("Canvas/rangePanel/leadScroll/Content/item0", "Canvas/rangePanel/leadScroll/Content/item0");
+        GameObject content = GameHost.Find("Canvas/RangePanel/leadScroll/Content");
+        GameHost.Drag("Canvas/RangePanel/leadScroll/Content/item0", "Canvas/RangePanel/leadScroll/Content/item0");
         Assert.True(Until(() => LeadBoardApater.Ins.Infos.Count == 10));
-        GameHost.Drag("Canvas/rangePanel/leadScroll/Content/item0", "Canvas/rangePanel/leadScroll/Content/item0");
+        GameHost.Drag("Canvas/RangePanel/leadScroll/Content/item0", "Canvas/RangePanel/leadScroll/Content/item0");
         Assert.True(Until(() => LeadBoardApater.Ins.Infos.Count == 15));
         Assert.Equal(15, content.transform.childCount);
         Transform row = content.transform.GetChild(11);
@@ -178,7 +191,7 @@ public class ServerTests
         List<KTLeaderboardPaginator> pages = Pages();
         GameHost.Click("Canvas/Button_Pride");
         Assert.True(Until(() => pages.Count == 1));
-        GameHost.Click("Canvas/setupButton");
+        GameHost.Click(Setup);
         Text range = Component<Text>("Canvas_window/setupPanel(Clone)/range");
         string rank = pages[0].myRank == 0 ? Translated("noRank") : pages[0].myRank.ToString();
         Assert.True(Until(() => range.text == rank));
@@ -193,8 +206,8 @@ public class ServerTests
         string taken = Rival("T" + Guid.NewGuid().ToString("N").Substring(0, 8));
         string free = "F" + Guid.NewGuid().ToString("N").Substring(0, 8);
         string before = TaskUserLogin.UserName;
-        GameHost.Click("Canvas/setupButton");
-        GameHost.Click("Canvas_window/setupPanel(Clone)/renameButton");
+        GameHost.Click(Setup);
+        GameHost.Click("Canvas_window/setupPanel(Clone)/Button_Rename");
         string window = "Canvas_window/renamePanel(Clone)/window";
         Assert.Equal("0", Component<Text>(window + "/diaCost").text);
 
@@ -211,7 +224,7 @@ public class ServerTests
         Assert.Equal(0, PlayerConfig.GetInstance().GetDiamonds());
 
         // The second rename costs 50: refused without them, charged once with them.
-        GameHost.Click("Canvas_window/setupPanel(Clone)/renameButton");
+        GameHost.Click("Canvas_window/setupPanel(Clone)/Button_Rename");
         Assert.Equal(free, Component<Text>("Canvas_window/setupPanel(Clone)/name").text);
         Assert.Equal("50", Component<Text>(window + "/diaCost").text);
         GameHost.Type(window + "/mainInputField", free + "x");
@@ -288,18 +301,14 @@ public class ServerTests
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", TestGame.Server.Url);
         GameHost.Click("Canvas/Button_Pride");
         Assert.True(Until(() => TaskUserLogin.session != null));
-        Assert.False(GameHost.Find("Canvas/rangePanel").activeSelf);
+        Assert.False(GameHost.Find("Canvas/RangePanel").activeSelf);
         GameHost.Click("Canvas/Button_Pride");
-        Assert.True(GameHost.Find("Canvas/rangePanel").activeSelf);
+        Assert.True(GameHost.Find("Canvas/RangePanel").activeSelf);
 
         StrayTask stray = new StrayTask();
         HttpServers.RegisterTask(stray);
         Assert.True(Until(() => TestGame.Server.Requests().Any(r => r.Contains("/device_id/stray"))));
-        for (int i = 0; i < 10; i++)
-        {
-            Thread.Sleep(20);
-            GameHost.Wait(GameHost.Frame);
-        }
+        Pace(10);
         Assert.False(stray.received);
         Assert.Empty(EngineHost.errors);
     }
