@@ -71,22 +71,35 @@ public static partial class Scenes
     {
         switch (path)
         {
-            // Tutorial overlays (asset bundle "block"): a tap on the overlay moves the guide on; the
-            // overlays shown on the cleared board end the level; the last overlay of a level leads
-            // to the next level (level 5's back to the level-select scene, where two overlays stand
-            // in for the settings and help buttons); the overlays shown while a piece or a prop is
-            // to be used carry nothing, the use moves the guide on.
+            // Tutorial overlays (asset bundle "block"). A tap on the overlay moves the guide on; the
+            // overlays shown on the cleared board end the level; the last overlay of levels 1-4
+            // leads to the next level, level 5's back to the level-select scene (where two overlays
+            // stand in for the settings and help buttons), and that of levels 17-20 ends the guide.
+            // The limit overlay (wordTeach) pulses the limit counter before its button answers. The
+            // overlays after which the guide waits for a piece placed carry nothing: Gk5_3_new,
+            // Gktime_2, GkEndless_1 and the first prop slot's (prop0).
             case "block/start":
             case "block/Gk1_1":
             case "block/Gk1_2":
             case "block/upToYou":
             case "block/Gk5_1":
             case "block/Gk5_1_new":
-            case "block/wordTeach":
-            case "block/Gktime_2":
-            case "block/willDone":
-            case "block/GkEndless_1":
+            case "block/prop1":
+            case "block/prop2":
+            case "block/Gk5_5_new":
                 go.AddComponent<BtnPlayerNext>();
+                break;
+            case "block/wordTeach":
+                guidePanel teach = go.AddComponent<guidePanel>();
+                teach.putPanelTxt = MenuPart(go, "putPanelTxt").AddComponent<Text>();
+                teach.selectPanelTxt = MenuPart(go, "selectPanelTxt").AddComponent<Text>();
+                BtnPlayerNext teachNext = MenuPart(go, "Button_Next").AddComponent<BtnPlayerNext>();
+                teachNext.destoryObj = go;
+                teachNext.enabled = false;
+                teach.trans = teachNext.transform;
+                break;
+            case "block/willDone":
+                go.AddComponent<Btn_finishGuide>();
                 break;
             case "block/Gk1_3":
             case "block/Gk3_2":

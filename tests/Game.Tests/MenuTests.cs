@@ -93,6 +93,13 @@ public class MenuTests
         Assert.False(EngineHost.Find("Canvas/FieldScene/WinPanel/Button_Share").GetComponent<Button_ShareSuccess>().enabled);
         // The endless level's guide reaches its last step on the same result screen.
         Assert.True(LastCondition(new GkTaskEndless().GenerateTask()));
+
+        // The overlay's next button ends the guide and starts level 2 with its own guide.
+        Assert.True(GameHost.Click("Canvas/FieldScene/GuideCanvas/next(Clone)/Button_Next"));
+        Assert.Equal("第2关", scene.GkinfoName.text);
+        Assert.False(scene.winPanle.activeSelf);
+        GameHost.Wait(0.5f);
+        Assert.NotNull(EngineHost.Find("Canvas/FieldScene/GuideCanvas/start(Clone)"));
         Assert.Empty(EngineHost.errors);
     }
 
