@@ -54,6 +54,7 @@ public static class TestGame
             if (f != null)
                 f.SetValue(null, null);
         }
+        typeof(GameView).GetField("cur_rank", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, -1);
         foreach (FieldInfo f in typeof(HttpServers).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
             if (f.GetValue(null) is IDictionary)
                 ((IDictionary)f.GetValue(null)).Clear();
