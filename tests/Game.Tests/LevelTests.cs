@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 /// <summary>
 /// Playing a level of the normal game type: the info panel, the start button, placing drawer
@@ -9,13 +8,6 @@ using Xunit.Abstractions;
 /// </summary>
 public class LevelTests
 {
-    private readonly ITestOutputHelper output;
-
-    public LevelTests(ITestOutputHelper output)
-    {
-        this.output = output;
-    }
-
     /// <summary>Opens the level scene on the stage at the list index, as choosing it does.</summary>
     public static FieldScene Open(int stageIndex)
     {
@@ -49,13 +41,6 @@ public class LevelTests
         GameHost.Wait(4f);
     }
 
-    private void Dump()
-    {
-        output.WriteLine(EngineHost.Tree());
-        foreach (string e in EngineHost.errors)
-            output.WriteLine(e);
-    }
-
     [Fact]
     public void ClearingTheBoardWinsTheLevelAndOpensTheNext()
     {
@@ -71,7 +56,6 @@ public class LevelTests
         Assert.Equal(0, Field.ins.gridManager.dataSize);
         Assert.True(scene.winPanle.activeSelf);
         GameHost.Wait(3f);
-        Dump();
         StageInfo record = PlayerConfig.GetInstance().GetPlayerStageInfo(6);
         Assert.True(record.score >= scene.scoreStar[0]);
         Assert.Equal(3, record.lv);
