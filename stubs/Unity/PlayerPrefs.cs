@@ -14,7 +14,6 @@ namespace UnityEngine
         private class Store
         {
             public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
         }
 
@@ -48,7 +47,6 @@ namespace UnityEngine
         private static void Remove(Store s, string key)
         {
             s.Ints.Remove(key);
-            s.Floats.Remove(key);
             s.Strings.Remove(key);
         }
 
@@ -73,31 +71,6 @@ namespace UnityEngine
                 Store s = Current();
                 Remove(s, key);
                 s.Ints[key] = value;
-                Write();
-            }
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            lock (sync)
-            {
-                float value;
-                return Current().Floats.TryGetValue(key, out value) ? value : defaultValue;
-            }
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            lock (sync)
-            {
-                Store s = Current();
-                Remove(s, key);
-                s.Floats[key] = value;
                 Write();
             }
         }
@@ -132,16 +105,7 @@ namespace UnityEngine
             lock (sync)
             {
                 Store s = Current();
-                return s.Ints.ContainsKey(key) || s.Floats.ContainsKey(key) || s.Strings.ContainsKey(key);
-            }
-        }
-
-        public static void DeleteKey(string key)
-        {
-            lock (sync)
-            {
-                Remove(Current(), key);
-                Write();
+                return s.Ints.ContainsKey(key) || s.Strings.ContainsKey(key);
             }
         }
 
@@ -153,13 +117,6 @@ namespace UnityEngine
                 store = new Store();
                 Write();
             }
-        }
-
-        /// <summary>
-        /// Every change is already on disk, so there is nothing left to write.
-        /// </summary>
-        public static void Save()
-        {
         }
     }
 }
