@@ -1,17 +1,13 @@
-using System.Collections.Generic;
-
 /// <summary>
-/// Plain stand-in for the Umeng analytics service (no SDK on this host): events are logged and kept
-/// in memory, nothing is sent.
+/// Plain stand-in for the Umeng analytics service (no SDK on this host): events are logged, nothing is
+/// sent.
 /// </summary>
 public class UmengAnalytics
 {
     public static UmengAnalytics ins = new UmengAnalytics();
-    public List<string> events = new List<string>();
 
     private void Record(string e)
     {
-        events.Add(e);
         Util.Log("Umeng " + e);
     }
 

@@ -136,14 +136,11 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     /// </summary>
     public static class ObscuredPrefs
     {
-        private static string cryptoKey;
-
         /// <summary>
-        /// Keeps the key; no value is encrypted with it.
+        /// No value is encrypted: the key is not used.
         /// </summary>
         public static void SetNewCryptoKey(string newKey)
         {
-            cryptoKey = newKey;
         }
 
         public static int GetInt(string key, int defaultValue)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (Application, SceneManagement): where saves go, the platform, and
+// Stand-in for the Unity engine (Application): where saves go, the platform, and
 // scene loads, which the host carries out through EngineHost.sceneLoader. Quitting and screenshots
 // do nothing on this host.
 using System;
@@ -21,11 +21,6 @@ namespace UnityEngine
             }
         }
 
-        public static string dataPath
-        {
-            get { return AppContext.BaseDirectory; }
-        }
-
         public static string streamingAssetsPath
         {
             get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); }
@@ -41,11 +36,6 @@ namespace UnityEngine
             get { return SystemLanguage.Chinese; }
         }
 
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
         public static void LoadLevel(string name)
         {
             EngineHost.LoadScene(name);
@@ -58,17 +48,6 @@ namespace UnityEngine
 
         public static void CaptureScreenshot(string filename)
         {
-        }
-    }
-}
-
-namespace UnityEngine.SceneManagement
-{
-    public static class SceneManager
-    {
-        public static void LoadScene(string sceneName)
-        {
-            EngineHost.LoadScene(sceneName);
         }
     }
 }

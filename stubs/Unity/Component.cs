@@ -113,11 +113,6 @@ namespace UnityEngine
             EngineHost.StopCoroutine(routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopCoroutines(this);
-        }
-
         public void Invoke(string methodName, float time)
         {
             EngineHost.AddInvoke(this, methodName, time, -1f);
@@ -126,21 +121,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             EngineHost.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            EngineHost.CancelInvokes(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            EngineHost.CancelInvokes(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return EngineHost.IsInvoking(this, methodName);
         }
 
         public static void print(object message)

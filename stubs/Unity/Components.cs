@@ -47,29 +47,22 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
         public bool loop;
-        public bool mute;
-        public bool isPlaying;
 
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Pause()
         {
-            isPlaying = false;
         }
 
         public void UnPause()
         {
-            isPlaying = clip != null;
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
 
         public void PlayOneShot(AudioClip clip)

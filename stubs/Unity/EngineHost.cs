@@ -314,7 +314,7 @@ namespace UnityEngine
             if (mb != null)
             {
                 StopCoroutines(mb);
-                CancelInvokes(mb, null);
+                CancelInvokes(mb);
                 if (mb.enabledSent && active)
                 {
                     mb.enabledSent = false;
@@ -509,14 +509,9 @@ namespace UnityEngine
             invokes.Add(e);
         }
 
-        internal static void CancelInvokes(MonoBehaviour mb, string method)
+        internal static void CancelInvokes(MonoBehaviour mb)
         {
-            invokes.RemoveAll(e => e.owner == (object)mb && (method == null || e.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Exists(e => e.owner == (object)mb && e.method == method);
+            invokes.RemoveAll(e => e.owner == (object)mb);
         }
 
         private static void RunInvokes()
@@ -834,15 +829,6 @@ namespace UnityEngine
                 if (c.name == part && !c.destroyed && index-- == 0)
                     return c;
             return null;
-        }
-
-        /// <summary>The path of an object from its root, as Find takes it.</summary>
-        public static string PathOf(GameObject go)
-        {
-            string path = go.name;
-            for (Transform t = go.transform.parent; t != null; t = t.parent)
-                path = t.name + "/" + path;
-            return path;
         }
 
         /// <summary>The object tree with each object's scripts and what its texts and images hold.</summary>

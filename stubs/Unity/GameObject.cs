@@ -178,11 +178,5 @@ namespace UnityEngine
                     list.Add(go);
             return list.ToArray();
         }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
     }
 }

@@ -118,9 +118,5 @@ namespace UnityEngine
         {
             get { return name; }
         }
-
-        public void Unload(bool unloadAllLoadedObjects)
-        {
-        }
     }
 }

@@ -150,11 +150,6 @@ namespace UnityEngine
             return Find(path);
         }
 
-        public int GetSiblingIndex()
-        {
-            return m_Parent == null ? 0 : m_Parent.children.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if (m_Parent == null)
@@ -162,25 +157,6 @@ namespace UnityEngine
             m_Parent.children.Remove(this);
             index = Math.Max(0, Math.Min(index, m_Parent.children.Count));
             m_Parent.children.Insert(index, this);
-        }
-
-        public void SetAsLastSibling()
-        {
-            if (m_Parent != null)
-                SetSiblingIndex(m_Parent.children.Count);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.m_Parent)
-                if (t == p)
-                    return true;
-            return false;
         }
 
         public IEnumerator GetEnumerator()
@@ -199,12 +175,6 @@ namespace UnityEngine
         public Rect rect
         {
             get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
-        }
-
-        public Vector2 anchoredPosition
-        {
-            get { return new Vector2(localPosition.x, localPosition.y); }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
     }
 }

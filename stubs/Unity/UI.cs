@@ -8,7 +8,6 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
     }
 
     public class MaskableGraphic : Graphic
@@ -99,8 +98,6 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         public float value;
-        public float minValue;
-        public float maxValue = 1f;
     }
 
     public class InputField : Selectable

@@ -11,12 +11,6 @@ namespace UnityEngine
 {
     public class WWWForm
     {
-        internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-
-        public void AddField(string fieldName, string value)
-        {
-            fields.Add(new KeyValuePair<string, string>(fieldName, value));
-        }
     }
 
     public class WWW : IDisposable
@@ -38,13 +32,12 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Starts a POST request sending the form's fields form-encoded.
+        /// Starts a POST request of the form (which no caller fills: it is sent empty).
         /// </summary>
         public WWW(string url, WWWForm form)
         {
             m_Url = url;
-            FormUrlEncodedContent content = new FormUrlEncodedContent(form.fields);
-            request = Run(() => client.PostAsync(url, content));
+            request = Run(() => client.PostAsync(url, new StringContent("")));
         }
 
         private async Task Run(Func<Task<HttpResponseMessage>> send)

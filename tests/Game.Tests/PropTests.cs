@@ -74,12 +74,6 @@ public class PropTests
         return count;
     }
 
-    private static string Toast()
-    {
-        GameObject toast = EngineHost.Find("Canvas_window/Toast");
-        return toast == null ? null : toast.GetComponent<Text>().text;
-    }
-
     /// <summary>Whether the server has received, after the first requests, one holding both parts.</summary>
     private static bool Sent(int after, string part, string other)
     {
@@ -91,11 +85,6 @@ public class PropTests
             System.Threading.Thread.Sleep(50);
         }
         return false;
-    }
-
-    private static string Say(string key)
-    {
-        return MyLocalization.ins.Translate(AttributeTabel.GetString(key));
     }
 
     [Fact]
@@ -295,7 +284,7 @@ public class PropTests
         Assert.True(GameHost.Click(Bar + "0/propGameClickBtn"));
         Assert.True(Field.ins.isPause);
         Assert.True(GameHost.Click("Canvas_window/secGameBuyPropPanel(Clone)/propBuyBtn"));
-        Assert.Equal(Say("diamondUnable"), Toast());
+        Assert.Equal(TestGame.Say("diamondUnable"), TestGame.Toast());
         Assert.Equal(0, (int)Config.timeCount);
         Assert.False(Field.ins.isPause);
         GameHost.Wait(3f);
@@ -336,7 +325,7 @@ public class PropTests
         GameHost.Wait(0.5f);
         Assert.True(Field.ins.isPause);
         Assert.True(GameHost.Click("Canvas_window/skipConfirmPanel(Clone)/submitBtn"));
-        Assert.Equal(Say("diamondNotToBuy"), Toast());
+        Assert.Equal(TestGame.Say("diamondNotToBuy"), TestGame.Toast());
         Assert.True(GameHost.Click("Canvas_window/skipConfirmPanel(Clone)/closeBtn"));
         Assert.False(Field.ins.isPause);
 

@@ -28,21 +28,6 @@ public class RewardTests
         EngineHost.Step(GameHost.Frame);
     }
 
-    private static string Say(string key)
-    {
-        return MyLocalization.ins.Translate(AttributeTabel.GetString(key));
-    }
-
-    /// <summary>The text of the newest toast on the window canvas.</summary>
-    private static string Toast()
-    {
-        Transform window = GameObject.Find("Canvas_window").transform;
-        for (int i = window.childCount - 1; i >= 0; i--)
-            if (window.GetChild(i).name == "Toast")
-                return window.GetChild(i).GetComponent<Text>().text;
-        return null;
-    }
-
     private void NoErrors()
     {
         foreach (string e in EngineHost.errors)
@@ -161,7 +146,7 @@ public class RewardTests
         Click(view.obj_box[0]);
         Assert.False(view.box_gifts[0].IsOpen);
         Click(view.btnKey);
-        Assert.Equal(Say("diamondUnable"), Toast());
+        Assert.Equal(TestGame.Say("diamondUnable"), TestGame.Toast());
         Assert.Equal(0, (int)Config.boxKeyNum);
         Assert.True(GameHost.Click("Canvas_window/LotteryView(Clone)/btn_close"));
 
@@ -221,7 +206,7 @@ public class RewardTests
         Assert.True(GameHost.Click(rows + "row0/Button_expense"));
         ActivityGotRewardPanle pack = Object.FindObjectOfType<ActivityGotRewardPanle>();
         Click(pack.transform.Find("BtnGotReward").gameObject);
-        Assert.Equal(Say("buySuccess"), Toast());
+        Assert.Equal(TestGame.Say("buySuccess"), TestGame.Toast());
         Assert.Equal(40, Config.GetDiamonds());
         Assert.Equal(14, (int)Config.rebackCount);
         Assert.Equal(3, (int)Config.timeCount);
@@ -231,7 +216,7 @@ public class RewardTests
         Assert.True(GameHost.Click(rows + "row1/Button_expense"));
         pack = Object.FindObjectOfType<ActivityGotRewardPanle>();
         Click(pack.transform.Find("BtnGotReward").gameObject);
-        Assert.Equal(Say("diamondNotEnough"), Toast());
+        Assert.Equal(TestGame.Say("diamondNotEnough"), TestGame.Toast());
         Assert.Equal(40, Config.GetDiamonds());
         Assert.Equal(2, (int)Config.hammerCount);
         NoErrors();
@@ -248,11 +233,11 @@ public class RewardTests
 
         code.text = "ABCD1234EFGH5678";
         Assert.True(GameHost.Click(page + "getPackageButton"));
-        Assert.Equal(Say("keyCodeError"), Toast());
+        Assert.Equal(TestGame.Say("keyCodeError"), TestGame.Toast());
         // Sixteen characters, but not all letters and digits.
         code.text = "A-CD1234EFGH5678";
         Assert.True(GameHost.Click(page + "getPackageButton"));
-        Assert.Equal(Say("keyCodeUnFormat"), Toast());
+        Assert.Equal(TestGame.Say("keyCodeUnFormat"), TestGame.Toast());
         Assert.False(GameHost.Find(page + "rewardGotPanel").activeSelf);
         NoErrors();
     }
@@ -272,7 +257,7 @@ public class RewardTests
         Assert.Equal(7, (int)Config.spaceTimeCount);
         Assert.Equal("20", GameHost.Find(item + "bargainPrice/Image/Price").GetComponent<Text>().text);
         Assert.True(GameHost.Click(item + "Button"));
-        Assert.Equal(Say("diamondNotEnough"), Toast());
+        Assert.Equal(TestGame.Say("diamondNotEnough"), TestGame.Toast());
         Assert.Equal(12, Config.GetDiamonds());
 
         Config.AddDiamond(8);
@@ -280,7 +265,7 @@ public class RewardTests
         Assert.Equal(0, Config.GetDiamonds());
         Assert.Equal(8, (int)Config.spaceTimeCount);
         Assert.False(GameHost.Find(item + "Button").activeSelf);
-        Assert.Equal(Say("ThankYou"), GameHost.Find(item + "alert").GetComponent<Text>().text);
+        Assert.Equal(TestGame.Say("ThankYou"), GameHost.Find(item + "alert").GetComponent<Text>().text);
         NoErrors();
     }
 }

@@ -69,11 +69,6 @@ public class ServerTests
         return pages;
     }
 
-    private static string Translated(string key)
-    {
-        return MyLocalization.ins.Translate(AttributeTabel.GetString(key));
-    }
-
     private static T Component<T>(string path) where T : Component
     {
         return GameHost.Find(path).GetComponent<T>();
@@ -131,7 +126,7 @@ public class ServerTests
         Assert.Equal(rival, rows.GetChild(0).Find("playerName").GetComponent<Text>().text);
         Assert.Equal("999999", rows.GetChild(0).Find("scoreNum").GetComponent<Text>().text);
         KTLeaderboardPaginator board = pages.Last(p => p.leaderboardName == "gk6");
-        Assert.Equal(string.Format(Translated("myRange"), board.myRank), Component<Text>("Canvas/FieldScene/WinPanel/ScorePanel/myRange").text);
+        Assert.Equal(string.Format(TestGame.Say("myRange"), board.myRank), Component<Text>("Canvas/FieldScene/WinPanel/ScorePanel/myRange").text);
         Transform mine = rows.GetChild((int)board.myRank - 1);
         Assert.Equal(TaskUserLogin.UserName, mine.Find("playerName").GetComponent<Text>().text);
         Assert.True(int.Parse(mine.Find("scoreNum").GetComponent<Text>().text) >= record.score);
@@ -193,7 +188,7 @@ public class ServerTests
         Assert.True(Until(() => pages.Count == 1));
         GameHost.Click(Setup);
         Text range = Component<Text>("Canvas_window/setupPanel(Clone)/range");
-        string rank = pages[0].myRank == 0 ? Translated("noRank") : pages[0].myRank.ToString();
+        string rank = pages[0].myRank == 0 ? TestGame.Say("noRank") : pages[0].myRank.ToString();
         Assert.True(Until(() => range.text == rank));
         Assert.Equal(TaskUserLogin.UserName, Component<Text>("Canvas_window/setupPanel(Clone)/name").text);
         Assert.Empty(EngineHost.errors);
@@ -213,7 +208,7 @@ public class ServerTests
 
         GameHost.Type(window + "/mainInputField", taken);
         GameHost.Click(window + "/submitBtn");
-        Assert.True(Until(() => Component<Text>(window + "/fail").text == Translated("nameExits")));
+        Assert.True(Until(() => Component<Text>(window + "/fail").text == TestGame.Say("nameExits")));
         Assert.Equal(before, TaskUserLogin.UserName);
 
         GameHost.Type(window + "/mainInputField", free);
@@ -228,7 +223,7 @@ public class ServerTests
         Assert.Equal(free, Component<Text>("Canvas_window/setupPanel(Clone)/name").text);
         Assert.Equal("50", Component<Text>(window + "/diaCost").text);
         GameHost.Type(window + "/mainInputField", free + "x");
-        Assert.Equal(Translated("diamonNotTip"), Component<Text>(window + "/fail").text);
+        Assert.Equal(TestGame.Say("diamonNotTip"), Component<Text>(window + "/fail").text);
         PlayerConfig.GetInstance().AddDiamond(120);
         GameHost.Click(window + "/submitBtn");
         Assert.True(Until(() => TaskUserLogin.UserName == free + "x"));
@@ -293,7 +288,7 @@ public class ServerTests
         probe.Stop();
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", down);
         HttpServers.RegisterTask(new TaskSendContent("lost"));
-        Assert.True(Until(() => Util.GetString("FeedData").Contains("lost" + Translated("sendError"))));
+        Assert.True(Until(() => Util.GetString("FeedData").Contains("lost" + TestGame.Say("sendError"))));
 
         // Logged out (as a start without the server leaves it), the button logs in instead of opening the board.
         TaskUserLogin.session = null;

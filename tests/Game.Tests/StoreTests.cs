@@ -24,26 +24,11 @@ public class StoreTests
         return GameHost.Find(path).GetComponent<Text>().text;
     }
 
-    /// <summary>The newest toast on screen.</summary>
-    private static string Toast()
-    {
-        Transform window = GameObject.Find("Canvas_window").transform;
-        for (int i = window.childCount - 1; i >= 0; i--)
-            if (window.GetChild(i).name == "Toast")
-                return window.GetChild(i).GetComponent<Text>().text;
-        return null;
-    }
-
     /// <summary>The game closes (its objects are destroyed); the save stays for the next start.</summary>
     private static void CloseGame()
     {
         EngineHost.Quit();
         EngineHost.Reset();
-    }
-
-    private static string Translate(string key)
-    {
-        return MyLocalization.ins.Translate(AttributeTabel.GetString(key));
     }
 
     [Fact]
@@ -65,7 +50,7 @@ public class StoreTests
 
         Assert.Equal(60, (int)Player.diamondNum);
         Assert.Equal(4, (int)Player.chanceCount);
-        Assert.Equal(Translate("buySuccess"), Toast());
+        Assert.Equal(TestGame.Say("buySuccess"), TestGame.Toast());
         Assert.Null(EngineHost.Find(Confirm));
 
         // The diamond tab shows the packs instead of the props.
@@ -88,7 +73,7 @@ public class StoreTests
         Assert.Equal("1", Text(Confirm + "propNum"));
         GameHost.Click(Confirm + "addNumBtn");
         GameHost.Click(Confirm + "BtnOK");
-        Assert.Equal(Translate("diamondUnable"), Toast());
+        Assert.Equal(TestGame.Say("diamondUnable"), TestGame.Toast());
         Assert.Equal(30, (int)Player.diamondNum);
         Assert.Equal(2, (int)Player.chanceCount);
 
@@ -96,7 +81,7 @@ public class StoreTests
         Player.saveChance(99);
         GameHost.Click(Store + "ContentProp/scroll/ContentProp/item2/expenseBtn");
         GameHost.Click(Confirm + "submitBuyPropBtn");
-        Assert.Equal("您的'消除机会'已满99个，无法购买!", Toast());
+        Assert.Equal("您的'消除机会'已满99个，无法购买!", TestGame.Toast());
         Assert.Equal(30, (int)Player.diamondNum);
         Assert.Equal(99, (int)Player.chanceCount);
         Assert.Empty(EngineHost.errors);
@@ -108,7 +93,7 @@ public class StoreTests
         TestGame.NewGame();
         GameHost.Click(Head + "Button_diamond");
         GameHost.Click("Canvas_window/diamondPanel(Clone)/scroll/content/pack0/Button_expense");
-        Assert.Equal(Translate("buyFail"), Toast());
+        Assert.Equal(TestGame.Say("buyFail"), TestGame.Toast());
         Assert.Equal(0, (int)Player.diamondNum);
 
         CmBillingAndroid.Instance.SetNextPaidForTest();
@@ -157,7 +142,7 @@ public class StoreTests
         Player.AddDiamond(20);
         Player.saveCoins(999999);
         GameHost.Click("Canvas_window/CoinsBuyPanel(Clone)/item0/coinsBuyBtn");
-        Assert.Equal("您的'金币'已满999999个，无法购买!", Toast());
+        Assert.Equal("您的'金币'已满999999个，无法购买!", TestGame.Toast());
         Assert.Equal(20, (int)Player.diamondNum);
         Assert.Empty(EngineHost.errors);
     }
@@ -220,7 +205,7 @@ public class StoreTests
         Assert.Equal(20, (int)Player.physicalNum);
         EngineHost.Run(3600, 10f);
         Assert.Equal(20, (int)Player.physicalNum);
-        Assert.Equal(Translate("fullEnergy"), Text(Head + "Button_physical/energyTime"));
+        Assert.Equal(TestGame.Say("fullEnergy"), Text(Head + "Button_physical/energyTime"));
         Assert.Empty(EngineHost.errors);
     }
 
@@ -246,14 +231,14 @@ public class StoreTests
         GameHost.Click(Store + "ContentProp/scroll/ContentProp/item8/expenseBtn");
         GameHost.Click(Confirm + "BtnOK");
         Assert.True(Player.no_limit_energy > 0);
-        Assert.Equal(Translate("kNoLimitEnergy"), Text(Head + "Button_physical/energyTime"));
+        Assert.Equal(TestGame.Say("kNoLimitEnergy"), Text(Head + "Button_physical/energyTime"));
 
         // Bought ten minutes ago: the toast says how long is left instead of opening the panel.
         Player.no_limit_energy = Util.GetNormalTime() - 600;
         Player.SaveNo_limit_Prop();
         GameHost.Click(Head + "Button_physical");
-        Match left = Regex.Match(Toast(), "^无限体力还剩(\\d+)分(\\d+)秒$");
-        Assert.True(left.Success, Toast());
+        Match left = Regex.Match(TestGame.Toast(), "^无限体力还剩(\\d+)分(\\d+)秒$");
+        Assert.True(left.Success, TestGame.Toast());
         Assert.InRange(int.Parse(left.Groups[1].Value) * 60 + int.Parse(left.Groups[2].Value), 2998, 3000);
         Assert.Null(EngineHost.Find("Canvas_window/PhysicalBuyPanel(Clone)"));
 
@@ -313,7 +298,7 @@ public class StoreTests
         GameHost.Wait(0.1f);
         Assert.Equal(150, (int)Player.coinNum);
         Assert.Equal("000", propPurpseInGoal.Instance.curSelectFlag);
-        Assert.Equal(Translate("buyCoinTips"), Text("Canvas_window/secConfirmPanel(Clone)/descriptionText"));
+        Assert.Equal(TestGame.Say("buyCoinTips"), Text("Canvas_window/secConfirmPanel(Clone)/descriptionText"));
 
         GameHost.Click("Canvas_window/secConfirmPanel(Clone)/BtnOK");
         GameHost.Click("Canvas_window/CoinsBuyPanel(Clone)/item0/coinsBuyBtn");

@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Starts the game for a test as the player would: a fresh save folder (or the same one, for a
@@ -59,5 +60,21 @@ public static class TestGame
             if (f.GetValue(null) is IDictionary)
                 ((IDictionary)f.GetValue(null)).Clear();
         GameHost.Boot();
+    }
+
+    /// <summary>A text of the language sheet by its key, as the game shows it.</summary>
+    public static string Say(string key)
+    {
+        return MyLocalization.ins.Translate(AttributeTabel.GetString(key));
+    }
+
+    /// <summary>The text of the newest toast on the window canvas.</summary>
+    public static string Toast()
+    {
+        Transform window = GameObject.Find("Canvas_window").transform;
+        for (int i = window.childCount - 1; i >= 0; i--)
+            if (window.GetChild(i).name == "Toast")
+                return window.GetChild(i).GetComponent<Text>().text;
+        return null;
     }
 }
