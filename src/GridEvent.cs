@@ -12,8 +12,15 @@ public class GridEvent : MonoBehaviour
 
     void OnClick(GameObject o)
     {
-        if (!enabled || Field.ins.fsm.GetCurrentState().GetStateName() != FieldState.FieldIdle.ToString())
+        // A placed piece has lost this script (GridBgEvent destroys it) but keeps the listener.
+        if (this == null || !enabled || Field.ins.fsm.GetCurrentState().GetStateName() != FieldState.FieldIdle.ToString())
             return;
         Field.ins.dragObj = gameObject;
+    }
+
+    void OnDestroy()
+    {
+        if (Field.ins.dragObj == gameObject)
+            Field.ins.dragObj = null;
     }
 }
