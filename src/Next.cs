@@ -7,7 +7,8 @@ public class Next : UGuiBtnEvent
 {
     public override void OnClick(GameObject o)
     {
-        if (!enabled)
+        // The last stage offers no next stage.
+        if (!enabled || StageManager.GetInstance().curStageNo + 1 >= StageManager.GetInstance().StageCount)
             return;
         AudioManager.Instance.PlayAudio(AudioManager.GlobalType.Button, gameObject, 3);
         StageManager.GetInstance().curStageNo++;

@@ -121,4 +121,40 @@ public class LevelTests
         Assert.Null(Field.ins.gridManager);
         Assert.True(scene.GkInfoPanle.activeSelf);
     }
+
+    [Fact]
+    public void APlacedPieceIsNotPickedUpAgain()
+    {
+        TestGame.NewGame();
+        Open(5);
+        Begin();
+        Place(0, 0, 0);
+        Grid placed = (Grid)Field.ins.gridManager.GetObject(0, 0);
+        Assert.True(EngineHost.Click(Cell(0, 2)));
+        Assert.True(EngineHost.Click(placed.gameObject));
+        Assert.True(EngineHost.Click(Cell(0, 2)));
+        GameHost.Wait(4f);
+        Assert.Same(placed, Field.ins.gridManager.GetObject(0, 0));
+        Assert.Null(Field.ins.gridManager.GetObject(0, 2));
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void TheLastStageWonHasNoNextStage()
+    {
+        TestGame.NewGame();
+        PlayerConfig.GetInstance().AddDiamond(250);
+        FieldScene scene = Open(24);
+        Begin();
+        Assert.True(GameHost.Click("Canvas/FieldScene/TopPanle/skipBtn"));
+        GameHost.Wait(0.5f);
+        Assert.True(GameHost.Click("Canvas_window/skipConfirmPanel(Clone)/submitBtn"));
+        GameHost.Wait(3f);
+        Assert.True(GameHost.Click("Canvas/FieldScene/WinPanel/next"));
+        GameHost.Wait(1f);
+        Assert.True(scene.winPanle.activeSelf);
+        Assert.True(GameHost.Click("Canvas/FieldScene/WinPanel/again"));
+        Assert.True(scene.GkInfoPanle.activeSelf);
+        Assert.Empty(EngineHost.errors);
+    }
 }
