@@ -12,6 +12,16 @@ public class BtnUseProp : UGuiBtnEvent
         AudioManager.Instance.PlayAudio(AudioManager.GlobalType.Button, gameObject, 3);
         if (Field.ins.isUseProp)
             return;
+        // None left: time, steps, clears and undo open their buy panel, the others the slot's buy.
+        if (PlayerConfig.GetInstance().getNumForAnyType(((int)propType).ToString()) <= 0)
+        {
+            Transform buy = transform.FindChild("propGameClickBtn");
+            if (propType <= PropManager.PropType.Move)
+                Field.ins.GameUseProp(propType);
+            else
+                buy.GetComponent<propGameClickBtn>().OnClick(buy.gameObject);
+            return;
+        }
         Field.ins.SetCurSelectProp(propType);
         Field.ins.fsm.HandleMessage(new FSMMessage(propType, MSGType.UseProp));
     }

@@ -263,23 +263,36 @@ public class PropTests
     }
 
     [Fact]
-    public void BuyingAnUndoFromItsPanelTakesItFromTheStock()
+    public void APropWithNoneLeftOpensItsBuyInsteadOfBeingUsed()
     {
         TestGame.NewGame();
+        Config.saveRebackCount(0);
+        Config.cutScoreUp(5);
+        Config.AddDiamond(10);
         FieldScene scene = LevelTests.Open(5);
         LevelTests.Begin();
         PlaceAt(0, 1, 1);
-        // Field.GameUseProp opens this panel (from the buy methods only).
-        scene.ShowBuyPropPanle(PropManager.PropType.GoBack);
+
+        // Score-up: the slot's diamond buy opens; closing it leaves the prop unused.
+        Assert.True(GameHost.Click(Bar + "2"));
+        Assert.True(GameHost.Click("Canvas_window/secGameBuyPropPanel(Clone)/closeBtn"));
+        GameHost.Wait(1f);
+        Assert.Equal(0, Field.ins.GetProp(PropManager.PropType.ScoreUp).UseNum);
+
+        // Undo: its buy panel opens; its buy button buys one for 10 diamonds and undoes.
+        Assert.True(GameHost.Click(Bar + "0"));
+        Assert.True(scene.BuyGoBackCountPanle.activeSelf);
+        Assert.Equal(2, Field.ins.gridManager.dataSize);
         Assert.True(GameHost.Click("Canvas/FieldScene/BuyGoBackCountPanle/buyBtn"));
         Assert.Equal(3, Field.ins.gridManager.dataSize);
-        Assert.Equal(9, (int)Config.rebackCount);
+        Assert.Equal(0, (int)Config.rebackCount);
+        Assert.Equal(0, (int)Config.diamondNum);
         Assert.False(scene.BuyGoBackCountPanle.activeSelf);
         Assert.Empty(EngineHost.errors);
     }
 
     [Fact]
-    public void BuyingAPropInALevelTakesDiamondsAndAPropWithNoneLeftDoesNothing()
+    public void BuyingAPropInALevelTakesDiamondsAndAPropWithNoneLeftOffersItsBuy()
     {
         TestGame.NewGame();
         Config.cutTime(2);
@@ -289,7 +302,8 @@ public class PropTests
         float left = Field.ins.Countdown;
         Assert.True(GameHost.Click(Bar + "0"));
         Assert.True(Field.ins.Countdown <= left);
-        Assert.Equal(0, (int)Config.timeCount);
+        Assert.True(scene.BuyTimePanle.activeSelf);
+        Assert.True(GameHost.Click("Canvas/FieldScene/BuyTimePanle/cancleBtn"));
 
         // The buy panel pauses the level; with too few diamonds nothing is bought.
         Assert.True(GameHost.Click(Bar + "0/propGameClickBtn"));
