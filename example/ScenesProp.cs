@@ -3,7 +3,6 @@
 // prop panels and prop effects carry. A button's persistent calls (onClick) are scene data.
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -30,10 +29,10 @@ public static partial class Scenes
     static partial void PropScene(GameObject canvas)
     {
         FieldScene scene = canvas.transform.Find("FieldScene").GetComponent<FieldScene>();
-        PropBuyPanel(scene.BuyTimePanle, () => Field.ins.BuyTime(), StageData.GameType.time);
-        PropBuyPanel(scene.BuyStepPanle, () => Field.ins.BuyStepCount(), StageData.GameType.move);
-        PropBuyPanel(scene.BuyCleanPanle, () => Field.ins.BuyCleanCount(), StageData.GameType.clean);
-        PropButton(scene.BuyGoBackCountPanle, "buyBtn", () => Field.ins.BuyGoBackCount());
+        PropBuyPanel(scene.BuyTimePanle, PropManager.PropType.Time, StageData.GameType.time);
+        PropBuyPanel(scene.BuyStepPanle, PropManager.PropType.Move, StageData.GameType.move);
+        PropBuyPanel(scene.BuyCleanPanle, PropManager.PropType.Clean, StageData.GameType.clean);
+        PropScript<Button_buyProp>(Child(scene.BuyGoBackCountPanle, "buyBtn"), b => b.propType = PropManager.PropType.GoBack);
         PropScript<Button_quitBackCount>(Child(scene.BuyGoBackCountPanle, "cancleBtn"), b => b.backCountPanel = scene.BuyGoBackCountPanle);
         Child(scene.presentPhyPanel, "useBtn").AddComponent<usePresentBackCount>();
         PropScript<Button_quitBackCount>(Child(scene.presentPhyPanel, "cancleBtn"), b => b.backCountPanel = scene.presentPhyPanel);
@@ -70,19 +69,14 @@ public static partial class Scenes
         return script;
     }
 
-    /// <summary>A buy panel: its buy button calls the field's buy method, its cancel button declines.</summary>
-    private static void PropBuyPanel(GameObject panel, UnityAction buy, StageData.GameType gameType)
+    /// <summary>A buy panel: its buy button buys the panel's prop, its cancel button declines.</summary>
+    private static void PropBuyPanel(GameObject panel, PropManager.PropType prop, StageData.GameType gameType)
     {
-        PropButton(panel, "buyBtn", buy);
+        PropScript<Button_buyProp>(Child(panel, "buyBtn"), b => b.propType = prop);
         PropScript<Button_buyTimePanel>(Child(panel, "cancleBtn"), b =>
         {
             b.obj = panel;
             b.gameType = gameType;
         });
-    }
-
-    private static void PropButton(GameObject panel, string name, UnityAction call)
-    {
-        Child(panel, name).AddComponent<Button>().onClick.AddListener(call);
     }
 }
