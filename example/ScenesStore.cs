@@ -49,6 +49,7 @@ public static partial class Scenes
             item.Find("propName").gameObject.AddComponent<Text>();
             item.Find("propIcon").gameObject.AddComponent<Image>();
             item.Find("coinPanel/propPrice").gameObject.AddComponent<Text>();
+            item.gameObject.AddComponent<AddGamePropBtn>();
         }
         Child(scene.GkInfoPanle, "propIntroduceBtn").AddComponent<propIntroduceBtn>();
     }

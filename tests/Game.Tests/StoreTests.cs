@@ -286,15 +286,15 @@ public class StoreTests
         Assert.Equal("回退", Text(info + "propItem0/propName"));
         Assert.Equal("100", Text(info + "propItem0/coinPanel/propPrice"));
 
-        // The slot toggles (not in the scripts) write the selection.
-        propPurpseInGoal.Instance.curSelectFlag = "110";
+        GameHost.Click(info + "propItem0");
+        GameHost.Click(info + "propItem1");
         GameHost.Wait(0.1f);
         Assert.Equal(3500 - 100 - 300, (int)Player.coinNum);
         Assert.Equal(11, (int)Player.rebackCount);
         Assert.Equal(6, (int)Player.spaceTimeCount);
         Assert.Equal("400", Text(info + "propPurpse/CoinsCount"));
 
-        propPurpseInGoal.Instance.curSelectFlag = "010";
+        GameHost.Click(info + "propItem0");
         GameHost.Wait(0.1f);
         Assert.Equal(3500 - 300, (int)Player.coinNum);
         Assert.Equal(10, (int)Player.rebackCount);
@@ -309,7 +309,7 @@ public class StoreTests
         Player.saveCoins(150);
         Player.AddDiamond(15);
         LevelTests.Open(5);
-        propPurpseInGoal.Instance.curSelectFlag = "010";
+        GameHost.Click("Canvas/FieldScene/GkInfoPanle/propItem1");
         GameHost.Wait(0.1f);
         Assert.Equal(150, (int)Player.coinNum);
         Assert.Equal("000", propPurpseInGoal.Instance.curSelectFlag);
@@ -320,7 +320,7 @@ public class StoreTests
         GameHost.Click("Canvas_window/CoinsBuyPanel(Clone)/Button_closePhysical");
         GameHost.Wait(0.3f);
         Assert.Null(EngineHost.Find("Canvas_window/secConfirmPanel(Clone)"));
-        propPurpseInGoal.Instance.curSelectFlag = "010";
+        GameHost.Click("Canvas/FieldScene/GkInfoPanle/propItem1");
         GameHost.Wait(0.1f);
         Assert.Equal(0, (int)Player.coinNum);
         Assert.Equal(6, (int)Player.spaceTimeCount);
