@@ -145,11 +145,14 @@ public static partial class Scenes
 
     /// <summary>
     /// The scene's guide layer: hidden until a guide step shows it, holding one backing child under
-    /// the steps' overlays.
+    /// the steps' overlays. A real object, not a blank: it holds only what is put in it.
     /// </summary>
     private static void GuideLayer(Scene scene)
     {
-        GameObject guide = scene.GuideCanvas.gameObject;
+        GameObject guide = new GameObject("GuideCanvas");
+        guide.transform.SetParent(scene.GuideCanvas.transform.parent, false);
+        Object.DestroyImmediate(scene.GuideCanvas.gameObject);
+        scene.GuideCanvas = guide.AddComponent<Canvas>();
         Child(guide, "mask").AddComponent<Image>();
         guide.SetActive(false);
     }

@@ -145,6 +145,8 @@ public class GuideTests
         FieldScene scene = Limit(17);
         float clock = Field.ins.Countdown;
         LevelTests.Place(0, 0, 2);
+        // The guide adds 10 s to the timer label once.
+        Assert.Equal("70", scene.Top_left_time_Txt.text);
         Tap("prop1(Clone)");
         // A block raised; the next piece placed moves on.
         Assert.Same(scene.GuideCanvas.transform, ((Grid)Field.ins.gridManager.GetObject(0, 1)).transform.parent);
