@@ -528,7 +528,8 @@ namespace UnityEngine
                     invokes.Remove(e);
                     continue;
                 }
-                if (e.time > Time.time || !e.owner.gameObject.activeInHierarchy)
+                // Invokes go on while the object is inactive (coroutines stop).
+                if (e.time > Time.time)
                     continue;
                 if (e.rate >= 0f)
                     e.time += Math.Max(e.rate, 0.0001f);

@@ -342,6 +342,12 @@ public class StoreTests
         GameHost.Wait(1.5f);
         Assert.Equal(0, (long)Player.no_limit_reback);
         Assert.False(EngineHost.Find("Canvas/FieldScene/infinite_mask_panle").activeSelf);
+
+        // A pass bought after the widget hid shows it again.
+        Assert.True(PropManager.Ins.addProp(PropManager.PropType.NoLimitGoBack, 1));
+        System.Threading.Thread.Sleep(1000);
+        GameHost.Wait(1.5f);
+        Assert.Matches("^59:5[89]$", Text("Canvas/FieldScene/infinite_mask_panle/TimeLeve"));
         Assert.Empty(EngineHost.errors);
     }
 
