@@ -271,15 +271,15 @@ public class StoreTests
         Assert.Equal("回退", Text(info + "propItem0/propName"));
         Assert.Equal("100", Text(info + "propItem0/coinPanel/propPrice"));
 
-        // The slot toggles (not in the scripts) write the selection.
-        propPurpseInGoal.Instance.curSelectFlag = "110";
+        GameHost.Click(info + "propItem0");
+        GameHost.Click(info + "propItem1");
         GameHost.Wait(0.1f);
         Assert.Equal(3500 - 100 - 300, (int)Player.coinNum);
         Assert.Equal(11, (int)Player.rebackCount);
         Assert.Equal(6, (int)Player.spaceTimeCount);
         Assert.Equal("400", Text(info + "propPurpse/CoinsCount"));
 
-        propPurpseInGoal.Instance.curSelectFlag = "010";
+        GameHost.Click(info + "propItem0");
         GameHost.Wait(0.1f);
         Assert.Equal(3500 - 300, (int)Player.coinNum);
         Assert.Equal(10, (int)Player.rebackCount);
@@ -294,7 +294,7 @@ public class StoreTests
         Player.saveCoins(150);
         Player.AddDiamond(15);
         LevelTests.Open(5);
-        propPurpseInGoal.Instance.curSelectFlag = "010";
+        GameHost.Click("Canvas/FieldScene/GkInfoPanle/propItem1");
         GameHost.Wait(0.1f);
         Assert.Equal(150, (int)Player.coinNum);
         Assert.Equal("000", propPurpseInGoal.Instance.curSelectFlag);
@@ -305,7 +305,7 @@ public class StoreTests
         GameHost.Click("Canvas_window/CoinsBuyPanel(Clone)/Button_closePhysical");
         GameHost.Wait(0.3f);
         Assert.Null(EngineHost.Find("Canvas_window/secConfirmPanel(Clone)"));
-        propPurpseInGoal.Instance.curSelectFlag = "010";
+        GameHost.Click("Canvas/FieldScene/GkInfoPanle/propItem1");
         GameHost.Wait(0.1f);
         Assert.Equal(0, (int)Player.coinNum);
         Assert.Equal(6, (int)Player.spaceTimeCount);
@@ -327,6 +327,12 @@ public class StoreTests
         GameHost.Wait(1.5f);
         Assert.Equal(0, (long)Player.no_limit_reback);
         Assert.False(EngineHost.Find("Canvas/FieldScene/infinite_mask_panle").activeSelf);
+
+        // A pass bought after the widget hid shows it again.
+        Assert.True(PropManager.Ins.addProp(PropManager.PropType.NoLimitGoBack, 1));
+        System.Threading.Thread.Sleep(1000);
+        GameHost.Wait(1.5f);
+        Assert.Matches("^59:5[89]$", Text("Canvas/FieldScene/infinite_mask_panle/TimeLeve"));
         Assert.Empty(EngineHost.errors);
     }
 
