@@ -95,6 +95,13 @@ namespace UnityEngine
             EngineHost.ScheduleDestroy(obj, t);
         }
 
+        public static void DestroyImmediate(Object obj)
+        {
+            if (IsNull(obj))
+                return;
+            EngineHost.DestroyNow(obj);
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject;
