@@ -10,9 +10,7 @@ public class DataTests
     {
         TestGame.NewGame();
 
-        // The level-select cell of level 17 chooses it by its list index.
-        StageManager.GetInstance().curStageNo = 16;
-        StageData stage = StageManager.GetInstance().GetCurStageData();
+        StageData stage = StageManager.GetInstance().stageDatas[16];
         Assert.Equal("17", stage.stageNo);
         Assert.Equal(StageData.GameType.time, stage.GetGameType());
         Assert.Equal(4, stage.fieldW);

@@ -9,14 +9,11 @@ public class GuideTests
 {
     private const string Guide = "Canvas/FieldScene/GuideCanvas/";
 
-    /// <summary>A first start, then the level chosen on the level-select scene.</summary>
+    /// <summary>A first start, then the level chosen on the level-select scene with the stage before it passed.</summary>
     private static FieldScene Open(int level)
     {
         TestGame.NewGame();
-        GameHost.Wait(1f);
-        Assert.True(GameHost.Click("Canvas/Grid/Page1/StageGrid/icon" + (level - 1)));
-        GameHost.Wait(1f);
-        return (FieldScene)Scene.instance;
+        return LevelTests.Open(level - 1);
     }
 
     private static void Tap(string overlay)

@@ -1,4 +1,5 @@
 using System;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
@@ -8,11 +9,18 @@ using Xunit;
 /// </summary>
 public class LevelTests
 {
-    /// <summary>Opens the level scene on the stage at the list index, as choosing it does.</summary>
+    /// <summary>
+    /// Opens the level scene on the stage at the list index as the player does: the game started
+    /// again on a save that has passed the stage before it (the last stage passed, saved as the
+    /// game saves it), then the stage's cell clicked on the level-select scene.
+    /// </summary>
     public static FieldScene Open(int stageIndex)
     {
-        StageManager.GetInstance().curStageNo = stageIndex;
-        Application.LoadLevel("FieldScene");
+        if (PlayerConfig.GetInstance().curStageNo < stageIndex)
+            ObscuredPrefs.SetInt("curStageNo", stageIndex);
+        TestGame.Restart();
+        GameHost.Wait(1f);
+        Assert.True(GameHost.Click("Canvas/Grid/Page1/StageGrid/icon" + stageIndex));
         GameHost.Wait(1f);
         return (FieldScene)Scene.instance;
     }
