@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,8 +8,9 @@ using UnityEngine.UI;
 /// </summary>
 /// <remarks>
 /// The level list (the inactive page holding StageGrid) is shown once the start-up has loaded the
-/// stage table, since StageGrid builds its cells when it wakes; then the chapter lock is placed
-/// and the loading_center sibling is hidden, as FieldScene does with its own.
+/// stage table, since StageGrid builds its cells when it wakes; then the open stages are counted
+/// (SaveLock, then the chapter lock placed), each cell is filled, and the loading_center sibling
+/// is hidden, as FieldScene does with its own.
 /// </remarks>
 public class NewGameController : Scene
 {
@@ -42,13 +44,45 @@ public class NewGameController : Scene
             yield return null;
         }
         levelPage.SetActive(true);
+        PlayerConfig config = PlayerConfig.GetInstance();
+        config.SaveLock(config.isLock);
         LockPanel.Ins.AddPanel();
+        InitStages();
         if (loading_panle != null)
         {
             loading_panle.GetComponent<Animator>().SetTrigger("isHide");
             yield return new WaitForSeconds(0.5f);
             loading_panle.SetActive(false);
         }
+    }
+
+    /// <summary>
+    /// 关卡格子：关卡号、获得的星星，未开放的显示锁
+    /// </summary>
+    private void InitStages()
+    {
+        Transform grid = levelPage.GetComponentInChildren<StageGrid>().transform;
+        List<StageData> stages = StageManager.GetInstance().stageDatas;
+        for (int i = 0; i < stages.Count; i++)
+        {
+            Transform item = grid.FindChild("icon" + i);
+            StageInfo info = PlayerConfig.GetInstance().GetPlayerStageInfo(stages[i].GetStageNo());
+            item.FindChild(Tag.gkStageTextPre).GetComponent<Text>().text = stages[i].stageNo;
+            for (int a = 1; a <= 3; ++a)
+            {
+                item.FindChild(Tag.gkStageStarPre + a).gameObject.SetActive(info != null && a <= info.lv);
+            }
+            item.FindChild(Tag.gkStageIconPre).gameObject.SetActive(!IsOpen(i));
+        }
+    }
+
+    /// <summary>
+    /// 关卡（列表序号）是否开放：最远到上次通过关卡的下一关，且在章节锁开放的关卡数（openStageNum）内
+    /// </summary>
+    public bool IsOpen(int index)
+    {
+        int stageNo = StageManager.GetInstance().stageDatas[index].GetStageNo();
+        return stageNo <= PlayerConfig.GetInstance().curStageNo + 1 && stageNo <= StageManager.GetInstance().openStageNum;
     }
 
     /// <summary>

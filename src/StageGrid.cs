@@ -30,8 +30,7 @@ public class StageGrid : MonoBehaviour {
             item.name = "icon" + i;
             UILabel label = NGUITools.AddChild(item, Label).GetComponent<UILabel>();
             item.AddComponent<Select>();
-            // The label shows the zero-based list index.
-            label.text = "" + i;
+            label.text = StageManager.GetInstance().stageDatas[i].stageNo;
         }
     }
 

@@ -45,8 +45,18 @@ public class MenuTests
 
     private const string Middle = "Canvas/Grid/Page1/middle";
 
+    private const string Cells = "Canvas/Grid/Page1/StageGrid/";
+
+    /// <summary>Clicks a stage's cell; true when its level starts.</summary>
+    private static bool Choose(string cell)
+    {
+        Assert.True(GameHost.Click(Cells + cell));
+        GameHost.Wait(1f);
+        return EngineHost.loadedScene == "FieldScene";
+    }
+
     [Fact]
-    public void ChoosingAStageStartsThatLevel()
+    public void OnAFreshSaveOnlyLevel1Starts()
     {
         NewGame();
         Assert.Same(NewGameController.ins, GuiManager.ins.scene);
@@ -55,10 +65,18 @@ public class MenuTests
         // Another guide's last step does not count the level-select scene as its result screen.
         Assert.False(LastCondition(new GkTask3().GenerateTask()));
 
-        Assert.True(GameHost.Click("Canvas/Grid/Page1/StageGrid/icon5"));
-        GameHost.Wait(1f);
-        Assert.Equal("FieldScene", EngineHost.loadedScene);
-        Assert.Equal("第6关", ((FieldScene)Scene.instance).GkinfoName.text);
+        // Level 1's cell shows its number, no star and no lock; the stages after it show locked
+        // and do not start.
+        Assert.Equal("1", EngineHost.Find(Cells + "icon0/" + Tag.gkStageTextPre).GetComponent<Text>().text);
+        Assert.False(EngineHost.Find(Cells + "icon0/" + Tag.gkStageStarPre + 1).activeSelf);
+        Assert.False(EngineHost.Find(Cells + "icon0/" + Tag.gkStageIconPre).activeSelf);
+        Assert.True(EngineHost.Find(Cells + "icon1/" + Tag.gkStageIconPre).activeSelf);
+        Assert.False(Choose("icon1"));
+        Assert.False(Choose("icon20"));
+        Assert.Equal(20, (int)PlayerConfig.GetInstance().physicalNum);
+
+        Assert.True(Choose("icon0"));
+        Assert.Equal("第1关", ((FieldScene)Scene.instance).GkinfoName.text);
         Assert.Empty(EngineHost.errors);
     }
 
@@ -140,6 +158,8 @@ public class MenuTests
         // Too few stars and too few diamonds: the diamond shop opens and nothing is bought.
         ReachTheChapterEnd();
         Restart();
+        Assert.True(EngineHost.Find(Cells + "icon20/" + Tag.gkStageIconPre).activeSelf);
+        Assert.False(Choose("icon20"));
         PlayerConfig config = PlayerConfig.GetInstance();
         Assert.True(config.AddDiamond(119));
         Assert.True(GameHost.Click("Button_buyStar"));
@@ -158,6 +178,8 @@ public class MenuTests
         Assert.Null(EngineHost.Find(Middle + "/unLock(Clone)"));
         Assert.False((bool)PlayerConfig.GetInstance().isLock);
         Assert.Equal(0, PlayerConfig.GetInstance().GetBuyStarNum());
+        Assert.True(Choose("icon20"));
+        Assert.Equal("第21关", ((FieldScene)Scene.instance).GkinfoName.text);
         Assert.Empty(EngineHost.errors);
     }
 
@@ -175,8 +197,7 @@ public class MenuTests
         Assert.False((bool)PlayerConfig.GetInstance().isAudio);
         Assert.False(AudioManager.Instance.isEffectOn);
         // A level starts without its music.
-        Assert.True(GameHost.Click("Canvas/Grid/Page1/StageGrid/icon5"));
-        GameHost.Wait(1f);
+        Assert.True(Choose("icon0"));
         Assert.Null(AudioManager.Instance.musicSource.clip);
 
         Assert.Empty(EngineHost.errors);
