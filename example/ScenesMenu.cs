@@ -55,13 +55,14 @@ public static partial class Scenes
     static partial void MenuLevelScene(GameObject canvas);
 
     /// <summary>
-    /// The menu area's part of the level scene: the guide layer, and the restart and share buttons
-    /// of the result panels that the guide disables.
+    /// The menu area's part of the level scene: the guide layer, the result panel's way back to the
+    /// level list, and the restart and share buttons of the result panels that the guide disables.
     /// </summary>
     static partial void MenuLevelScene(GameObject canvas)
     {
         FieldScene scene = canvas.transform.Find("FieldScene").GetComponent<FieldScene>();
         GuideLayer(scene);
+        MenuButton(scene.winPanle, "Btn_GotoGk").AddComponent<Btn_GotoGk>();
         MenuButton(scene.winPanle, "Reset").AddComponent<ResetGame>();
         MenuButton(scene.winPanle, "Button_Share").AddComponent<Button_ShareSuccess>();
         MenuButton(scene.LosePanle, "Button_ShareFail").AddComponent<Button_ShareFail>();

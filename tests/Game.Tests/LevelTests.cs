@@ -75,6 +75,39 @@ public class LevelTests
     }
 
     [Fact]
+    public void AfterAWinTheWayBackShowsTheLevelsStarsAndTheNextStageOpen()
+    {
+        TestGame.NewGame();
+        // The first win brings keys: the key panel takes the way back's place.
+        Open(5);
+        Begin();
+        Place(0, 1, 1);
+        Place(1, 1, 1);
+        GameHost.Wait(3f);
+        GameObject back = GameHost.Find("Canvas/FieldScene/WinPanel/Btn_GotoGk");
+        Assert.False(back.activeSelf);
+
+        // Played again (the game started again) to the same score: no keys, the way back shows.
+        Open(5);
+        Begin();
+        Place(0, 1, 1);
+        Place(1, 1, 1);
+        GameHost.Wait(3f);
+        Assert.True(GameHost.Click("Canvas/FieldScene/WinPanel/Btn_GotoGk"));
+        GameHost.Wait(1f);
+        Assert.Equal("GK1", EngineHost.loadedScene);
+        string cell = "Canvas/Grid/Page1/StageGrid/icon5/";
+        Assert.Equal("6", GameHost.Find(cell + Tag.gkStageTextPre).GetComponent<UnityEngine.UI.Text>().text);
+        for (int a = 1; a <= 3; a++)
+            Assert.True(GameHost.Find(cell + Tag.gkStageStarPre + a).activeSelf);
+        Assert.False(GameHost.Find("Canvas/Grid/Page1/StageGrid/icon6/" + Tag.gkStageIconPre).activeSelf);
+        Assert.True(GameHost.Click("Canvas/Grid/Page1/StageGrid/icon6"));
+        GameHost.Wait(1f);
+        Assert.Equal("第7关", ((FieldScene)Scene.instance).GkinfoName.text);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
     public void PlacingRulesAndScoring()
     {
         TestGame.NewGame();
