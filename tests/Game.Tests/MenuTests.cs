@@ -196,6 +196,9 @@ public class MenuTests
         Assert.False((bool)PlayerConfig.GetInstance().isMusic);
         Assert.False((bool)PlayerConfig.GetInstance().isAudio);
         Assert.False(AudioManager.Instance.isEffectOn);
+        // The toggles show the saved settings (on is off).
+        Assert.True(EngineHost.Find("Canvas/Foot Panel/Details Panel/Button_Music").GetComponent<Toggle>().isOn);
+        Assert.True(EngineHost.Find("Canvas/Foot Panel/Details Panel/Button_Audio").GetComponent<Toggle>().isOn);
         // A level starts without its music.
         Assert.True(Choose("icon0"));
         Assert.Null(AudioManager.Instance.musicSource.clip);
