@@ -42,7 +42,7 @@ public class ShareTools {
 		// The upper bound is exclusive, so index runs from 0 to Count-1; the list needs at least
 		// one entry.
 		int index = UnityEngine.Random.Range(0, shareSuccessContents.Count);
-		int stageNo = StageManager.GetInstance().curStageNo;
+		int stageNo = StageManager.GetInstance().GetCurStageData().GetStageNo();
 		// The link is appended directly after the text, with no separator.
 		string content = string.Format((string)shareSuccessContents[index], stageNo) + shareUrl;
 		Util.Log(content);
