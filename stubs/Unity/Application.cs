@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (Application, SceneManagement): where saves go, the platform, and
-// scene loads, which the host carries out through EngineHost.sceneLoader. Quitting and screenshots
-// do nothing on this host.
+// scene loads, which the host carries out through EngineHost.sceneLoader. Quitting is recorded for
+// the host (EngineHost.Quit); screenshots do nothing on this host.
 using System;
 using System.IO;
 
