@@ -155,8 +155,8 @@ public class LevelTests
     public void WithoutStaminaTheStartButtonOpensTheStaminaPanel()
     {
         TestGame.NewGame();
+        PlayerConfig.GetInstance().SavePhysical(0);
         FieldScene scene = Open(5);
-        PlayerConfig.GetInstance().physicalNum = 0;
         Begin();
         Assert.NotNull(GameHost.Find("Canvas_window/PhysicalBuyPanel(Clone)"));
         Assert.Null(Field.ins.gridManager);

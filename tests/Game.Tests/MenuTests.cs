@@ -126,9 +126,9 @@ public class MenuTests
     {
         NewGame();
         ReachTheChapterEnd();
+        Assert.True(PlayerConfig.GetInstance().AddDiamond(120));
         Restart();
         PlayerConfig config = PlayerConfig.GetInstance();
-        Assert.True(config.AddDiamond(120));
         GameObject lockPanel = EngineHost.Find(Middle + "/unLock(Clone)");
         Assert.Equal("累计<color=#0c726d>30</color>颗星开启下一关", lockPanel.transform.Find("unlockText").GetComponent<Text>().text);
         Assert.True((bool)config.isLock);
@@ -157,11 +157,11 @@ public class MenuTests
 
         // Too few stars and too few diamonds: the diamond shop opens and nothing is bought.
         ReachTheChapterEnd();
+        Assert.True(PlayerConfig.GetInstance().AddDiamond(119));
         Restart();
         Assert.True(EngineHost.Find(Cells + "icon20/" + Tag.gkStageIconPre).activeSelf);
         Assert.False(Choose("icon20"));
         PlayerConfig config = PlayerConfig.GetInstance();
-        Assert.True(config.AddDiamond(119));
         Assert.True(GameHost.Click("Button_buyStar"));
         GameHost.Wait(1.5f);
         Assert.NotNull(EngineHost.Find("Canvas_window/diamondPanel(Clone)"));
