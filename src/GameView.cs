@@ -24,6 +24,7 @@ public class GameView : View
 
 			lst.Add("Leadboard_Event"); 
 			lst.Add("GAME_GET_KEY");
+			lst.Add("CLOSE_LOTTERY_PAGE");
 
 			return lst;
 		}
@@ -61,6 +62,10 @@ public class GameView : View
 			case "GAME_GET_KEY":
 				// The body must be a boxed int, or the cast throws InvalidCastException.
 				ShowKeyPanle ((int)body);
+				break;
+			case "CLOSE_LOTTERY_PAGE":
+				// The chests closed with the keys spent: the result buttons and the way back show again.
+				ShowKeyPanle (PlayerConfig.GetInstance().boxKeyNum);
 				break;
 		}		
 	}

@@ -71,7 +71,18 @@ public class RewardTests
         Assert.Equal("3", scene.keyNumTxt.text);
 
         Assert.True(GameHost.Click("Canvas/FieldScene/keyPanle/Button_lottery"));
-        Assert.Equal(3, Object.FindObjectOfType<LotteryView>().Show_key_num);
+        LotteryView view = Object.FindObjectOfType<LotteryView>();
+        Assert.Equal(3, view.Show_key_num);
+
+        // The keys spent and the chests closed, the result buttons and the way back show again.
+        for (int i = 0; i < 3; i++)
+        {
+            Click(view.obj_box[i]);
+            GameHost.Wait(4f);
+        }
+        Click(view.btn_close.gameObject);
+        Assert.False(scene.keyPanle.activeSelf);
+        Assert.True(GameHost.Find("Canvas/FieldScene/WinPanel/Btn_GotoGk").activeSelf);
         NoErrors();
     }
 
