@@ -99,13 +99,14 @@ public static partial class Scenes
             RewardButton(Child(item, "Button_expense")).AddComponent<Button_expenseReward>();
 
         GameObject exchange = Child(go, "exchangePanle");
-        Child(exchange, "InputField").AddComponent<InputField>();
+        InputField code = Child(exchange, "InputField").AddComponent<InputField>();
         GameObject got = Child(exchange, "rewardGotPanel");
         Add<PackGiftPanel>(got);
         RewardButton(Child(got, "BtnGotReward")).AddComponent<BtnGetRewardAndClose>().panel = got;
         got.SetActive(false);
         getPackageButton getPackage = RewardButton(Child(exchange, "getPackageButton")).AddComponent<getPackageButton>();
-        getPackage.keyCodeText = Child(exchange.transform.Find("InputField").gameObject, "Text").AddComponent<Text>();
+        // The field shows what is typed in its Text, which the button reads.
+        getPackage.keyCodeText = code.textComponent = Child(code.gameObject, "Text").AddComponent<Text>();
         getPackage.rewardGotPanel = got.transform;
         EngineHost.Fill(getPackage);
 

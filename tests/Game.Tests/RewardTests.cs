@@ -244,13 +244,12 @@ public class RewardTests
         Assert.True(GameHost.Click("Canvas/Button_activity"));
         Assert.True(GameHost.Click("Canvas_window/rewardPanel(Clone)/tabs/tab2"));
         string page = "Canvas_window/rewardPanel(Clone)/exchangePanle/";
-        Text code = GameHost.Find(page + "InputField/Text").GetComponent<Text>();
 
-        code.text = "ABCD1234EFGH5678";
+        Assert.True(GameHost.Type(page + "InputField", "ABCD1234EFGH5678"));
         Assert.True(GameHost.Click(page + "getPackageButton"));
         Assert.Equal(Say("keyCodeError"), Toast());
         // Sixteen characters, but not all letters and digits.
-        code.text = "A-CD1234EFGH5678";
+        Assert.True(GameHost.Type(page + "InputField", "A-CD1234EFGH5678"));
         Assert.True(GameHost.Click(page + "getPackageButton"));
         Assert.Equal(Say("keyCodeUnFormat"), Toast());
         Assert.False(GameHost.Find(page + "rewardGotPanel").activeSelf);
