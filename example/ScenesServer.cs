@@ -37,7 +37,8 @@ public static partial class Scenes
         Rows(Child(list, "Content"), 5);
         list.AddComponent<LeadBoardApater>();
 
-        // Feedback chat: a window with the scrolling list of messages, opened by its button.
+        // Feedback chat: a window with the scrolling list of messages, the input and its send
+        // button, opened by its button.
         GameObject window = GameObject.Find("Canvas_window");
         GameObject feedback = Child(window, "feedBackPanel");
         feedback.AddComponent<ScrollRect>();
@@ -45,6 +46,9 @@ public static partial class Scenes
         scroll.GetComponent<RectTransform>().sizeDelta = new Vector2(500f, 600f);
         Rows(Child(scroll, "Content"), 1);
         scroll.AddComponent<FeedbackAdapter>();
+        GameObject send = Child(feedback, "sendBtn");
+        send.AddComponent<Button>();
+        send.AddComponent<feedBackSubmit>().mainInputField = Child(feedback, "mainInputField").AddComponent<InputField>();
         feedback.SetActive(false);
         Child(canvas, "Button_Feedback").AddComponent<showWindowBtn>().panel = feedback;
     }

@@ -244,10 +244,11 @@ public class ServerTests
         GameHost.Click("Canvas/Button_Feedback");
         // With no messages yet, the first poll finds the chat closed.
         Assert.True(Until(() => Util.GetInt("SessionClose") == 1));
-        string text = "help " + Guid.NewGuid().ToString("N").Substring(0, 6);
-        // Nothing in the game sends yet (no send button script): the request is registered as it would.
-        HttpServers.RegisterTask(new TaskSendContent(text));
+        string text = "help-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        GameHost.Type("Canvas_window/feedBackPanel/mainInputField", text);
+        GameHost.Click("Canvas_window/feedBackPanel/sendBtn");
         Assert.True(Until(() => Util.GetString("FeedData").Contains(text)));
+        Assert.Contains(TestGame.Server.Requests(), r => r.Contains("/FeedBack/send/") && r.Contains(text));
         TestGame.Server.Reply(TaskMachineCollection.gameSession, "staff", "we hear you");
         Assert.True(Until(() => Util.GetString("FeedData").Contains("staff:we hear you")));
         Transform content = GameHost.Find("Canvas_window/feedBackPanel/feedBackScroll/Content").transform;
