@@ -31,11 +31,14 @@ public static partial class Scenes
         }
         Add<FeedBackProxy>(Root("FeedBackProxy"));
 
-        // The leaderboard panel's paged list.
-        GameObject list = Child(EngineHost.Find("Canvas/RangePanel"), "leadScroll");
+        // The leaderboard panel's paged list, with a row for each player of a page, and the own rank.
+        GameObject range = EngineHost.Find("Canvas/RangePanel");
+        GameObject list = Child(range, "leadScroll");
         list.GetComponent<RectTransform>().sizeDelta = new Vector2(560f, 700f);
-        Rows(Child(list, "Content"), 5);
+        Rows(Child(list, "Content"), 10);
         list.AddComponent<LeadBoardApater>();
+        Child(range, "myRank").AddComponent<Text>();
+        LeaderBoardManager.ins.rangePanel = range;
 
         // Feedback chat: a window with the scrolling list of messages, the input and its send
         // button, opened by its button.

@@ -130,6 +130,12 @@ public class LeaderBoardManager : View
     //排行榜监听回调，KTLeaderboardRetrieveCompleteListener
     public void WpOnLeaderBoard(KTPlayLeaderboard.KTLeaderboardPaginator paginator)
     {
+        // The open leaderboard panel shows the page in its list's rows, with the player's own rank.
+        if (rangePanel != null && rangePanel.activeInHierarchy)
+        {
+            fillPanel(LeadBoardApater.Ins.contentView, paginator.items);
+            rangePanel.transform.Find("myRank").GetComponent<Text>().text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("myRank")), paginator.myRank);
+        }
         // With no subscribers the page is dropped.
         if (globalLeaderboardEvent != null)
         {
@@ -138,7 +144,7 @@ public class LeaderBoardManager : View
 
     }
     /// <summary>
-    /// content must have at least ten row children, and more than ten users throws at GetChild.
+    /// content must have a row child for each user, and more users than rows throws at GetChild.
     /// </summary>
     private void fillPanel(Transform content, System.Collections.ArrayList users)
     {
@@ -149,6 +155,7 @@ public class LeaderBoardManager : View
         {
             KTUser item = (KTUser)users[i];
             Transform tf = content.GetChild(i);
+            tf.gameObject.SetActive(true);
             Text rankText = tf.Find("prideIcon/rangeNum").GetComponent<Text>();
             Image headImg = tf.FindChild("playerIcon").GetComponent<Image>();
             Text name = tf.FindChild("playerName").GetComponent<Text>();
@@ -162,8 +169,8 @@ public class LeaderBoardManager : View
 
         }
 
-        // Hides the unused rows among the first ten.
-        for (int i = count; i < 10; i++)
+        // Hides the rows past the page.
+        for (int i = count; i < content.childCount; i++)
         {
             Transform child = content.GetChild(i);
             child.gameObject.SetActive(false);

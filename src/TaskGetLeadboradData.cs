@@ -56,6 +56,7 @@ public class TaskGetLeadboradData : HttpTask
             {
                 KTUser user = new KTUser();
                 user.nickname = obj["data"]["otherPlayer"].list[i]["userName"].str;
+                user.rank = obj["data"]["otherPlayer"].list[i]["rank"].n + string.Empty;
                 user.score = obj["data"]["otherPlayer"].list[i]["score"].str;
                 
                 pairObj.items.Add(user);

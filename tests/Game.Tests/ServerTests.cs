@@ -161,6 +161,30 @@ public class ServerTests
     }
 
     [Fact]
+    public void PrideListsTheLevelBoardWithTheOwnRank()
+    {
+        StartLoggedIn();
+        Rival("L" + Guid.NewGuid().ToString("N").Substring(0, 8), ("gk_level", 1));
+        List<KTLeaderboardPaginator> pages = Pages();
+        GameHost.Click("Canvas/Button_Pride");
+        Assert.True(Until(() => pages.Count == 1));
+        System.Collections.ArrayList players = pages[0].items;
+        Assert.NotEmpty(players);
+        Transform rows = GameHost.Find("Canvas/RangePanel/leadScroll/Content").transform;
+        for (int i = 0; i < rows.childCount; i++)
+        {
+            Assert.Equal(i < players.Count, rows.GetChild(i).gameObject.activeSelf);
+            if (i < players.Count)
+            {
+                Assert.Equal(((KTUser)players[i]).nickname, rows.GetChild(i).Find("playerName").GetComponent<Text>().text);
+                Assert.Equal((i + 1).ToString(), rows.GetChild(i).Find("prideIcon/rangeNum").GetComponent<Text>().text);
+            }
+        }
+        Assert.Equal(string.Format(Translated("myRank"), pages[0].myRank), Component<Text>("Canvas/RangePanel/myRank").text);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
     public void DraggingTheListToItsEndLoadsTheNextPage()
     {
         StartLoggedIn();
