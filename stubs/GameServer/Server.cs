@@ -264,7 +264,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Keeps each player's best score per ranking id; false for an unknown session.
+        /// Keeps each player's best score per ranking id; false for an unknown session. The totals
+        /// follow: gkCount is gk_level (levels passed), scoreCount the sum of the per-level (gkN)
+        /// bests. Stars are never sent, so starCount stays empty.
         /// </summary>
         bool Submit(string session, string rankingId, int score)
         {
@@ -292,7 +294,21 @@ namespace GameServer
                 entry.Score = score;
                 entry.Seq = ++seq;
             }
+            if (rankingId == "gk_level")
+            {
+                Submit(session, "gkCount", score);
+            }
+            else if (IsLevel(rankingId))
+            {
+                Submit(session, "scoreCount", rankings.Where(r => IsLevel(r.Key)).Sum(r => r.Value.Where(e => e.User == user).Sum(e => e.Score)));
+            }
             return true;
+        }
+
+        static bool IsLevel(string rankingId)
+        {
+            int level;
+            return rankingId.StartsWith("gk") && int.TryParse(rankingId.Substring(2), out level);
         }
 
         /// <summary>

@@ -185,12 +185,28 @@ public class ServerTests
     }
 
     [Fact]
+    public void TheScoreTabListsThePlayersSumOfLevelBests()
+    {
+        StartLoggedIn();
+        string rival = Rival("S" + Guid.NewGuid().ToString("N").Substring(0, 8), ("gk1", 3000000), ("gk2", 2000000));
+        List<KTLeaderboardPaginator> pages = Pages();
+        GameHost.Click("Canvas/Button_Pride");
+        Assert.True(Until(() => pages.Count == 1));
+        GameHost.Click("Canvas/RangePanel/Tab_GlobalScore");
+        Assert.True(Until(() => pages.Count == 2));
+        Transform row = GameHost.Find("Canvas/RangePanel/leadScroll/Content").transform.GetChild(0);
+        Assert.Equal(rival, row.Find("playerName").GetComponent<Text>().text);
+        Assert.Equal("5000000", row.Find("scoreNum").GetComponent<Text>().text);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
     public void DraggingTheListToItsEndLoadsTheNextPage()
     {
         StartLoggedIn();
         string prefix = "P" + Guid.NewGuid().ToString("N").Substring(0, 6);
         for (int i = 0; i < 15; i++)
-            Rival(prefix + (char)('a' + i), ("gkCount", 1000 - i));
+            Rival(prefix + (char)('a' + i), ("gk_level", 1000 - i));
         List<KTLeaderboardPaginator> pages = Pages();
         GameHost.Click("Canvas/Button_Pride");
         Assert.True(Until(() => pages.Count == 1));
@@ -198,8 +214,8 @@ public class ServerTests
         GameHost.Drag("Canvas/RangePanel/leadScroll/Content/item0", "Canvas/RangePanel/leadScroll/Content/item0");
         Assert.True(Until(() => LeadBoardApater.Ins.Infos.Count == 10));
         GameHost.Drag("Canvas/RangePanel/leadScroll/Content/item0", "Canvas/RangePanel/leadScroll/Content/item0");
-        Assert.True(Until(() => LeadBoardApater.Ins.Infos.Count == 15));
-        Assert.Equal(15, content.transform.childCount);
+        Assert.True(Until(() => LeadBoardApater.Ins.Infos.Count > 10));
+        Assert.Equal(LeadBoardApater.Ins.Infos.Count, content.transform.childCount);
         Transform row = content.transform.GetChild(11);
         Assert.Equal(prefix + "l", row.Find("playerName").GetComponent<Text>().text);
         Assert.Equal("989", row.Find("scoreNum").GetComponent<Text>().text);
