@@ -31,13 +31,17 @@ public static partial class Scenes
         }
         Add<FeedBackProxy>(Root("FeedBackProxy"));
 
-        // The leaderboard panel's paged list.
-        GameObject list = Child(EngineHost.Find("Canvas/RangePanel"), "leadScroll");
+        // The leaderboard panel's paged list, with a row for each player of a page, and the own rank.
+        GameObject range = EngineHost.Find("Canvas/RangePanel");
+        GameObject list = Child(range, "leadScroll");
         list.GetComponent<RectTransform>().sizeDelta = new Vector2(560f, 700f);
-        Rows(Child(list, "Content"), 5);
+        Rows(Child(list, "Content"), 10);
         list.AddComponent<LeadBoardApater>();
+        Child(range, "myRank").AddComponent<Text>();
+        LeaderBoardManager.ins.rangePanel = range;
 
-        // Feedback chat: a window with the scrolling list of messages, opened by its button.
+        // Feedback chat: a window with the scrolling list of messages, the input and its send
+        // button, opened by its button.
         GameObject window = GameObject.Find("Canvas_window");
         GameObject feedback = Child(window, "feedBackPanel");
         feedback.AddComponent<ScrollRect>();
@@ -45,6 +49,9 @@ public static partial class Scenes
         scroll.GetComponent<RectTransform>().sizeDelta = new Vector2(500f, 600f);
         Rows(Child(scroll, "Content"), 1);
         scroll.AddComponent<FeedbackAdapter>();
+        GameObject send = Child(feedback, "sendBtn");
+        send.AddComponent<Button>();
+        send.AddComponent<feedBackSubmit>().mainInputField = Child(feedback, "mainInputField").AddComponent<InputField>();
         feedback.SetActive(false);
         Child(canvas, "Button_Feedback").AddComponent<showWindowBtn>().panel = feedback;
     }

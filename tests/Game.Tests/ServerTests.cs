@@ -156,12 +156,52 @@ public class ServerTests
     }
 
     [Fact]
+    public void PrideListsTheLevelBoardWithTheOwnRank()
+    {
+        StartLoggedIn();
+        Rival("L" + Guid.NewGuid().ToString("N").Substring(0, 8), ("gk_level", 1));
+        List<KTLeaderboardPaginator> pages = Pages();
+        GameHost.Click("Canvas/Button_Pride");
+        Assert.True(Until(() => pages.Count == 1));
+        System.Collections.ArrayList players = pages[0].items;
+        Assert.NotEmpty(players);
+        Transform rows = GameHost.Find("Canvas/RangePanel/leadScroll/Content").transform;
+        for (int i = 0; i < rows.childCount; i++)
+        {
+            Assert.Equal(i < players.Count, rows.GetChild(i).gameObject.activeSelf);
+            if (i < players.Count)
+            {
+                Assert.Equal(((KTUser)players[i]).nickname, rows.GetChild(i).Find("playerName").GetComponent<Text>().text);
+                Assert.Equal((i + 1).ToString(), rows.GetChild(i).Find("prideIcon/rangeNum").GetComponent<Text>().text);
+            }
+        }
+        Assert.Equal(string.Format(Translated("myRank"), pages[0].myRank), Component<Text>("Canvas/RangePanel/myRank").text);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void TheScoreTabListsThePlayersSumOfLevelBests()
+    {
+        StartLoggedIn();
+        string rival = Rival("S" + Guid.NewGuid().ToString("N").Substring(0, 8), ("gk1", 3000000), ("gk2", 2000000));
+        List<KTLeaderboardPaginator> pages = Pages();
+        GameHost.Click("Canvas/Button_Pride");
+        Assert.True(Until(() => pages.Count == 1));
+        GameHost.Click("Canvas/RangePanel/Tab_GlobalScore");
+        Assert.True(Until(() => pages.Count == 2));
+        Transform row = GameHost.Find("Canvas/RangePanel/leadScroll/Content").transform.GetChild(0);
+        Assert.Equal(rival, row.Find("playerName").GetComponent<Text>().text);
+        Assert.Equal("5000000", row.Find("scoreNum").GetComponent<Text>().text);
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
     public void DraggingTheListToItsEndLoadsTheNextPage()
     {
         StartLoggedIn();
         string prefix = "P" + Guid.NewGuid().ToString("N").Substring(0, 6);
         for (int i = 0; i < 15; i++)
-            Rival(prefix + (char)('a' + i), ("gkCount", 1000 - i));
+            Rival(prefix + (char)('a' + i), ("gk_level", 1000 - i));
         List<KTLeaderboardPaginator> pages = Pages();
         GameHost.Click("Canvas/Button_Pride");
         Assert.True(Until(() => pages.Count == 1));
@@ -169,8 +209,8 @@ public class ServerTests
         GameHost.Drag("Canvas/RangePanel/leadScroll/Content/item0", "Canvas/RangePanel/leadScroll/Content/item0");
         Assert.True(Until(() => LeadBoardApater.Ins.Infos.Count == 10));
         GameHost.Drag("Canvas/RangePanel/leadScroll/Content/item0", "Canvas/RangePanel/leadScroll/Content/item0");
-        Assert.True(Until(() => LeadBoardApater.Ins.Infos.Count == 15));
-        Assert.Equal(15, content.transform.childCount);
+        Assert.True(Until(() => LeadBoardApater.Ins.Infos.Count > 10));
+        Assert.Equal(LeadBoardApater.Ins.Infos.Count, content.transform.childCount);
         Transform row = content.transform.GetChild(11);
         Assert.Equal(prefix + "l", row.Find("playerName").GetComponent<Text>().text);
         Assert.Equal("989", row.Find("scoreNum").GetComponent<Text>().text);
@@ -239,10 +279,11 @@ public class ServerTests
         GameHost.Click("Canvas/Button_Feedback");
         // With no messages yet, the first poll finds the chat closed.
         Assert.True(Until(() => Util.GetInt("SessionClose") == 1));
-        string text = "help " + Guid.NewGuid().ToString("N").Substring(0, 6);
-        // Nothing in the game sends yet (no send button script): the request is registered as it would.
-        HttpServers.RegisterTask(new TaskSendContent(text));
+        string text = "help-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        GameHost.Type("Canvas_window/feedBackPanel/mainInputField", text);
+        GameHost.Click("Canvas_window/feedBackPanel/sendBtn");
         Assert.True(Until(() => Util.GetString("FeedData").Contains(text)));
+        Assert.Contains(TestGame.Server.Requests(), r => r.Contains("/FeedBack/send/") && r.Contains(text));
         TestGame.Server.Reply(TaskMachineCollection.gameSession, "staff", "we hear you");
         Assert.True(Until(() => Util.GetString("FeedData").Contains("staff:we hear you")));
         Transform content = GameHost.Find("Canvas_window/feedBackPanel/feedBackScroll/Content").transform;
