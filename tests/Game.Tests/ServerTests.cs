@@ -175,7 +175,7 @@ public class ServerTests
                 Assert.Equal((i + 1).ToString(), rows.GetChild(i).Find("prideIcon/rangeNum").GetComponent<Text>().text);
             }
         }
-        Assert.Equal(string.Format(Translated("myRank"), pages[0].myRank), Component<Text>("Canvas/RangePanel/myRank").text);
+        Assert.Equal(string.Format(TestGame.Say("myRank"), pages[0].myRank), Component<Text>("Canvas/RangePanel/myRank").text);
         Assert.Empty(EngineHost.errors);
     }
 
