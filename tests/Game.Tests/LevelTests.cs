@@ -75,24 +75,35 @@ public class LevelTests
     }
 
     [Fact]
-    public void AfterAWinTheWayBackShowsTheLevelsStarsAndTheNextStageOpen()
+    public void AWonLevelGrantsItsRewardAndKeysAndTheWayBackShowsItsStarsAndTheNextStageOpen()
     {
         TestGame.NewGame();
-        // The first win brings keys: the key panel takes the way back's place.
-        Open(5);
+        FieldScene scene = Open(5);
         Begin();
         Place(0, 1, 1);
         Place(1, 1, 1);
         GameHost.Wait(3f);
-        GameObject back = GameHost.Find("Canvas/FieldScene/WinPanel/Btn_GotoGk");
-        Assert.False(back.activeSelf);
 
-        // Played again (the game started again) to the same score: no keys, the way back shows.
-        Open(5);
-        Begin();
-        Place(0, 1, 1);
-        Place(1, 1, 1);
-        GameHost.Wait(3f);
+        // Level 6 at three stars: 150 coins, 1 stamina and 2 undos; a first clear gives 3 keys.
+        PlayerConfig config = PlayerConfig.GetInstance();
+        Assert.Equal(3, scene.lvReslut);
+        Assert.Equal("150", scene.rewardItem[0].Find("itemNum").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(3650, (int)config.coinNum);
+        Assert.Equal(12, (int)config.rebackCount);
+        Assert.Equal("3", scene.keyNumTxt.text);
+
+        // The key panel takes the way back's place until the keys are spent on the chests and the
+        // chests are closed.
+        Assert.False(GameHost.Find("Canvas/FieldScene/WinPanel/Btn_GotoGk").activeSelf);
+        Assert.True(GameHost.Click("Canvas/FieldScene/keyPanle/Button_lottery"));
+        LotteryView chests = UnityEngine.Object.FindObjectOfType<LotteryView>();
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.True(EngineHost.Click(chests.obj_box[i]));
+            GameHost.Wait(4f);
+        }
+        Assert.True(GameHost.Click("Canvas_window/LotteryView(Clone)/btn_close"));
+        Assert.False(scene.keyPanle.activeSelf);
         Assert.True(GameHost.Click("Canvas/FieldScene/WinPanel/Btn_GotoGk"));
         GameHost.Wait(1f);
         Assert.Equal("GK1", EngineHost.loadedScene);

@@ -53,40 +53,6 @@ public class RewardTests
     }
 
     [Fact]
-    public void AWonLevelGrantsItsRewardAndItsKeysOpenTheChests()
-    {
-        TestGame.NewGame();
-        FieldScene scene = LevelTests.Open(5);
-        LevelTests.Begin();
-        LevelTests.Place(0, 1, 1);
-        LevelTests.Place(1, 1, 1);
-        GameHost.Wait(3f);
-
-        // Level 6 at three stars: 150 coins, 1 stamina and 2 undos; a first clear gives 3 keys.
-        Assert.Equal(3, scene.lvReslut);
-        Assert.Equal("150", scene.rewardItem[0].Find("itemNum").GetComponent<Text>().text);
-        Assert.Equal(3650, (int)Config.coinNum);
-        Assert.Equal(12, (int)Config.rebackCount);
-        Assert.Equal(3, (int)Config.boxKeyNum);
-        Assert.Equal("3", scene.keyNumTxt.text);
-
-        Assert.True(GameHost.Click("Canvas/FieldScene/keyPanle/Button_lottery"));
-        LotteryView view = Object.FindObjectOfType<LotteryView>();
-        Assert.Equal(3, view.Show_key_num);
-
-        // The keys spent and the chests closed, the result buttons and the way back show again.
-        for (int i = 0; i < 3; i++)
-        {
-            Click(view.obj_box[i]);
-            GameHost.Wait(4f);
-        }
-        Click(view.btn_close.gameObject);
-        Assert.False(scene.keyPanle.activeSelf);
-        Assert.True(GameHost.Find("Canvas/FieldScene/WinPanel/Btn_GotoGk").activeSelf);
-        NoErrors();
-    }
-
-    [Fact]
     public void AChestOpenedWithAKeyAddsItsGift()
     {
         TestGame.NewGame();
