@@ -32,6 +32,7 @@ public class Button_buyStar : UGuiBtnEvent {
                     LockPanel.Ins.lockIndex = LockPanel.Ins.getNextLockGkId();
                     LockPanel.Ins.lockNum = LockPanel.Ins.getNextLockStar();
                     PlayerConfig.GetInstance().SaveLock(false);
+                    NewGameController.ins.InitStages();
                     StartCoroutine(destroyPanel());
                     if (objPanel != null)
                     {

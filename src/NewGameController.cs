@@ -59,7 +59,7 @@ public class NewGameController : Scene
     /// <summary>
     /// 关卡格子：关卡号、获得的星星，未开放的显示锁
     /// </summary>
-    private void InitStages()
+    public void InitStages()
     {
         Transform grid = levelPage.GetComponentInChildren<StageGrid>().transform;
         List<StageData> stages = StageManager.GetInstance().stageDatas;

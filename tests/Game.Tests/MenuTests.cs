@@ -138,6 +138,7 @@ public class MenuTests
         Assert.Equal(0, config.GetDiamonds());
         Assert.Equal(8, config.GetBuyStarNum());
         Assert.False((bool)config.isLock);
+        Assert.False(EngineHost.Find(Cells + "icon20/" + Tag.gkStageIconPre).activeSelf);
         GameHost.Wait(1.5f);
         Assert.Null(EngineHost.Find(Middle + "/unLock(Clone)"));
 
