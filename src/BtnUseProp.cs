@@ -13,7 +13,10 @@ public class BtnUseProp : UGuiBtnEvent
         if (Field.ins.isUseProp)
             return;
         // None left: time, steps, clears and undo open their buy panel, the others the slot's buy.
-        if (PlayerConfig.GetInstance().getNumForAnyType(((int)propType).ToString()) <= 0)
+        // An unlimited undo pass undoes without any left (PlayerConfig.consumeProp).
+        PlayerConfig config = PlayerConfig.GetInstance();
+        if (config.getNumForAnyType(((int)propType).ToString()) <= 0
+            && !(propType == PropManager.PropType.GoBack && config.no_limit_reback > 0))
         {
             Transform buy = transform.FindChild("propGameClickBtn");
             if (propType <= PropManager.PropType.Move)

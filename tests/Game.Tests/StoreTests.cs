@@ -318,9 +318,17 @@ public class StoreTests
         TestGame.NewGame();
         Player.no_limit_reback = Util.GetNormalTime() - 600;
         Player.SaveNo_limit_Prop();
-        LevelTests.Open(5);
+        Player.saveRebackCount(0);
+        FieldScene scene = LevelTests.Open(5);
         LevelTests.Begin();
         Assert.Matches("^(50:00|49:5[89])$", Text("Canvas/FieldScene/infinite_mask_panle/TimeLeve"));
+
+        // With none left, the pass still undoes, for free.
+        LevelTests.Place(0, 1, 1);
+        GameHost.Click("Canvas/FieldScene/PropPanle/prop0");
+        Assert.False(scene.BuyGoBackCountPanle.activeSelf);
+        Assert.Equal(3, Field.ins.gridManager.dataSize);
+        Assert.Equal(0, (int)Player.rebackCount);
 
         Player.no_limit_reback = Util.GetNormalTime() - 3601;
         Player.SaveNo_limit_Prop();
