@@ -101,6 +101,10 @@ public class LevelTests
         {
             Assert.True(EngineHost.Click(chests.obj_box[i]));
             GameHost.Wait(4f);
+            // A surprise gift's panel holds the other chests until it is closed.
+            SuprisePanle surprise = UnityEngine.Object.FindObjectOfType<SuprisePanle>();
+            if (surprise != null)
+                Assert.True(EngineHost.Click(surprise.btn_close.gameObject));
         }
         Assert.True(GameHost.Click("Canvas_window/LotteryView(Clone)/btn_close"));
         Assert.False(scene.keyPanle.activeSelf);
@@ -188,25 +192,6 @@ public class LevelTests
         GameHost.Wait(4f);
         Assert.Same(placed, Field.ins.gridManager.GetObject(0, 0));
         Assert.Null(Field.ins.gridManager.GetObject(0, 2));
-        Assert.Empty(EngineHost.errors);
-    }
-
-    [Fact]
-    public void TheLastStageWonHasNoNextStage()
-    {
-        TestGame.NewGame();
-        PlayerConfig.GetInstance().AddDiamond(250);
-        FieldScene scene = Open(24);
-        Begin();
-        Assert.True(GameHost.Click("Canvas/FieldScene/TopPanle/skipBtn"));
-        GameHost.Wait(0.5f);
-        Assert.True(GameHost.Click("Canvas_window/skipConfirmPanel(Clone)/submitBtn"));
-        GameHost.Wait(3f);
-        Assert.True(GameHost.Click("Canvas/FieldScene/WinPanel/next"));
-        GameHost.Wait(1f);
-        Assert.True(scene.winPanle.activeSelf);
-        Assert.True(GameHost.Click("Canvas/FieldScene/WinPanel/again"));
-        Assert.True(scene.GkInfoPanle.activeSelf);
         Assert.Empty(EngineHost.errors);
     }
 }

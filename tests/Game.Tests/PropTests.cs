@@ -330,10 +330,10 @@ public class PropTests
     }
 
     [Fact]
-    public void SkippingALevelCostsDiamondsAndWinsIt()
+    public void SkippingTheLastLevelCostsDiamondsAndWinsItWithNoNextStage()
     {
         TestGame.NewGame();
-        FieldScene scene = LevelTests.Open(21);
+        FieldScene scene = LevelTests.Open(24);
         LevelTests.Begin();
         Assert.True(GameHost.Click("Canvas/FieldScene/TopPanle/skipBtn"));
         GameHost.Wait(0.5f);
@@ -350,7 +350,14 @@ public class PropTests
         GameHost.Wait(3f);
         Assert.True(scene.winPanle.activeSelf);
         Assert.Equal(50, (int)Config.diamondNum);
-        Assert.Equal(3, Config.GetPlayerStageInfo(22).lv);
+        Assert.Equal(3, Config.GetPlayerStageInfo(25).lv);
+
+        // The last stage offers no next stage: Next leaves the win panel up, and again still plays.
+        Assert.True(GameHost.Click("Canvas/FieldScene/WinPanel/next"));
+        GameHost.Wait(1f);
+        Assert.True(scene.winPanle.activeSelf);
+        Assert.True(GameHost.Click("Canvas/FieldScene/WinPanel/again"));
+        Assert.True(scene.GkInfoPanle.activeSelf);
         Assert.Empty(EngineHost.errors);
     }
 }
