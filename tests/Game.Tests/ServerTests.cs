@@ -134,35 +134,15 @@ public class ServerTests
     }
 
     [Fact]
-    public void PrideAndTabsFetchTheirBoardAndMarkOnlyTheChosenTab()
+    public void PrideListsTheLevelBoardWithTheOwnRankAndTabsListTheirBoardMarkingOnlyTheChosenTab()
     {
         StartLoggedIn();
+        string rival = Rival("S" + Guid.NewGuid().ToString("N").Substring(0, 8), ("gk_level", 1), ("gk1", 3000000), ("gk2", 2000000));
         List<KTLeaderboardPaginator> pages = Pages();
         GameHost.Click("Canvas/Button_Pride");
         Assert.True(GameHost.Find("Canvas/RangePanel").activeSelf);
         Assert.True(Until(() => pages.Count == 1));
         Assert.Equal("gk_level", pages[0].leaderboardName);
-        string[] tabs = { "Tab_GlobalScore", "Tab_GlobalStar", "Tab_GlobalGk" };
-        string[] boards = { "scoreCount", "starCount", "gk_level" };
-        for (int i = 0; i < tabs.Length; i++)
-        {
-            GameHost.Click("Canvas/RangePanel/" + tabs[i]);
-            Assert.True(Until(() => pages.Count == i + 2));
-            Assert.Equal(boards[i], pages[i + 1].leaderboardName);
-            foreach (string tab in tabs)
-                Assert.Equal(tab != tabs[i], Component<Button>("Canvas/RangePanel/" + tab).interactable);
-        }
-        Assert.Empty(EngineHost.errors);
-    }
-
-    [Fact]
-    public void PrideListsTheLevelBoardWithTheOwnRank()
-    {
-        StartLoggedIn();
-        Rival("L" + Guid.NewGuid().ToString("N").Substring(0, 8), ("gk_level", 1));
-        List<KTLeaderboardPaginator> pages = Pages();
-        GameHost.Click("Canvas/Button_Pride");
-        Assert.True(Until(() => pages.Count == 1));
         System.Collections.ArrayList players = pages[0].items;
         Assert.NotEmpty(players);
         Transform rows = GameHost.Find("Canvas/RangePanel/leadScroll/Content").transform;
@@ -176,22 +156,23 @@ public class ServerTests
             }
         }
         Assert.Equal(string.Format(TestGame.Say("myRank"), pages[0].myRank), Component<Text>("Canvas/RangePanel/myRank").text);
-        Assert.Empty(EngineHost.errors);
-    }
 
-    [Fact]
-    public void TheScoreTabListsThePlayersSumOfLevelBests()
-    {
-        StartLoggedIn();
-        string rival = Rival("S" + Guid.NewGuid().ToString("N").Substring(0, 8), ("gk1", 3000000), ("gk2", 2000000));
-        List<KTLeaderboardPaginator> pages = Pages();
-        GameHost.Click("Canvas/Button_Pride");
-        Assert.True(Until(() => pages.Count == 1));
-        GameHost.Click("Canvas/RangePanel/Tab_GlobalScore");
-        Assert.True(Until(() => pages.Count == 2));
-        Transform row = GameHost.Find("Canvas/RangePanel/leadScroll/Content").transform.GetChild(0);
-        Assert.Equal(rival, row.Find("playerName").GetComponent<Text>().text);
-        Assert.Equal("5000000", row.Find("scoreNum").GetComponent<Text>().text);
+        string[] tabs = { "Tab_GlobalScore", "Tab_GlobalStar", "Tab_GlobalGk" };
+        string[] boards = { "scoreCount", "starCount", "gk_level" };
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            GameHost.Click("Canvas/RangePanel/" + tabs[i]);
+            Assert.True(Until(() => pages.Count == i + 2));
+            Assert.Equal(boards[i], pages[i + 1].leaderboardName);
+            foreach (string tab in tabs)
+                Assert.Equal(tab != tabs[i], Component<Button>("Canvas/RangePanel/" + tab).interactable);
+            // The score board is the sum of each player's per-level bests.
+            if (i == 0)
+            {
+                Assert.Equal(rival, rows.GetChild(0).Find("playerName").GetComponent<Text>().text);
+                Assert.Equal("5000000", rows.GetChild(0).Find("scoreNum").GetComponent<Text>().text);
+            }
+        }
         Assert.Empty(EngineHost.errors);
     }
 
