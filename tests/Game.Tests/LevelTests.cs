@@ -101,10 +101,14 @@ public class LevelTests
         {
             Assert.True(EngineHost.Click(chests.obj_box[i]));
             GameHost.Wait(4f);
-            // A surprise gift's panel holds the other chests until it is closed.
+            // A surprise gift's panel holds the other chests until it is closed; its gift then
+            // flies to the counter, and the last one shows the close button.
             SuprisePanle surprise = UnityEngine.Object.FindObjectOfType<SuprisePanle>();
             if (surprise != null)
+            {
                 Assert.True(EngineHost.Click(surprise.btn_close.gameObject));
+                GameHost.Wait(1f);
+            }
         }
         Assert.True(GameHost.Click("Canvas_window/LotteryView(Clone)/btn_close"));
         Assert.False(scene.keyPanle.activeSelf);

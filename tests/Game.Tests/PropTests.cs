@@ -77,14 +77,9 @@ public class PropTests
     /// <summary>Whether the server has received, after the first requests, one holding both parts.</summary>
     private static bool Sent(int after, string part, string other)
     {
-        for (int tries = 0; tries < 100; tries++)
-        {
-            List<string> all = TestGame.Server.Requests();
-            if (all.GetRange(after, all.Count - after).Exists(r => r.Contains(part) && r.Contains(other)))
-                return true;
-            System.Threading.Thread.Sleep(50);
-        }
-        return false;
+        TestGame.Replies();
+        List<string> all = TestGame.Server.Requests();
+        return all.GetRange(after, all.Count - after).Exists(r => r.Contains(part) && r.Contains(other));
     }
 
     [Fact]

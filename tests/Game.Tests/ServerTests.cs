@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Text.Json;
-using System.Threading;
 using KTPlayLeaderboard;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,23 +17,20 @@ public class ServerTests
     private const string Setup = "Canvas/Foot Panel/Details Panel/Button_Setup";
     private static readonly HttpClient http = new HttpClient();
 
-    /// <summary>Steps frames (requests finish in the background) until done, for a few seconds at most.</summary>
+    /// <summary>Steps frames, each after the replies on their way have come in, until done (300 frames at most).</summary>
     private static bool Until(Func<bool> done)
     {
         for (int i = 0; i < 300 && !done(); i++)
-        {
-            Thread.Sleep(50);
-            GameHost.Wait(GameHost.Frame);
-        }
+            Pace(1);
         return done();
     }
 
-    /// <summary>Frames at the device's pace, so that replies on their way come in.</summary>
+    /// <summary>Frames, each after the replies on their way have come in.</summary>
     private static void Pace(int frames)
     {
         for (int i = 0; i < frames; i++)
         {
-            Thread.Sleep(50);
+            TestGame.Replies();
             GameHost.Wait(GameHost.Frame);
         }
     }
@@ -100,7 +96,9 @@ public class ServerTests
         LevelTests.Place(0, 1, 1);
         GameHost.Click("Canvas/FieldScene/Btn_last_step");
         LevelTests.Place(0, 1, 1);
-        // The last piece wins; frames pass at the device's pace while the replies come in.
+        // The board asked for when the info panel closed comes in first; then the last piece wins,
+        // and each reply comes in before the next frame.
+        Pace(1);
         int opened = pages.Count;
         GameHost.Click("Canvas/FieldScene/1");
         EngineHost.Click(LevelTests.Cell(1, 1));

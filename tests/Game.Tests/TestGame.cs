@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -60,6 +62,19 @@ public static class TestGame
             if (f.GetValue(null) is IDictionary)
                 ((IDictionary)f.GetValue(null)).Clear();
         GameHost.Boot();
+        // The start's requests (login, the machine report) are answered before the player's first step.
+        Replies();
+        GameHost.Wait(GameHost.Frame);
+    }
+
+    /// <summary>
+    /// Waits until every request the game has sent has its reply (ten seconds at most), so that the
+    /// next frame hands each reply on before a later request with the same message id can take its task.
+    /// </summary>
+    public static void Replies()
+    {
+        IDictionary pending = (IDictionary)typeof(HttpServers).GetField("m_DownloadingWWWs", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        SpinWait.SpinUntil(() => pending.Values.Cast<WWW>().All(w => w.isDone), 10000);
     }
 
     /// <summary>A text of the language sheet by its key, as the game shows it.</summary>
