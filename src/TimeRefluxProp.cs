@@ -64,7 +64,7 @@ public class TimeRefluxProp : BaseProp
                 Vector3 pos = grid.gameObject.transform.TransformPoint(Vector3.zero);
                 pos.z = 80.0f;
                 GameObject effect = grid.GenerateEffect(pos, effectName);
-                effect.name = effectName;
+                effect.name = effectName.Replace("/", "_");
                 CurState = PropUseState.useIn;
                 //数量减一
                 PlayerConfig.GetInstance().consumeProp(PropType);
@@ -86,7 +86,7 @@ public class TimeRefluxProp : BaseProp
 
             // Clearing waits until the effect object named effectName no longer exists in the
             // scene.
-            if (GameObject.Find(effectName))
+            if (GameObject.Find(effectName.Replace("/", "_")))
             {
                 //这里播放特效
             }

@@ -57,10 +57,16 @@ public class PropTests
         return grid != null && grid.data.colorIdxList.Count > 0 && grid.data.colorIdxList[0] == color;
     }
 
-    /// <summary>Taps the board block at the cell (a prop waiting for a cell takes it).</summary>
+    /// <summary>
+    /// Taps the board block at the cell (a prop waiting for a cell takes it); the block stays while
+    /// the prop's effect plays.
+    /// </summary>
     private static void Tap(int row, int col)
     {
-        Assert.True(EngineHost.Click(At(row, col).gameObject));
+        Grid block = At(row, col);
+        Assert.True(EngineHost.Click(block.gameObject));
+        GameHost.Wait(0.5f);
+        Assert.Same(block, At(row, col));
         GameHost.Wait(1f);
     }
 
