@@ -629,6 +629,7 @@ public class Field : FSMOwner
         GameObject prefab = request.GetAsset<GameObject>();
         if (o != null)
         {
+            prefab = GameObject.Instantiate(prefab);
             prefab.SetActive(true);
             prefab.transform.SetParent(o.transform.parent);
             prefab.transform.localScale = Vector3.one;

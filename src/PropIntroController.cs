@@ -129,8 +129,8 @@ public class propIntroController : SingletonTemplate1<propIntroController>
     }
 
     /// <summary>
-    /// Loads a prefab from the "block" bundle, parents it under o and starts its "play" state; if o
-    /// is gone by the time loading ends, the asset is not attached.
+    /// Loads a prefab from the "block" bundle, parents a copy of it under o and starts its "play"
+    /// state; if o is gone by the time loading ends, no copy is made.
     /// </summary>
     IEnumerator LoadObj(GameObject o, string name) {
         AssetBundleAssetOperation request = ResourceManager.LoadAssetAsync("block", name + ".prefab", typeof(GameObject));
@@ -141,6 +141,7 @@ public class propIntroController : SingletonTemplate1<propIntroController>
         GameObject prefab = request.GetAsset<GameObject>();
         if (o != null)
         {
+            prefab = GameObject.Instantiate(prefab);
             prefab.SetActive(true);
             prefab.transform.SetParent(o.transform);
             prefab.transform.localScale = Vector3.one;

@@ -55,6 +55,8 @@ public class LevelTests
         TestGame.NewGame();
         FieldScene scene = Open(5);
         Assert.Equal("第6关", scene.GkinfoName.text);
+        // The background's tree is a copy of the bundle's prefab.
+        Assert.NotNull(GameObject.Find("tree(Clone)"));
         Begin();
         Assert.Equal(19, (int)PlayerConfig.GetInstance().physicalNum);
         Assert.Equal(3, Field.ins.gridManager.dataSize);
