@@ -630,7 +630,7 @@ public class LotteryView : View
         gift_icon.sprite = ResTools.CreateUiSprite(prop.iconId);
         Image newicon = GenertGiftIcon(boxPos.transform.position);
         // The icon starts at 0.8 scale and grows to 1.5 while it flies, through the DOScale
-        // inserted at 1.3s.
+        // inserted at 1.9s.
         newicon.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 
         //加个东西到那个小图标上，当飞达的时候删除即可
@@ -676,10 +676,10 @@ public class LotteryView : View
         }).Append(newicon.DOFade(1f, 0.3f)).AppendCallback(delegate()
         {
             AudioManager.Instance.audioSource.PlayOneShot(AudioManager.Instance.otherEffect[5]);
-            // 1.3s is the time of the fly step: 0.8 + 0.8 + 0.3 would be 1.9, but Insert uses
-            // absolute sequence time.
+            // 1.9s (0.8 + 0.8 + 0.3) is the time of the fly step; Insert uses absolute sequence
+            // time.
             effect_guiji.SetActive(true);
-        }).Append(newicon.transform.DOMove(flyTarget, 1f)).Insert(1.3f,effect_guiji.transform.DOMove(flyTarget, 1f)).Insert(1.3f,newicon.transform.DOScale(1.5f, 1f));
+        }).Append(newicon.transform.DOMove(flyTarget, 1f)).Insert(1.9f,effect_guiji.transform.DOMove(flyTarget, 1f)).Insert(1.9f,newicon.transform.DOScale(1.5f, 1f));
 
     }
 

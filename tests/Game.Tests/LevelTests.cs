@@ -102,7 +102,12 @@ public class LevelTests
         for (int i = 0; i < 3; i++)
         {
             Assert.True(EngineHost.Click(chests.obj_box[i]));
-            GameHost.Wait(4f);
+            // An ordinary gift's icon, shown at 0.8 of its size, grows only as it flies, 1.9 s in
+            // (a surprise's keeps its size).
+            GameHost.Wait(1.5f);
+            foreach (Transform icon in chests.gift_icon.transform.parent)
+                Assert.True(!icon.gameObject.activeSelf || icon.localScale.x == 0.8f || icon.localScale.x == 1f);
+            GameHost.Wait(2.5f);
             // A surprise gift's panel holds the other chests until it is closed; its gift then
             // flies to the counter, and the last one shows the close button.
             SuprisePanle surprise = UnityEngine.Object.FindObjectOfType<SuprisePanle>();
