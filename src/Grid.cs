@@ -426,7 +426,10 @@ public class Grid : FSMOwner
         clone.transform.localPosition =this.transform.localPosition;
         clone.transform.localScale = this.transform.localScale;
         clone.GetComponent<Grid>().data = data;
-        clone.GetComponent<Grid>().Init();
+        if (clone.GetComponent<Grid>() is Ice)
+            ((Ice)clone.GetComponent<Grid>()).Init();
+        else
+            clone.GetComponent<Grid>().Init();
         return clone;
     }
 }

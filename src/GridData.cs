@@ -109,8 +109,8 @@ public class GridData
     }
     void DataTypeInit(string data)
     {
-        // A '5' anywhere after the first character marks the piece as ice.
-        if (data.IndexOf("5") > 0)
+        // A '5' among the colour digits (after the column and row digits) marks the piece as ice.
+        if (data.IndexOf("5", 2) > 0)
         {
             gridType = GridType.Ice;
         }
