@@ -11,10 +11,10 @@ public class AnimatorHelper : SingletonTemplate3<AnimatorHelper> {
     float time = 0f;
     /// <summary>
     /// Must be called from OnGUI; frame state is shared, so two animations drawn through this
-    /// singleton step the same counter.
+    /// singleton step the same counter, and each draws that counter within its own length.
     /// </summary>
     public void PlayAnimation(Texture[] tex, Rect rect) {
-        GUI.DrawTexture(rect, tex[nowFrame], ScaleMode.ScaleToFit, true, 10);
+        GUI.DrawTexture(rect, tex[nowFrame % tex.Length], ScaleMode.ScaleToFit, true, 10);
         time += Time.deltaTime;
         // At 15 fps each frame shows for about 0.067 seconds before nowFrame advances and wraps to
         // 0.

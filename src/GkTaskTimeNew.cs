@@ -237,15 +237,15 @@ public class GkTaskTimeNew : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the lifted grid to the object named "Canvas". lastGrid must be set whenever
-    /// lastGameObj is set, or this line throws.
+    /// Returns the lifted grid, when step four lifted one, to the object named "Canvas".
     /// </summary>
     TaskStatus run_5(GuiManager manager)
     {
         if (lastGameObj != null)
         {
             Transform parent = GameObject.Find("Canvas").transform;
-            lastGrid.transform.parent = parent;
+            if (lastGrid != null)
+                lastGrid.transform.parent = parent;
             GameObject.Destroy(lastGameObj);
         }
         if (Field.ins.fsm.GetCurrentState().GetStateName() == FieldState.FieldIdle.ToString())

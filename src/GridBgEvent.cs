@@ -18,9 +18,9 @@ public class GridBgEvent : MonoBehaviour, IDropHandler, IPointerEnterHandler, IP
         if (containerImage == null)
         {
             containerImage = GetComponent<Image>();
-            selfScale = containerImage.transform.localScale;
             normalColor = containerImage.color;
         }
+        selfScale = containerImage.transform.localScale;
     }
 
     /// <summary>
