@@ -233,8 +233,8 @@ public class PlayerConfig
     public int getNumForAnyType(string propId)
     {
         int result = 0;
-        // Prop ids 1001-1008 map to the eight booster counters; any other id falls through and
-        // returns 0.
+        // Prop ids 1001-1008 map to the eight booster counters and 2001-2003 to diamonds, energy
+        // and coins; any other id falls through and returns 0.
         switch (propId)
         {
             case "1001":
@@ -260,6 +260,15 @@ public class PlayerConfig
                 break;
             case "1008":
                 result = scoreUpCount;
+                break;
+            case "2001":
+                result = diamondNum;
+                break;
+            case "2002":
+                result = physicalNum;
+                break;
+            case "2003":
+                result = coinNum;
                 break;
         }
         return result;
@@ -317,8 +326,8 @@ public class PlayerConfig
             return;
         }
         string i = propType.ToString();
-        // The count is looked up by the numeric id, so only types 1001-1008 report a real count;
-        // coins, cash and energy report 0 here.
+        // The count is looked up by the numeric id: types 1001-1008, coins, cash and energy report
+        // their real count.
         string i2 = getNumForAnyType(((int)propType).ToString()).ToString();
 
         System.Collections.Hashtable hashtable = new Hashtable();
@@ -1635,9 +1644,7 @@ public class PlayerConfig
         starNum = 0;
         milliseconds = "0";
         isLock = false;
-        // uStageInfos is left null after this, so later reads of the list throw until Load runs
-        // again.
-        uStageInfos = null;
+        uStageInfos = new List<StageInfo>();
         curStageNo = 0;
         lastStarReward = string.Empty;
         spaceTimeCount = 5;
