@@ -27,8 +27,10 @@ public class RankWidget : MonoBehaviour {
         name = name.Replace("(Clone)", string.Empty);
         UGUITool.Ins.InitData(gameObject);
         int language = LocalizationManager._currentLanguageId;
-        // Only languages 1 and 3 have their own rank label; for any other language txt stays null
-        // and the fade on it fails.
+        // Only languages 1 and 3 have their own rank label; any other language shows language 1's.
+        if (language != 3) {
+            language = 1;
+        }
         int[] vec = new int[] { 1, 3 };
         Text txt = null;
         for (int i = 0; i < vec.Length; i++) {

@@ -18,6 +18,10 @@ public class setupPanelController : MonoBehaviour {
         scrpit.panelName = "renamePanel";
 	}
 	
+	void OnDestroy () {
+        ServerManager.Instance.serverRange -= OnReturnBack;
+	}
+
 	// Update is called once per frame
 	void Update () {
         name.text = TaskUserLogin.UserName;

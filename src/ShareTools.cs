@@ -74,6 +74,8 @@ public class ShareTools {
 		// On mobile a relative name is saved under persistentDataPath, the same path passed to the
 		// share call below.
 		UnityEngine.Application.CaptureScreenshot("icon.png");
+		// The screenshot is written at the end of the frame, so the share waits for the next one.
+		yield return 0;
 		Social.OpenShareWithImagePath(platforms, str, UnityEngine.Application.persistentDataPath + "/icon.png", callback);
 		yield return 0;
 	}

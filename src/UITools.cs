@@ -67,7 +67,8 @@ public class UITools {
 	public static GameObject AddPanleToCanvasWindows(GameObject o) {
 		
 		Transform mTransform = GameObject.Find ("Canvas_window").transform; 
-		UGUITool.Ins.addChild (((GameObject)GameObject.Instantiate (o)), mTransform);
+		o = (GameObject)GameObject.Instantiate (o);
+		UGUITool.Ins.addChild (o, mTransform);
 		o.SetActive(true); 
 		GameObject.Find ("Canvas_window").transform.Find ("mask").gameObject.SetActive (true);
 		
