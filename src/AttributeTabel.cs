@@ -256,8 +256,8 @@ public class AttributeTabel  {
 		dic.Add("allScore","总分数:{0}");
 		dic.Add("getScore","得分:");
 		dic.Add ("UseTimeTxt","亲，时间到了哦，是否使用‘时间逆流’道具来增加10秒时间？");
-		dic.Add ("UseCleanTxt","亲，消除机会到了哦，是否使用‘时间逆流’道具来增加1次消除机会？");
-		dic.Add ("UseStepTxt","得分:");
+		dic.Add ("UseCleanTxt","亲，消除机会到了哦，是否使用‘消除机会’道具来增加1次消除机会？");
+		dic.Add ("UseStepTxt","亲，步数到了哦，是否使用‘加三步’道具来增加3步？");
 		dic.Add ("exitOrResetBtn","退出/重开按钮");
 		dic.Add ("handleNum","关卡关数");
 		dic.Add ("nowPrice","现价");

@@ -165,10 +165,10 @@ public abstract class BaseProp
         //buff Icon飞行
         GameObject talkBuff = GameObject.Find(name);
 
-        // If the target is missing, the cloned icon is left where it was spawned and is not
-        // destroyed.
+        // If the target is missing, the cloned icon is destroyed at once.
         if (talkBuff == null)
         {
+            GameObject.Destroy(iconGo);
             return;
         }
         // The move and the fade both run for 1.2 seconds, so the copy reaches 0.2 alpha just as it
@@ -180,7 +180,7 @@ public abstract class BaseProp
             // second flight.
             GameObject go = GameObject.Find(name);
 
-            if (go.GetComponent<AutoUpScore>() != null)
+            if (go != null && go.GetComponent<AutoUpScore>() != null)
             {
                 go.GetComponent<AutoUpScore>().AddScoreBuff();
             }

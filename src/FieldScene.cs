@@ -985,9 +985,7 @@ public class FieldScene : Scene {
             Util.Log("myRank: this is not null..." + myRank.gameObject.name);
         }
         ArrayList arr2 = paginator.items;
-        // Reads paginator.items.Count before the null check on the next line, so a null list
-        // throws here.
-        int count = arr2.Count;
+        int count = arr2 == null ? 0 : arr2.Count;
         if ((arr2 == null) || (arr2.Count == 0)) {
             GameObject scorePanel = GameObject.Find("ScorePanel");
             if (scorePanel != null) {

@@ -296,11 +296,11 @@ public class GKTaskStep : MonoBehaviour {
 				Transform root = (manager.scene as FieldScene).GuideCanvas.transform;
 				
 				UGUITool.Ins.addChild (tipsWin, root);
+				// The last step turns the guide flag off once its overlay shows, so no further
+				// guide steps start after it.
+				GuiManager.ins.needGuid = false;
 			}
 			
-			// The last step turns the guide flag off, so no further guide steps start after this
-			// overlay.
-			GuiManager.ins.needGuid = false;
 			return TaskStatus.running;
 		};
 

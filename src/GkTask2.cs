@@ -348,6 +348,8 @@ public class GkTask2
     {
         if (lastGameObj != null)
         {
+            // The board cell that run_6 raised goes back, as run_5 puts its pieces back.
+            lastGrid.transform.parent = GameObject.Find("Canvas").transform;
             GameObject.Destroy(lastGameObj);
         }
         if (Field.ins.fsm.GetCurrentState().GetStateName() == FieldState.FieldIdle.ToString())

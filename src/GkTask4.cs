@@ -152,7 +152,7 @@ public class GkTask4
         }
         catch (System.Exception e)
         {
-            result = true;
+            result = false;
         }
         return result;
     }

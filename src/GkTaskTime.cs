@@ -352,12 +352,10 @@ public class GkTaskTime : MonoBehaviour
             GameObject guideExport = GameObject.Instantiate(manager.guiPrefabsArrays[29]);
             Transform canvas = (manager.scene as FieldScene).GuideCanvas.transform;
             UGUITool.Ins.addChild(guideExport, canvas);
-
+            // Turns off needGuid once the final overlay shows.
+            GuiManager.ins.needGuid = false;
         }
 
-        // Turns off needGuid after the final overlay, even when the field was not idle and no
-        // overlay was shown.
-        GuiManager.ins.needGuid = false;
         return TaskStatus.running;
 
     }

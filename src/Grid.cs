@@ -63,8 +63,7 @@ public class Grid : FSMOwner
     {
         string ret = System.DateTime.Now.ToString("yyyyMMddHHmmssffffff");
         ret = ret.Substring(12);
-        // Appends the field named tag, not the Tag parameter, so the passed text does not appear.
-        ret = gameObject.name + fsm.GetCurrentState().GetStateName() + ":" + ret + "\t " + tag;
+        ret = gameObject.name + fsm.GetCurrentState().GetStateName() + ":" + ret + "\t " + Tag;
         print(ret);
     }
 

@@ -317,12 +317,13 @@ public class LotteryView : View
         btnKey.transform.DOKill(false);
         btnKey.transform.localScale = Vector3.one;
         
-            if (keySequence == null)
+            // A running sequence takes no more tweens, so each call starts a new one. It is killed
+            // and cleared in ShowKeyInfo.
+            if (keySequence != null)
             {
-                keySequence = DOTween.Sequence();
+                keySequence.Kill();
             }
-            // Tweens are appended to the same sequence on each call while it still exists. It is
-            // killed and cleared only in ShowKeyInfo.
+            keySequence = DOTween.Sequence();
             keySequence.Append(btnKey.transform.DOScale(0.8f,0.8f)).Append(btnKey.transform.DOScale(1f,0.8f)).SetLoops(-1);
         
         btnKey.GetComponent<Button>().interactable = true;

@@ -106,8 +106,8 @@ public class SuprisePanle : MonoBehaviour {
                 GameObject effect_guiji = lotteryView.AddEffect_Guiji(this.propIcon.transform.parent, Vector3.one);
                 effect_guiji.SetActive(true);
                 effect_guiji.transform.position = this.propIcon.transform.position;
-                // Each copy's flight takes 0.08s times its index plus 1, so copy 9 lands last at
-                // 0.8s and closes the panel.
+                // Each copy's flight takes 0.08s times its index plus 1, and its trail starts at
+                // 0.5s, so the last copy with a trail (9 for count 9) lands last and closes the panel.
                 mySequence.Append(Copyimg.transform.DOMove(this.flyTarger, 0.08f * (i + 1))).Insert(0.5f, effect_guiji.transform.DOMove(this.flyTarger, 0.08f * (i + 1))).
                 InsertCallback(0, () => {
                     AudioManager.Instance.audioSource.PlayOneShot(AudioManager.Instance.otherEffect[5]);
@@ -116,9 +116,9 @@ public class SuprisePanle : MonoBehaviour {
                 }).AppendCallback(() => {
                     mySequence.Kill();
                     Destroy(Copyimg);
-                    // Only the copy whose name equals count destroys the panel, so names must stay
-                    // the loop index.
-                    if (Copyimg.name.Equals(count.ToString())) {
+                    // Only the last copy with a trail destroys the panel, so names must stay the
+                    // loop index.
+                    if (Copyimg.name.Equals((count - count % 3).ToString())) {
                         Destroy(gameObject);
                     }
                 });
@@ -130,7 +130,7 @@ public class SuprisePanle : MonoBehaviour {
                 }).AppendCallback(() => {
                     mySequence.Kill();
                     Destroy(Copyimg);
-                    if (Copyimg.name.Equals(count.ToString())) {
+                    if (Copyimg.name.Equals((count - count % 3).ToString())) {
                         Destroy(gameObject);
                     }
                 });
