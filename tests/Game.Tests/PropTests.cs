@@ -305,10 +305,12 @@ public class PropTests
         GameHost.Wait(3f);
 
         Config.AddDiamond(50);
+        int requests = TestGame.Server.Requests().Count;
         Assert.True(GameHost.Click(Bar + "0/propGameClickBtn"));
         Assert.True(GameHost.Click("Canvas_window/secGameBuyPropPanel(Clone)/propBuyBtn"));
         Assert.Equal(1, (int)Config.timeCount);
         Assert.Equal(30, (int)Config.diamondNum);
+        Assert.True(Sent(requests, "/Bag/Update/", "%22diamond%22%3A30"));
         left = Field.ins.Countdown;
         Assert.True(GameHost.Click(Bar + "0"));
         Assert.True(Field.ins.Countdown > left + 10f);
