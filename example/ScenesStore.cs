@@ -1,4 +1,4 @@
-// The store, currencies and stamina (issue 8), as the scene and the prefabs would hold them: the
+// The store, currencies and stamina, as the scene and the prefabs would hold them: the
 // header buttons of the level-select scene, and the panels those buttons open with the scripts each
 // panel carries. Labels that the scripts read but never fill (the coin and stamina packs) hold the
 // text the prefab would show.

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The store, the currencies and stamina (issue 8), each job from the button the player uses in the
+/// The store, the currencies and stamina, each job from the button the player uses in the
 /// level-select scene.
 /// </summary>
 public class StoreTests
