@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Frame animation drawing and loading of prop effect prefabs.
 /// </summary>
-public class AnimatorHelper : SingletonTemplate3<AnimatorHelper> {
+public class AnimatorHelper : SingletonTemplate<AnimatorHelper> {
     int nowFrame = 0;
     readonly string path = "action/";
     float fps = 15;

@@ -155,7 +155,7 @@ public abstract class BaseProp
     public void IconFly(string name)
     {
         // The icon is cloned so the original button stays in place while the copy flies and fades.
-        Transform icon = SingletonTemplate1<propGameController>.Instance.GetTransformByPropType(PropType, Field.ins.fieldStageData.type);
+        Transform icon = MonoSingleton<propGameController>.Instance.GetTransformByPropType(PropType, Field.ins.fieldStageData.type);
 
         GameObject iconGo = GameObject.Instantiate(icon.gameObject) as GameObject;
         iconGo.transform.parent = icon.parent;

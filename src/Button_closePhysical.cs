@@ -32,9 +32,9 @@ public class Button_closePhysical : UGuiBtnEvent {
         }
         // Any pending second-confirm panel from propPurpseInGoal is also destroyed, so it does not
         // outlive the closed panel.
-        if (SingletonTemplate1<propPurpseInGoal>.Instance != null)
+        if (MonoSingleton<propPurpseInGoal>.Instance != null)
         {
-            GameObject secPanel = SingletonTemplate1<propPurpseInGoal>.Instance.secConfirmPanel;
+            GameObject secPanel = MonoSingleton<propPurpseInGoal>.Instance.secConfirmPanel;
             if (secPanel != null)
             {
                 Destroy(secPanel);

@@ -264,7 +264,7 @@ public class Field : FSMOwner
         {
             if (!PropManager.Ins.BuyProp(PropManager.PropType.Clean))
             {
-                Toast.ShowToast(SingletonTemplate3<PropDAO>.Instance.GetErrorTxtByPropType(PropManager.PropType.Clean));
+                Toast.ShowToast(SingletonTemplate<PropDAO>.Instance.GetErrorTxtByPropType(PropManager.PropType.Clean));
                 return true;
             }
         }
@@ -288,7 +288,7 @@ public class Field : FSMOwner
         {
             if (!PropManager.Ins.BuyProp(PropManager.PropType.Move))
             {
-                Toast.ShowToast(SingletonTemplate3<PropDAO>.Instance.GetErrorTxtByPropType(PropManager.PropType.Move));
+                Toast.ShowToast(SingletonTemplate<PropDAO>.Instance.GetErrorTxtByPropType(PropManager.PropType.Move));
                 return true;
             }
         }
@@ -321,7 +321,7 @@ public class Field : FSMOwner
         {
             if (!PropManager.Ins.BuyProp(PropManager.PropType.GoBack))
             {
-                Toast.ShowToast(SingletonTemplate3<PropDAO>.Instance.GetErrorTxtByPropType(PropManager.PropType.GoBack));
+                Toast.ShowToast(SingletonTemplate<PropDAO>.Instance.GetErrorTxtByPropType(PropManager.PropType.GoBack));
                 return;
             }
         }
@@ -398,7 +398,7 @@ public class Field : FSMOwner
         {
             if (!PropManager.Ins.BuyProp(PropManager.PropType.Time))
             {
-                Toast.ShowToast(SingletonTemplate3<PropDAO>.Instance.GetErrorTxtByPropType(PropManager.PropType.Time));
+                Toast.ShowToast(SingletonTemplate<PropDAO>.Instance.GetErrorTxtByPropType(PropManager.PropType.Time));
                 return true;
             }
         }
@@ -709,7 +709,7 @@ public class Field : FSMOwner
         }
         CanUsePropCount.Clear();
         BaseProp prop = null;
-        Sort sort = SingletonTemplate3<SortDAO>.Instance.GetOneSort(fieldStageData.type);
+        Sort sort = SingletonTemplate<SortDAO>.Instance.GetOneSort(fieldStageData.type);
         if (sort == null)
         {
             return;
@@ -718,7 +718,7 @@ public class Field : FSMOwner
         var ids = sort.GetSortProp();
         for (int i = 0; i < ids.Count; ++i)
         {
-			PropManager.PropType proptype = SingletonTemplate3<PropDAO>.Instance.GetPropTypeById(ids[i]);
+			PropManager.PropType proptype = SingletonTemplate<PropDAO>.Instance.GetPropTypeById(ids[i]);
             CanUsePropCount[(int)proptype]= PropFactory.CreateProp( ids[i]);
         }
     }

@@ -44,7 +44,7 @@ public class FieldOver : FSMState<Field>
     }
     IEnumerator delayRequest(Hashtable args)
     {
-        Taskactory.RegisterTask(Taskactory.TaskType.PropUse, args);
+        TaskFactory.RegisterTask(TaskFactory.TaskType.PropUse, args);
       
         yield return new WaitForSeconds(0.5f);
     }
@@ -63,7 +63,7 @@ public class FieldOver : FSMState<Field>
     /// </summary>
     void SendProUseDataToServer()
     {
-        List<string> proIds = SingletonTemplate1<propGameController>.Instance.propIds;
+        List<string> proIds = MonoSingleton<propGameController>.Instance.propIds;
         for (int i = 0; i < proIds.Count; i++)
         {
             string proId = proIds[i];
@@ -74,9 +74,9 @@ public class FieldOver : FSMState<Field>
                 Hashtable args = new Hashtable();
                 args.Add("prop_name", propType.ToString());
                 args.Add("prop_num", num.ToString());
-                args.Add("prop_price", (SingletonTemplate3<PropDAO>.Instance.GetDiamonPriceByType(propType)));
+                args.Add("prop_price", (SingletonTemplate<PropDAO>.Instance.GetDiamonPriceByType(propType)));
                 args.Add("stage_id", Field.ins.fieldStageData.GetStageNo().ToString());
-                Taskactory.RegisterTask(Taskactory.TaskType.PropUse,args);
+                TaskFactory.RegisterTask(TaskFactory.TaskType.PropUse,args);
             }
         }
     }

@@ -1199,13 +1199,13 @@ public class FieldScene : Scene {
     /// </summary>
     public void showSuccesRewardTxt() {
 
-        RewardItem rewardInfo = SingletonTemplate3<RewardDAO>.Instance.GetOneReward(int.Parse(curStageData.stageNo), lvReslut);
+        RewardItem rewardInfo = SingletonTemplate<RewardDAO>.Instance.GetOneReward(int.Parse(curStageData.stageNo), lvReslut);
 
         if (rewardItem == null || rewardItem.Length == 0) {
             return;
         }
         if (rewardInfo == null) {
-            rewardInfo = SingletonTemplate3<RewardDAO>.Instance.GetOneReward(int.Parse(curStageData.stageNo), 1);
+            rewardInfo = SingletonTemplate<RewardDAO>.Instance.GetOneReward(int.Parse(curStageData.stageNo), 1);
         }
         Transform coin = rewardItem[0];
         Text itemNum = coin.FindChild("itemNum").GetComponent<Text>();
@@ -1220,7 +1220,7 @@ public class FieldScene : Scene {
         itemNum = prop.FindChild("itemNum").GetComponent<Text>();
         prop.gameObject.SetActive(true);
 
-        Prop propData = SingletonTemplate3<PropDAO>.Instance.getOneProp(rewardInfo.propId);
+        Prop propData = SingletonTemplate<PropDAO>.Instance.getOneProp(rewardInfo.propId);
         if (propData != null) {
             icon.overrideSprite = ResTools.CreateUiSprite(propData.iconId);
         }
@@ -1251,7 +1251,7 @@ public class FieldScene : Scene {
         Util.Log("stageNo:" + this.curStageData + "\t lvReslut:" + lvReslut);
         int stageno = int.Parse(this.curStageData.stageNo.Trim());
 
-        RewardItem rewardInfo = SingletonTemplate3<RewardDAO>.Instance.GetOneReward(stageno, 1);
+        RewardItem rewardInfo = SingletonTemplate<RewardDAO>.Instance.GetOneReward(stageno, 1);
         Transform coin = rewardItem[0];
         Text itemNum = coin.FindChild("itemNum").GetComponent<Text>();
         itemNum.text = 0.ToString();
@@ -1265,7 +1265,7 @@ public class FieldScene : Scene {
         itemNum = prop.FindChild("itemNum").GetComponent<Text>();
         prop.gameObject.SetActive(true);
 
-        Prop propData = SingletonTemplate3<PropDAO>.Instance.getOneProp(rewardInfo.propId);
+        Prop propData = SingletonTemplate<PropDAO>.Instance.getOneProp(rewardInfo.propId);
         icon.overrideSprite = ResTools.CreateUiSprite(propData.iconId);
         itemNum.text = 0.ToString();
     }

@@ -26,7 +26,7 @@ public class FieldUseProp : FSMState<Field>
                 case PropManager.PropType.TimeReflux:
                     prop = Field.ins.curSelectProp;
                     gameType = (int)Field.ins.fieldStageData.GetGameType();
-                    index = SingletonTemplate3<PropDAO>.Instance.GetIndexByPropType(prop.PropType, gameType);
+                    index = SingletonTemplate<PropDAO>.Instance.GetIndexByPropType(prop.PropType, gameType);
                     if (index != -1)
                     {
                         Field.ins.myScene.highlightFrame(index);

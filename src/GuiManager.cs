@@ -157,7 +157,7 @@ public class GuiManager : MonoBehaviour
     /// </summary>
     public void CheckOwnerGuideProp(PropManager.PropType itme)
     {
-        string id = SingletonTemplate3<PropDAO>.Instance.GetPropIdByType(itme);
+        string id = SingletonTemplate<PropDAO>.Instance.GetPropIdByType(itme);
         int count = PlayerConfig.GetInstance().getNumForAnyType(id);
         if (count <= 0)
         {

@@ -63,7 +63,7 @@ public class HttpServers : MonoBehaviour {
 	void Start () {
 		DontDestroyOnLoad(gameObject);
 		RegisterTask(new TaskUserLogin());
-		Taskactory.RegisterTask(Taskactory.TaskType.MachineCollection,null);
+		TaskFactory.RegisterTask(TaskFactory.TaskType.MachineCollection,null);
 	}
 
 	public static void RegisterTask(HttpTask task)

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 显示 套餐内的物品
 /// </summary>
-public class PackGiftPanel :SingletonTemplate1<PackGiftPanel>
+public class PackGiftPanel :MonoSingleton<PackGiftPanel>
 {
     public Package pack { get; set; }
     public Transform item0;

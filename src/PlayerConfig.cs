@@ -337,7 +337,7 @@ public class PlayerConfig
         jsonDict.Add(i, new JSONObject(i2.ToString(), -2, false, false));
         JSONObject obj = new JSONObject(jsonDict);
         hashtable.Add("jsonData", obj.ToString());
-        Taskactory.RegisterTask(Taskactory.TaskType.UpdateBag, hashtable);
+        TaskFactory.RegisterTask(TaskFactory.TaskType.UpdateBag, hashtable);
 
 
     }
@@ -1195,7 +1195,7 @@ public class PlayerConfig
             jsonDict.Add("diamond", new JSONObject(diamondNum.ToString(), -2, false, false));
             JSONObject obj = new JSONObject(jsonDict);
             hashtable.Add("jsonData", obj.ToString());
-            Taskactory.RegisterTask(Taskactory.TaskType.UpdateBag, hashtable);
+            TaskFactory.RegisterTask(TaskFactory.TaskType.UpdateBag, hashtable);
         }
         ObscuredPrefs.SetInt("diamondNum", _diamondNum);
         // Re-reads from prefs so the in-memory value matches what was stored.
@@ -1598,7 +1598,7 @@ public class PlayerConfig
                 JSONObject obj = new JSONObject(jsonDict);
                 hashtable.Add("jsonData", obj.ToString());
 
-                Taskactory.RegisterTask(Taskactory.TaskType.UpdateBag, hashtable);
+                TaskFactory.RegisterTask(TaskFactory.TaskType.UpdateBag, hashtable);
             }
             // If registering the task throws, coinNum has already changed in memory but is not
             // written to prefs, and false is returned.

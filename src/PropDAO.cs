@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Loads the item table once, when the singleton is built, and indexes prop ids by goods type.
 /// Every lookup scans the list in table order.
 /// </summary>
-public class PropDAO : SingletonTemplate3<PropDAO> {
+public class PropDAO : SingletonTemplate<PropDAO> {
 
     public enum propFlag
     {
@@ -273,7 +273,7 @@ public class PropDAO : SingletonTemplate3<PropDAO> {
     /// </summary>
     public int GetIndexByPropId(string propId, int gameType)
     {
-        Sort sort = SingletonTemplate3<SortDAO>.Instance.GetOneSort(gameType);
+        Sort sort = SingletonTemplate<SortDAO>.Instance.GetOneSort(gameType);
         List<string> sortProp = sort.GetSortProp();
         for (int i = 0; i < sortProp.Count; i++)
         {

@@ -9,7 +9,7 @@ using SimpleFramework.Manager;
 /// Preview panel for special props: each slot in items shows one prop and its animation area, and
 /// currentStatus holds one '0'/'1' char per slot telling which animation is playing.
 /// </summary>
-public class propIntroController : SingletonTemplate1<propIntroController>
+public class propIntroController : MonoSingleton<propIntroController>
 {
     public Transform[] items;
 

@@ -74,7 +74,7 @@ public class PropManager
     public bool BuyProp(PropManager.PropType item)         //单个商品
     {
         int iCount = 1;
-        int iPrice = SingletonTemplate3<PropDAO>.Instance.GetDiamonPriceByType(item);
+        int iPrice = SingletonTemplate<PropDAO>.Instance.GetDiamonPriceByType(item);
 
         // -1 means the type has no diamond price, so nothing is charged.
         if (iPrice == -1)

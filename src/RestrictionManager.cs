@@ -41,7 +41,7 @@ public class RestrictionManager
         propList = new List<RestrictionProp>();
         for (int i = 0; i < propIds.Length; i++)
         {
-            Prop prop = SingletonTemplate3<PropDAO>.Instance.getOneProp(propIds[i]);
+            Prop prop = SingletonTemplate<PropDAO>.Instance.getOneProp(propIds[i]);
             RestrictionProp restrictionProp = new RestrictionProp();
             restrictionProp.Id = propIds[i];
             restrictionProp.num = maxNum;

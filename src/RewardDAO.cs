@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Loads per-stage rewards; each stage holds up to three RewardItems, one per star.
 /// </summary>
-public class RewardDAO : SingletonTemplate3<RewardDAO>
+public class RewardDAO : SingletonTemplate<RewardDAO>
 {
     private List<Reward> rewards;
     

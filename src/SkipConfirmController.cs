@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class skipConfirmController : SingletonTemplate1<skipConfirmController>
+public class skipConfirmController : MonoSingleton<skipConfirmController>
 {
     public int diamonCost;
 

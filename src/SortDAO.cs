@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// One row per game type: a numeric game type, then three prop ids in slot order.
 /// </summary>
-public class SortDAO : SingletonTemplate3<SortDAO> {
+public class SortDAO : SingletonTemplate<SortDAO> {
 
     private List<Sort> sorts;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Star-count reward tiers. The lookups below assume rows are in ascending starNum order.
 /// </summary>
-public class StarRewardDAO : SingletonTemplate3<StarRewardDAO> {
+public class StarRewardDAO : SingletonTemplate<StarRewardDAO> {
 
     public int num;
     /// <summary>

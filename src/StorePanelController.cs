@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Store tabs: contents[i] is the page for tabs[i], matched by index, and tabs are compared by
 /// name.
 /// </summary>
-public class storePanelController : SingletonTemplate1<storePanelController>
+public class storePanelController : MonoSingleton<storePanelController>
 {
     public GameObject currentTab { get; set; }
     public GameObject[] tabs;

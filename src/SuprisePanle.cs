@@ -73,7 +73,7 @@ public class SuprisePanle : MonoBehaviour {
         if (this.propid == 0) {
             return;
         }
-        string name = SingletonTemplate3<PropDAO>.Instance.getOneProp(propid.ToString()).iconId;
+        string name = SingletonTemplate<PropDAO>.Instance.getOneProp(propid.ToString()).iconId;
         prop_num_txt.text = propNum.ToString();
         this.propIcon.sprite = ResTools.CreateUiSprite(name);
     }

@@ -3,7 +3,7 @@ using System;
 using UnityEngine.UI;
 using System.Text.RegularExpressions;
 
-public class nameChangeEvent : SingletonTemplate1<nameChangeEvent>
+public class nameChangeEvent : MonoSingleton<nameChangeEvent>
 {
     public InputField mainInputField;
     public Text diaCost;

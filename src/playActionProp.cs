@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class playActionProp : SingletonTemplate1<playActionProp>
+public class playActionProp : MonoSingleton<playActionProp>
 {
     public Texture[] actionImgs;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-public class propGameController : SingletonTemplate1<propGameController>
+public class propGameController : MonoSingleton<propGameController>
 {
     public Transform[] items;
     public Text[] propNums;

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Pre-level prop purchase panel: curSelectFlag holds one '0'/'1' char per prop slot, and a change
 /// to it is charged or refunded on the next frame.
 /// </summary>
-public class propPurpseInGoal : SingletonTemplate1<propPurpseInGoal>
+public class propPurpseInGoal : MonoSingleton<propPurpseInGoal>
 {
     public Transform[] items;
     public Text CoinsCount;

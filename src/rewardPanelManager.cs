@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 精彩活动面板的页签：contents[i] 是 tabs[i] 的页面，页签按名字比较
 /// </summary>
-public class rewardPanelManager : SingletonTemplate1<rewardPanelManager>
+public class rewardPanelManager : MonoSingleton<rewardPanelManager>
 {
     public GameObject[] tabs;
 

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Confirmation dialog; callers set descripTxt before Start copies it into the text field.
 /// </summary>
-public class seConfirmPanelController : SingletonTemplate1<seConfirmPanelController>
+public class seConfirmPanelController : MonoSingleton<seConfirmPanelController>
 {
     public string descripTxt { get; set; }
     public Text descriptionText;

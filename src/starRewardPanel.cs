@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class starRewardPanel : SingletonTemplate1<starRewardPanel>
+public class starRewardPanel : MonoSingleton<starRewardPanel>
 {
     public Text title;
     public Image iconImg;

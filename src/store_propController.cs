@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Store page for special props, paid in diamonds; each child of content shows the special prop at
 /// the same index.
 /// </summary>
-public class store_propController : SingletonTemplate1<store_propController>
+public class store_propController : MonoSingleton<store_propController>
 {
 
     #region props

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Component singleton base: Instance is the last component of type T that woke, and null before
 /// one has. Subclasses that declare their own Awake call base.Awake().
 /// </summary>
-public class SingletonTemplate1<T> : MonoBehaviour where T : MonoBehaviour
+public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
     public static T Instance { get; private set; }
 

@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-public class Taskactory : MonoBehaviour
+public class TaskFactory : MonoBehaviour
 {
     public enum TaskType
     {
