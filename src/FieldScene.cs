@@ -149,7 +149,7 @@ public class FieldScene : Scene {
             // Sibling index 500 puts the dialog above the other canvas children so it draws on
             // top.
             BuyCleanPanle.GetComponent<RectTransform>().SetSiblingIndex(500);
-            BuyCleanTxt.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("BuyGobackTxt")), 23);
+            BuyCleanTxt.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("BuyGobackTxt")), Tag.cleanDiaCount);
         }
     }
 
@@ -190,7 +190,7 @@ public class FieldScene : Scene {
                 UGUITool.Ins.InitData(BuyStepPanle);
             }
             BuyStepPanle.GetComponent<RectTransform>().SetSiblingIndex(500);
-            BuyStepTxt.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("BuyGobackTxt")), 18);
+            BuyStepTxt.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("BuyGobackTxt")), Tag.stepDiaCount);
         }
     }
     public void SetBuyTimePanle(bool isShow) {
@@ -204,9 +204,9 @@ public class FieldScene : Scene {
             BuyTimePanle.GetComponent<RectTransform>().SetSiblingIndex(500);
 
             if (PropManager.Ins.CanUse(PropManager.PropType.Time)) {
-                BuyTimeTxt.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("BuyGobackTxt")), 13);
+                BuyTimeTxt.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("BuyGobackTxt")), Tag.timeDiaCount);
             } else {
-                BuyTimeTxt.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("BuyGobackTxt")), 13);
+                BuyTimeTxt.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("BuyGobackTxt")), Tag.timeDiaCount);
             }
         }
     }
@@ -304,7 +304,7 @@ public class FieldScene : Scene {
             }
 
             BuyGoBackCountPanle.GetComponent<RectTransform>().SetSiblingIndex(500);
-            BuyGobackTxt.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("BuyGobackTxt")), 10);
+            BuyGobackTxt.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("BuyGobackTxt")), Tag.gobackDiaCount);
         }
     }
 
@@ -984,9 +984,9 @@ public class FieldScene : Scene {
         } else {
             Util.Log("myRank: this is not null..." + myRank.gameObject.name);
         }
-        ArrayList arr2 = paginator.items;
-        int count = arr2 == null ? 0 : arr2.Count;
-        if ((arr2 == null) || (arr2.Count == 0)) {
+        ArrayList items = paginator.items;
+        int count = items == null ? 0 : items.Count;
+        if ((items == null) || (items.Count == 0)) {
             GameObject scorePanel = GameObject.Find("ScorePanel");
             if (scorePanel != null) {
                 scorePanel.SetActive(false);
@@ -998,7 +998,7 @@ public class FieldScene : Scene {
         for (int a = 0; a < panle.childCount; ++a) {
             KTUser user = null;
             try {
-                user = (KTUser)arr2[a];
+                user = (KTUser)items[a];
             } catch (Exception) {
                 user = null;
             }
@@ -1047,16 +1047,16 @@ public class FieldScene : Scene {
 
         panleLoading.gameObject.SetActive(false);
         panle.gameObject.SetActive(true);
-        GameObject sss = GameObject.Find("myGk");
+        GameObject myGk = GameObject.Find("myGk");
         // The && binds before ||, so a score of "0" enters this branch even when myGk is absent;
         // the null check inside covers that case.
-        if (sss != null && paginator.myScore.ToString() == string.Empty || paginator.myScore.ToString() == "0") {
-            if (sss != null) {
-                sss.SetActive(false);
+        if (myGk != null && paginator.myScore.ToString() == string.Empty || paginator.myScore.ToString() == "0") {
+            if (myGk != null) {
+                myGk.SetActive(false);
             }
-        } else if (sss != null) {
+        } else if (myGk != null) {
             int passCount = (int)(double.Parse(paginator.myScore.ToString()));
-            sss.GetComponent<Text>().text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("myGk")), passCount.ToString());
+            myGk.GetComponent<Text>().text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("myGk")), passCount.ToString());
         } else {
             PlayerConfig.GetInstance().isNewLeader = true;
         }
@@ -1309,16 +1309,16 @@ public class FieldScene : Scene {
         // Parses the shown text, so that text must always be a plain integer; SetScore writes it
         // in that form.
         int target = int.Parse(TopPanle_right_ScoreTxt.text);
-        int sacle = (int)PlayerState.GetInstance().totalScore;
+        int totalScore = (int)PlayerState.GetInstance().totalScore;
         // A shown value above the real total is left as it is; only upward catch-up is animated.
-        if (target <= sacle) {
-            int add = (int)((sacle - target) * 0.25f);
+        if (target <= totalScore) {
+            int add = (int)((totalScore - target) * 0.25f);
             if (add < 8) {
                 add = 8;
             }
 
-            if (target + add > sacle) {
-                target = sacle;
+            if (target + add > totalScore) {
+                target = totalScore;
             } else {
                 target += add;
             }
@@ -1342,26 +1342,26 @@ public class FieldScene : Scene {
                 break;
             }
         }
-        float num = 0;
+        float fill = 0;
         if (level == 0) {
             // Divides by scoreStar[0], so a star-1 threshold of zero gives an infinite or NaN
             // fill; the clamp below handles only the infinite case.
-            num = ((float)target / scoreStar[0]) * 0.2f;
+            fill = ((float)target / scoreStar[0]) * 0.2f;
         } else if (level == 1) {
-            num = 0.2f + (float)(target - scoreStar[0]) / (float)(scoreStar[1] - scoreStar[0]) * 0.3f;
+            fill = 0.2f + (float)(target - scoreStar[0]) / (float)(scoreStar[1] - scoreStar[0]) * 0.3f;
         } else if (level == 2) {
             if (target >= scoreStar[2]) {
-                num = 1.0f;
+                fill = 1.0f;
             } else {
-                num = 0.5f + (float)(target - scoreStar[1]) / (float)(scoreStar[2] - scoreStar[1]) * 0.5f;
+                fill = 0.5f + (float)(target - scoreStar[1]) / (float)(scoreStar[2] - scoreStar[1]) * 0.5f;
             }
         } else if (level == 3) {
-            num = 1.0f;
+            fill = 1.0f;
         }
-        if (num > 1) {
-            num = 1;
+        if (fill > 1) {
+            fill = 1;
         }
-        ScoreSlider.value = num;
+        ScoreSlider.value = fill;
     }
 
     void Update() {
