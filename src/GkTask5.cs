@@ -110,9 +110,9 @@ public class GkTask5 : MonoBehaviour
     }
     TaskStatus run_2(GuiManager manager)
     {
-        GameObject guidePrefab2 = GameObject.Instantiate(manager.guiPrefabsArrays[10]);
-        Transform canvas2 = (manager.scene as FieldScene).GuideCanvas.transform;
-        UGUITool.Ins.addChild(guidePrefab2, canvas2);
+        GameObject guidePrefab = GameObject.Instantiate(manager.guiPrefabsArrays[10]);
+        Transform canvas = (manager.scene as FieldScene).GuideCanvas.transform;
+        UGUITool.Ins.addChild(guidePrefab, canvas);
         return TaskStatus.running;
     }
     #endregion
@@ -135,9 +135,9 @@ public class GkTask5 : MonoBehaviour
     }
     TaskStatus run_3(GuiManager manager)
     {
-        GameObject guidePrefab3 = GameObject.Instantiate(manager.guiPrefabsArrays[11]);
-        Transform canvas3 = (manager.scene as FieldScene).GuideCanvas.transform;
-        UGUITool.Ins.addChild(guidePrefab3, canvas3);
+        GameObject guidePrefab = GameObject.Instantiate(manager.guiPrefabsArrays[11]);
+        Transform canvas = (manager.scene as FieldScene).GuideCanvas.transform;
+        UGUITool.Ins.addChild(guidePrefab, canvas);
         return TaskStatus.running;
     }
     #endregion
@@ -154,9 +154,9 @@ public class GkTask5 : MonoBehaviour
     }
     TaskStatus run_4(GuiManager manager)
     {
-        GameObject guidePrefab3 = GameObject.Instantiate(manager.guiPrefabsArrays[12]);
-        Transform canvas3 = (manager.scene as FieldScene).GuideCanvas.transform;
-        UGUITool.Ins.addChild(guidePrefab3, canvas3);
+        GameObject guidePrefab = GameObject.Instantiate(manager.guiPrefabsArrays[12]);
+        Transform canvas = (manager.scene as FieldScene).GuideCanvas.transform;
+        UGUITool.Ins.addChild(guidePrefab, canvas);
 
         // Looks the buttons up by name, so renaming the scene objects quietly skips the lock. Both
         // the Button and the script behind it are disabled, so neither a click nor the script can

@@ -141,8 +141,8 @@ public class GkTaskTime : MonoBehaviour
             // Picks a background by its index among the "GridBg" tagged objects.
             // FindGameObjectsWithTag gives no promised order, so the chosen cell may change, and
             // fewer than 3 objects throws.
-            GameObject[] array = GameObject.FindGameObjectsWithTag("GridBg");
-            GameObject curGridBG = array[2];
+            GameObject[] gridBgs = GameObject.FindGameObjectsWithTag("GridBg");
+            GameObject curGridBG = gridBgs[2];
 
 
 
@@ -216,9 +216,9 @@ public class GkTaskTime : MonoBehaviour
             }
 
             //bg显示
-            GameObject[] array = GameObject.FindGameObjectsWithTag("GridBg");
+            GameObject[] gridBgs = GameObject.FindGameObjectsWithTag("GridBg");
             // Needs at least 10 "GridBg" objects.
-            GameObject curGridBG = array[9];
+            GameObject curGridBG = gridBgs[9];
             //当前game格子背景，及格子
             if (curGridBG != null && curGridC != null)
             {
@@ -290,9 +290,9 @@ public class GkTaskTime : MonoBehaviour
             }
 
             //bg显示
-            GameObject[] array = GameObject.FindGameObjectsWithTag("GridBg");
+            GameObject[] gridBgs = GameObject.FindGameObjectsWithTag("GridBg");
             // This is index 5 among the tagged backgrounds.
-            GameObject curGridBG = array[3+2];
+            GameObject curGridBG = gridBgs[5];
 
             //当前game格子背景，及格子
             if (curGridBG != null && curGridC != null)

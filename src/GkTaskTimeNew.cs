@@ -18,32 +18,32 @@ public class GkTaskTimeNew : MonoBehaviour
     {
         ArrayList tasks = new ArrayList();
         GuideTask task1 = new GuideTask(0);
-        task1.condition = new GuideTask.Condition(con_1);
-        task1.run = new GuideTask.Run(run_1);
+        task1.condition = con_1;
+        task1.run = run_1;
 
         GuideTask task2 = new GuideTask(0);
-        task2.condition = new GuideTask.Condition(con_2);
-        task2.run = new GuideTask.Run(run_2);
+        task2.condition = con_2;
+        task2.run = run_2;
 
         GuideTask task3 = new GuideTask(0);
-        task3.condition = new GuideTask.Condition(con_3);
-        task3.run = new GuideTask.Run(run_3);
+        task3.condition = con_3;
+        task3.run = run_3;
 
         GuideTask task4 = new GuideTask(0);
-        task4.condition = new GuideTask.Condition(con_4);
-        task4.run = new GuideTask.Run(run_4);
+        task4.condition = con_4;
+        task4.run = run_4;
 
         GuideTask task5 = new GuideTask(0);
-        task5.condition = new GuideTask.Condition(con_5);
-        task5.run = new GuideTask.Run(run_5);
+        task5.condition = con_5;
+        task5.run = run_5;
 
         GuideTask task5_1 = new GuideTask(0);
-        task5_1.condition = new GuideTask.Condition(con_5_1);
-        task5_1.run = new GuideTask.Run(run_5_1);
+        task5_1.condition = con_5_1;
+        task5_1.run = run_5_1;
 
         GuideTask task6 = new GuideTask(0);
-        task6.condition = new GuideTask.Condition(con_6);
-        task6.run = new GuideTask.Run(run_6);
+        task6.condition = con_6;
+        task6.run = run_6;
 
         tasks.Add(task1);
         tasks.Add(task2);
@@ -77,7 +77,7 @@ public class GkTaskTimeNew : MonoBehaviour
         }
         catch (System.Exception e)
         {
-            global::UnityEngine.Debug.LogWarning(e.ToString());
+            Debug.LogWarning(e.ToString());
             result = false;
         }
 
@@ -167,8 +167,8 @@ public class GkTaskTimeNew : MonoBehaviour
             parent.FindChild("prop0").parent = Field.ins.myScene.PropPanle.transform;
             Text txt = Field.ins.myScene.Top_left_time_Txt;
             // For example, a timer showing " 50 " becomes "60".
-            int i = int.Parse(txt.text.Trim());
-            txt.text = (i + 10).ToString();
+            int seconds = int.Parse(txt.text.Trim());
+            txt.text = (seconds + 10).ToString();
         }
 
         // The next overlay is shown only while the field is idle; otherwise the step stays running
