@@ -210,13 +210,13 @@ public class Grid : FSMOwner
             float gridWidth = rect.width;
             float gridHeight = rect.height;
 
-            float gridWidth2 = field.gridManager.GetGridSizeX();
-            float gridHeight2 = field.gridManager.GetGridSizeY();
+            float slotWidth = field.gridManager.GetGridSizeX();
+            float slotHeight = field.gridManager.GetGridSizeY();
 
             // Uniform scale that fits the cell inside the grid slot: the smaller ratio wins.
             // Example: a 200x100 rect in a 100x100 slot gives 0.5 and 1.0, so it uses 0.5.
-            float scaleX = gridWidth2 / gridWidth;
-            float scaleY = gridHeight2 / gridHeight;
+            float scaleX = slotWidth / gridWidth;
+            float scaleY = slotHeight / gridHeight;
 
             float scale = 0;
             if (scaleX < scaleY)
@@ -256,8 +256,8 @@ public class Grid : FSMOwner
     }
     public GameObject GenerateEffect2D(string effectName)
     {
-        GameObject parent = GameObject.Instantiate(Resources.Load(effectName)) as GameObject;
-        return parent;
+        GameObject effect = GameObject.Instantiate(Resources.Load(effectName)) as GameObject;
+        return effect;
     }
     //飘出增加的分数
     public void PlayeScore(int score, int color)
@@ -357,9 +357,9 @@ public class Grid : FSMOwner
             return false;
         }
        
-        int ohterDisplayColor = otherGridData.colorIdxList[0];
+        int otherDisplayColor = otherGridData.colorIdxList[0];
         int curDisplayColor = data.colorIdxList[0];
-        if (ohterDisplayColor == curDisplayColor)
+        if (otherDisplayColor == curDisplayColor)
         {
             return true;
         }
@@ -457,11 +457,11 @@ class Ice : Grid
             float gridWidth = rect.width;
             float gridHeight = rect.height;
 
-            float gridWidth2 = field.gridManager.GetGridSizeX();
-            float gridHeight2 = field.gridManager.GetGridSizeY();
+            float slotWidth = field.gridManager.GetGridSizeX();
+            float slotHeight = field.gridManager.GetGridSizeY();
 
-            float scaleX = gridWidth2 / gridWidth;
-            float scaleY = gridHeight2 / gridHeight;
+            float scaleX = slotWidth / gridWidth;
+            float scaleY = slotHeight / gridHeight;
 
             float scale = 0;
             if (scaleX < scaleY)

@@ -104,9 +104,9 @@ public class GridBgEvent : MonoBehaviour, IDropHandler, IPointerEnterHandler, IP
         //能否实现交换的判断
         int _desGridType = Field.ins.fieldMap[desGridPos.row, desGridPos.col];
         // The grid manager, not fieldMap, decides whether the cell is taken.
-        object _object = Field.ins.gridManager.GetObject(desGridPos.row, desGridPos.col);
+        object occupant = Field.ins.gridManager.GetObject(desGridPos.row, desGridPos.col);
         //如果目标位置不是空的
-        if (_object != null)
+        if (occupant != null)
         {
             Grid draggedOne = o.GetComponent<Grid>();
             //动画，回到原来的位置
