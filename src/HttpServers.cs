@@ -138,7 +138,7 @@ public class HttpServers : MonoBehaviour {
 		foreach (KeyValuePair<string, string> keyValue in m_LoadText)
 		{
 			string url = keyValue.Key;
-			bool b = false;
+			bool failed = false;
 			try
 			{
 				JSONObject value = new JSONObject(keyValue.Value);
@@ -149,27 +149,27 @@ public class HttpServers : MonoBehaviour {
 				{
 					// The reply must carry "msgid" equal to the task's msgId. An unknown id drops
 					// the reply silently. A missing field throws and takes the error path.
-					int mesId = (int)value["msgid"].n;
+					int msgId = (int)value["msgid"].n;
 					HttpTask task;
-					if (allTask.TryGetValue(mesId, out task))
+					if (allTask.TryGetValue(msgId, out task))
 					{
 						task.Receive(value);
-						allTask.Remove(mesId);
+						allTask.Remove(msgId);
 					}
 				}
 				else
 				{
-					b = true;
+					failed = true;
 				}
 			}
 			catch(Exception e)
 			{
 				Util.LogError(e.ToString());
 				Util.Log(url);
-				b = true;
+				failed = true;
 			}
 			
-			if (b)
+			if (failed)
 			{
 				ProcessErrorTask(url);
 			}

@@ -81,22 +81,22 @@ public class LeadBoardApater : MonoBehaviour,
            
         }
     }
-    float tempY;
+    float dragY;
     public void OnDrag(PointerEventData eventData) {
         Util.Log("OnDrag:    --"+ contentView.localPosition.y);
-        tempY = contentView.localPosition.y;
+        dragY = contentView.localPosition.y;
     }
     public void OnEndDrag(PointerEventData eventData) {
         Util.Log("OnEndDrag:  --"+ contentView.localPosition.y);
         // Only a drag that ends at or above the y recorded during the drag, with no request in
         // flight, can trigger a load.
-        if (contentView.localPosition.y >= tempY && !isLoading)
+        if (contentView.localPosition.y >= dragY && !isLoading)
         {
             // Remaining distance to the bottom: with a content height of 1000, y 700 and a window
             // of 400, it is 1000 - 700 - 200 = 100, too far to load.
-            float tempDistance = height - contentView.localPosition.y - windowHeight / 2;
-            Util.Log("tempDistance:  --" + tempDistance);
-            if (tempDistance < 10f && Infos != null && infos.Count < (100)) {
+            float distanceToBottom = height - contentView.localPosition.y - windowHeight / 2;
+            Util.Log("tempDistance:  --" + distanceToBottom);
+            if (distanceToBottom < 10f && Infos != null && infos.Count < 100) {
                 // The request starts at the current count, so rows already shown are not asked for
                 // again.
                 HttpServers.RegisterTask(new TaskGetMainLeadData("gkCount",infos.Count,10));
@@ -165,8 +165,8 @@ public class LeadBoardApater : MonoBehaviour,
         playerName.text = info.name;
         // The score arrives as text that may hold a fraction; it is parsed as a double and cut to
         // an int.
-        int num = (int)(double.Parse(info.score));
-        score.text = num.ToString();
+        int wholeScore = (int)(double.Parse(info.score));
+        score.text = wholeScore.ToString();
         // The rank text is written only from rank 4 on; ranks 1 to 3 keep what the prefab shows.
         if (int.Parse(info.rank) > 3) {
             Text rank = item.FindChild("prideIcon/rangeNum").GetComponent<Text>();

@@ -26,15 +26,15 @@ public class SortDAO : SingletonTemplate<SortDAO> {
         }
         for (int i = 0; i < lists.Count; i++)
         {
-            List<string> list = lists[i];
+            List<string> row = lists[i];
             // Each row needs at least four columns, and a non-numeric first cell throws.
-            int gameType = int.Parse(list[0]);
-            List<string> proas = new List<string>();
-            proas.Add(list[1]);
-            proas.Add(list[2]);
-            proas.Add(list[3]);
+            int gameType = int.Parse(row[0]);
+            List<string> propIds = new List<string>();
+            propIds.Add(row[1]);
+            propIds.Add(row[2]);
+            propIds.Add(row[3]);
 
-            Sort sort = new Sort(gameType, proas);
+            Sort sort = new Sort(gameType, propIds);
             sorts.Add(sort);
         }
     }
