@@ -37,13 +37,13 @@ public class EnergyTimeWidget : MonoBehaviour {
         int physiceNum = (int)playerConfig.physicalNum;
         string milliseconds = playerConfig.milliseconds;
         int lastSecond = (int)playerConfig.lastLeftSecond;
-        if (milliseconds == string.Empty || physiceNum >= 20) {
+        if (milliseconds == string.Empty || physiceNum >= Tag.physicalNum) {
             return;
         }
-        long t2 = Util.GetNormalTime();
-        long t1 = long.Parse(milliseconds);
+        long now = Util.GetNormalTime();
+        long savedTime = long.Parse(milliseconds);
         // Elapsed time is treated as seconds, matching the 1800-second slot.
-        int interval = (int)(t2 - t1);
+        int interval = (int)(now - savedTime);
         int second = 0;
         if (lastSecond < 0) {
             return;
@@ -51,14 +51,14 @@ public class EnergyTimeWidget : MonoBehaviour {
         if (lastSecond == 0) {
             // With no partial slot, the time to full is all missing slots, e.g. 17 energy gives 3
             // * 1800 = 5400 seconds.
-            second = (20 - physiceNum) * 60 * 30;
+            second = (Tag.physicalNum - physiceNum) * 60 * 30;
         } else {
-            second = (20 - physiceNum - 1) * 60 * 30 + lastSecond;
+            second = (Tag.physicalNum - physiceNum - 1) * 60 * 30 + lastSecond;
         }
         if (interval >= second) {
             playerConfig.needString = MyLocalization.ins.Translate(AttributeTabel.GetString("fullEnergy"));
             playerConfig.setLeftSecond(0f);
-            playerConfig.SavePhysical(20);
+            playerConfig.SavePhysical(Tag.physicalNum);
             return;
         } else {
             // Remaining time is split into whole slots plus a partial one, e.g. 2000 seconds left
@@ -74,7 +74,7 @@ public class EnergyTimeWidget : MonoBehaviour {
             }
             playerConfig.setLeftSecond(abs);
             playerConfig.needString = convertSecondToString(abs);
-            playerConfig.SavePhysical(20 - count);
+            playerConfig.SavePhysical(Tag.physicalNum - count);
             return;
         }
 
@@ -116,13 +116,13 @@ public class EnergyTimeWidget : MonoBehaviour {
         }
         // At or above 20 the timer stops; a value over 20 shows as "+N" only while isPresent is
         // set, otherwise it is cut back to 20.
-        if (playerConfig.physicalNum >= 20) {
+        if (playerConfig.physicalNum >= Tag.physicalNum) {
             bool isPresent = playerConfig.isPresent;
             if (isPresent) {
-                needString = "+" + (playerConfig.physicalNum - 20).ToString();
+                needString = "+" + (playerConfig.physicalNum - Tag.physicalNum).ToString();
             } else {
                 needString = MyLocalization.ins.Translate(AttributeTabel.GetString("fullEnergy"));
-                playerConfig.SavePhysical(20);
+                playerConfig.SavePhysical(Tag.physicalNum);
             }
             playerConfig.leftSecond = 0f;
         } else {
