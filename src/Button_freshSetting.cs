@@ -23,8 +23,8 @@ public class Button_freshSetting : UGuiBtnEvent {
         }
         // This reveals the Setting Panel and shows the details panel with the "aimAt2" sprite. It
         // then sets Button_Setting.count to 1 so the next Setting click hides it.
-        GameObject nextBtn = GameObject.Find("Foot Panel").transform.FindChild("Setting Panel").gameObject;
-        nextBtn.SetActive(true);
+        GameObject settingPanel = GameObject.Find("Foot Panel").transform.FindChild("Setting Panel").gameObject;
+        settingPanel.SetActive(true);
         GameObject.Find("AimAtImage").transform.GetComponent<Image>().overrideSprite = ResTools.CreateUiSprite("aimAt2");
         Button_Setting.count = 1;
         GameObject detailsPanel = GameObject.Find("Details Panel");

@@ -12,9 +12,9 @@ public class RankWidget : MonoBehaviour {
         GameObject rankObj = Resources.Load("Panel/RankPanle") as GameObject;
         rankObj = GameObject.Instantiate(rankObj) as GameObject;
         rankObj.AddComponent<RankWidget>().rank = rank;
-        GameObject obj = GameObject.Find("Canvas_window");
-        if (obj != null) {
-            rankObj.transform.SetParent(obj.transform);
+        GameObject canvas = GameObject.Find("Canvas_window");
+        if (canvas != null) {
+            rankObj.transform.SetParent(canvas.transform);
         } else {
             UnityEngine.Debug.LogWarning("not find canvas");
         }
@@ -31,11 +31,11 @@ public class RankWidget : MonoBehaviour {
         if (language != 3) {
             language = 1;
         }
-        int[] vec = new int[] { 1, 3 };
+        int[] languageIds = new int[] { 1, 3 };
         Text txt = null;
-        for (int i = 0; i < vec.Length; i++) {
-            GameObject obj = transform.FindChild("rankTxt_" + vec[i]).gameObject;
-            if (vec[i] == language) {
+        for (int i = 0; i < languageIds.Length; i++) {
+            GameObject obj = transform.FindChild("rankTxt_" + languageIds[i]).gameObject;
+            if (languageIds[i] == language) {
                 obj.SetActive(true);
                 txt = obj.GetComponent<Text>();
                 txt.text = rank.ToString();

@@ -32,11 +32,11 @@ public class RestrictionPanle : View
         base.OnMessage(message);
         // Any message whose body is a RestrictionProp counts as one purchase, and its stock goes
         // down by one.
-        RestrictionProp obj = message.Body as RestrictionProp;
-        if (obj != null)//买到道具
+        RestrictionProp boughtProp = message.Body as RestrictionProp;
+        if (boughtProp != null)//买到道具
         {
             //刷新道具信息
-            RestrictionManager.Ins.SetPropNum(obj.Id, obj.num - 1);
+            RestrictionManager.Ins.SetPropNum(boughtProp.Id, boughtProp.num - 1);
             DataInit();
         }
     }

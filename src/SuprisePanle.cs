@@ -85,12 +85,12 @@ public class SuprisePanle : MonoBehaviour {
         this.propIcon.gameObject.SetActive(false);
         // Reads the amount back from the label, so the text must hold a plain integer; with propid
         // 0 it holds whatever the prefab holds.
-        int isMove = int.Parse(prop_num_txt.text);
+        int shownNum = int.Parse(prop_num_txt.text);
         lotteryView.isOpenSuprise = false;
         // The loop runs count + 1 times, so at most 10 copies fly, e.g. propNum 3 flies 4 copies.
         int count = 9;
-        if (isMove < 9) {
-            count = isMove;
+        if (shownNum < 9) {
+            count = shownNum;
         }
         for (int i = 0; i <= count; i++) {
             Image Copyimg = Instantiate(this.propIcon);

@@ -11,10 +11,10 @@ public class buyPropBtn : UGuiBtnEvent {
 		UGUITool.Ins.addChild(obj,canvas);
 
 		
-		string index_str = o.transform.parent.gameObject.name;
+		string parentName = o.transform.parent.gameObject.name;
 		// Parent name's fifth character must be a digit, e.g. "item2" gives index 2; else Parse or
 		// Substring throws.
-		int index = int.Parse(index_str.Substring(4,1));
+		int index = int.Parse(parentName.Substring(4,1));
 		// Index must lie within the special props list.
 		Prop p = PropDAO.Instance.GetProps(PropDAO.propFlag.special)[index];
 		store_propController.Instance.propId = p.id;
