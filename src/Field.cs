@@ -172,8 +172,7 @@ public class Field : FSMOwner
         {
             for (int colNum = 0; colNum < cols; colNum++)
             {
-                var flag = this.fieldMap[rowNum, colNum] == 1;
-                if (flag)
+                if (this.fieldMap[rowNum, colNum] == 1)
                 {
                     var obj = gridManager.GetObject(rowNum, colNum) as Grid;
                     if (obj == null)
@@ -194,8 +193,7 @@ public class Field : FSMOwner
 		for (int i = 0; i < count; ++i) {
 			data += "5";	
 		}
-		GridData dataObj = new GridData (data);
-		return dataObj;
+		return new GridData (data);
 	}
 
     void UsePropCount(PropManager.PropType item)
@@ -227,16 +225,16 @@ public class Field : FSMOwner
     /// </summary>
     public int CheckMapCanPut(int col, int row)
     {
-        int flag = 0;
+        int mapValue = 0;
         if (GuiManager.ins.needGuid)
         {
             var data = GuiManager.ins.GetCurTask();
             if (data.Map != null)
             {
                 string[] strData = data.Map.Split(',');
-                int rows = int.Parse(strData[0]);
-                int cols = int.Parse(strData[1]);
-                if (col == rows && row == cols)
+                int guideCol = int.Parse(strData[0]);
+                int guideRow = int.Parse(strData[1]);
+                if (col == guideCol && row == guideRow)
                 {
                     return 1;
                 }
@@ -244,10 +242,10 @@ public class Field : FSMOwner
                     return 0;
             }
             else
-                flag = this.fieldMap[col, row];
+                mapValue = this.fieldMap[col, row];
         }
-        else flag = this.fieldMap[col, row];
-        return flag;
+        else mapValue = this.fieldMap[col, row];
+        return mapValue;
 
     }
 	void UpdateStep()
@@ -586,15 +584,15 @@ public class Field : FSMOwner
             GameObject prefab = request.GetAsset<GameObject>();
             ResourceInit.Ins.grid = prefab;
 
-            AssetBundleAssetOperation request1 = ResourceManager.LoadAssetAsync("block", "GridBg.prefab", typeof(GameObject));
-            if (request1 == null)
+            AssetBundleAssetOperation bgRequest = ResourceManager.LoadAssetAsync("block", "GridBg.prefab", typeof(GameObject));
+            if (bgRequest == null)
             {
                 yield break;
             }
-            yield return StartCoroutine(request1);
-            GameObject prefab1 = request1.GetAsset<GameObject>();
-            prefab1.AddComponent<GridBgEvent>();
-            ResourceInit.Ins.gridBg = prefab1;
+            yield return StartCoroutine(bgRequest);
+            GameObject bgPrefab = bgRequest.GetAsset<GameObject>();
+            bgPrefab.AddComponent<GridBgEvent>();
+            ResourceInit.Ins.gridBg = bgPrefab;
             ResourceInit.Ins.ice = Resources.Load("IceBlock") as GameObject;
         }
 
@@ -650,10 +648,10 @@ public class Field : FSMOwner
             yield break;
         }
         yield return StartCoroutine(request);
-        Sprite prefab = request.GetAsset<Sprite>();
+        Sprite sprite = request.GetAsset<Sprite>();
         if (image != null)
         {
-            image.sprite = prefab;
+            image.sprite = sprite;
         }
     }
 
@@ -807,10 +805,10 @@ public class Field : FSMOwner
     string CreateRandomGridStrData()
     {
         // Random.Range with ints is exclusive at the top: 1 to 3 colours, each from 0 to 4.
-        int num = UnityEngine.Random.Range(1, 4);
+        int colourCount = UnityEngine.Random.Range(1, 4);
 
         string datas = string.Empty;
-        for (int i = 0; i < num; ++i)
+        for (int i = 0; i < colourCount; ++i)
         {
             datas += UnityEngine.Random.Range(0, 5);
         }
@@ -820,16 +818,16 @@ public class Field : FSMOwner
 
     void CreateInventratorRandomGrid()
     {
-        int num = 0;
+        int gridCount = 0;
         if (fieldStageData.type == (int)StageData.StageType.endless)
         {
-            num = fieldStageData.maxInventSize;
+            gridCount = fieldStageData.maxInventSize;
         }
         else
         {
-            num = fieldStageData.fieldH;
+            gridCount = fieldStageData.fieldH;
         }
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < gridCount; i++)
         {
             Grid grid = CrateRandomGrid(i);
             grid.gameObject.transform.localPosition = new Vector2(-1000, -1000);
@@ -1056,11 +1054,11 @@ public class Field : FSMOwner
             CrateRandomGrid(pos);
         }
 
-        int num = 0;
+        int idx = 0;
         Grid grid = null;
-        for (int i = gridManager.inventoryData.Count; num < i; num++)
+        for (int count = gridManager.inventoryData.Count; idx < count; idx++)
         {
-            Grid blockData = gridManager.GetInventoryObj(num) as Grid;
+            Grid blockData = gridManager.GetInventoryObj(idx) as Grid;
             // Picks the first piece that is not yet shown, normally the one CrateRandomGrid has
             // just added, and places it in the freed slot.
             if (!blockData.data.isShow)
@@ -1140,8 +1138,8 @@ public class Field : FSMOwner
                 // background.
                 if (fieldData[pos] != '0')
                 {
-                    GameObject blockData = NGUITools.AddChild(myScene.fieldTopLeftPoint.parent.gameObject, gridBgObj);
-                    blockData.transform.localPosition = gridManager.GridToWorld(j, i);
+                    GameObject gridBg = NGUITools.AddChild(myScene.fieldTopLeftPoint.parent.gameObject, gridBgObj);
+                    gridBg.transform.localPosition = gridManager.GridToWorld(j, i);
                     // fieldMap is indexed [column, row], which is why it is sized [fieldW,
                     // fieldH]. 1 marks a playable cell and 0 a hole.
                     fieldMap[j, i] = 1;
@@ -1163,7 +1161,7 @@ public class Field : FSMOwner
 
     public bool CheckGridAndSetFlag()
     {
-        bool flag = false;
+        bool found = false;
         int i     = 0;
         int j     = 0;
         int rows  = fieldStageData.fieldH;
@@ -1200,7 +1198,7 @@ public class Field : FSMOwner
                         {
                             cleanBlock.Add(item);
                         }
-                        flag = true;
+                        found = true;
                     }
                     if (topGrid != null && item.CheckGridCanRemove(topGrid))
                     {
@@ -1213,7 +1211,7 @@ public class Field : FSMOwner
                         {
                             cleanBlock.Add(item);
                         }
-                        flag = true;
+                        found = true;
                     }
                 }
             }
@@ -1221,7 +1219,7 @@ public class Field : FSMOwner
         // Ice next to a clearing block is collected here from the freshly filled cleanBlock, so it
         // has to run after the scan.
         CheckIceBlock();
-        return flag;
+        return found;
     }
 
     public bool CheckIceBlock()

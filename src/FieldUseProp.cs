@@ -82,9 +82,9 @@ public class FieldUseProp : FSMState<Field>
             Owner.curSelectProp.Use();
 
         }
-        // Game type 0 is compared as an int here; this leaves when the board is empty or when the
-        // normal check reports no blocks.
-        if (Owner.CheckAllGridIsEmpty() || (((int)Owner.fieldStageData.GetGameType() == 0) && Owner.CheckNomalNoBlock()))
+        // This leaves when the board is empty, or in a normal game when the normal check reports no
+        // blocks.
+        if (Owner.CheckAllGridIsEmpty() || ((Owner.fieldStageData.GetGameType() == StageData.GameType.normal) && Owner.CheckNomalNoBlock()))
         {
             Owner.fsm.ChangeState(FieldState.FieldIdle.ToString());
         }
