@@ -85,9 +85,7 @@ public class GKTaskClean : MonoBehaviour
 	bool con_2()
     {
 		
-        bool con = false;
-			con = true;
-        return con;
+        return true;
     }
 	
 	TaskStatus run_2(GuiManager manager)
@@ -111,9 +109,7 @@ public class GKTaskClean : MonoBehaviour
 	bool con_2_1()
 	{
 		
-		bool con = false;
-		con = true;
-		return con;
+		return true;
 	}
 	TaskStatus run_2_1(GuiManager manager)
 	{
@@ -142,9 +138,9 @@ public class GKTaskClean : MonoBehaviour
     }
     TaskStatus run_6(GuiManager manager)
     {
-        GameObject guidePrefab3 = GameObject.Instantiate(manager.guiPrefabsArrays[29]);
-        Transform canvas3 = (manager.scene as FieldScene).GuideCanvas.transform;
-        UGUITool.Ins.addChild(guidePrefab3, canvas3);
+        GameObject guidePrefab = GameObject.Instantiate(manager.guiPrefabsArrays[29]);
+        Transform canvas = (manager.scene as FieldScene).GuideCanvas.transform;
+        UGUITool.Ins.addChild(guidePrefab, canvas);
 
         return TaskStatus.running;
     }

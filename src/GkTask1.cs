@@ -16,8 +16,7 @@ public class GkTask1 {
 		//设置道具不可点击
 		GuideTask task0 = new GuideTask (0);
 		task0.condition=delegate () {
-			bool s =true;
-			return s;
+			return true;
 		};
 		task0.run = delegate(GuiManager manager) {
 			Transform[] propPorItems = Field.ins.myScene.propPorItems;
@@ -38,8 +37,7 @@ public class GkTask1 {
 		//点击一个道具
 		GuideTask task1 = new GuideTask (0);
 		task1.condition=delegate () {
-			bool s =true;
-			return s;
+			return true;
 		};
 		task1.run = delegate(GuiManager manager) {
 			GameObject tipsWin = GameObject.Instantiate (manager.guiPrefabsArrays [0]) as GameObject;

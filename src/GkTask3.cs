@@ -41,8 +41,7 @@ public class GkTask3
     }
     bool con_0()
     {
-        bool result = true;
-        return result;
+        return true;
     }
     /// <summary>
     /// Adds an isMask child to every power-up slot so they all look locked for this level.
@@ -61,8 +60,7 @@ public class GkTask3
     }
     bool con_1()
     {
-        bool result = true;
-        return result;
+        return true;
     }
     TaskStatus run_1(GuiManager manager)
     {
@@ -144,18 +142,18 @@ public class GkTask3
         UGUITool.Ins.addChild(obj, parent);
         // Disables both the Button and its handler script so that neither a click nor the script
         // reacts during this step. Either object may be absent, in which case it is skipped.
-        GameObject btnShare = GameObject.Find("Reset");
-        GameObject btnNext = GameObject.Find("Button_Share");
+        GameObject btnReset = GameObject.Find("Reset");
+        GameObject btnShare = GameObject.Find("Button_Share");
+        if (btnReset != null)
+        {
+            btnReset.GetComponent<Button>().interactable = false;
+            btnReset.GetComponent<ResetGame>().enabled = false;
+
+        }
         if (btnShare != null)
         {
             btnShare.GetComponent<Button>().interactable = false;
-            btnShare.GetComponent<ResetGame>().enabled = false;
-
-        }
-        if (btnNext != null)
-        {
-            btnNext.GetComponent<Button>().interactable = false;
-            btnNext.GetComponent<Button_ShareSuccess>().enabled = false;
+            btnShare.GetComponent<Button_ShareSuccess>().enabled = false;
         }
         return TaskStatus.running;
     }

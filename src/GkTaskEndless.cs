@@ -90,9 +90,7 @@ public class GkTaskEndless : MonoBehaviour
     bool con_2()
     {
 
-        bool con = false;
-        con = true;
-        return con;
+        return true;
     }
 
     TaskStatus run_2(GuiManager manager)
@@ -117,9 +115,7 @@ public class GkTaskEndless : MonoBehaviour
     bool con_3()
     {
 
-        bool con = false;
-        con = true;
-        return con;
+        return true;
     }
     TaskStatus run_3(GuiManager manager)
     {
@@ -166,9 +162,7 @@ public class GkTaskEndless : MonoBehaviour
     bool con_2_1()
     {
 
-        bool con = false;
-        con = true;
-        return con;
+        return true;
     }
     TaskStatus run_2_1(GuiManager manager)
     {
@@ -212,9 +206,9 @@ public class GkTaskEndless : MonoBehaviour
     }
     TaskStatus run_6(GuiManager manager)
     {
-        GameObject guidePrefab3 = GameObject.Instantiate(manager.guiPrefabsArrays[29]);
-        Transform canvas3 = (manager.scene as FieldScene).GuideCanvas.transform;
-        UGUITool.Ins.addChild(guidePrefab3, canvas3);
+        GameObject guidePrefab = GameObject.Instantiate(manager.guiPrefabsArrays[29]);
+        Transform canvas = (manager.scene as FieldScene).GuideCanvas.transform;
+        UGUITool.Ins.addChild(guidePrefab, canvas);
 
         return TaskStatus.running;
     }
