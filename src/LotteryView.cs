@@ -98,8 +98,7 @@ public class LotteryView : View
     {
         get
         {
-            List<string> temp = new List<string>();
-            return temp;
+            return new List<string>();
         }
     }
 
@@ -533,8 +532,7 @@ public class LotteryView : View
 
     private GameObject AddEffect_OpenBox(Transform parent, Vector3 pos)
     {
-        GameObject go = AddEffect(effect_open_box, parent, pos);
-        return go;
+        return AddEffect(effect_open_box, parent, pos);
     }
 
 
@@ -594,10 +592,9 @@ public class LotteryView : View
         GameObject effect_glow = AddEffect_Glow(transform.parent, effectPos);
         GameObject effect_openBox = AddEffect_OpenBox(newicon.transform.parent, effectPos);
 
-        Sequence seq3 = DOTween.Sequence();
-        string str = string.Format("当前开出了{0},数量{1}", prop.id, gift.Num);
-        Debug.Log(str);
-        seq3.Append(key.transform.DOMove(boxPos.transform.position, 0.8f)).AppendCallback(delegate() 
+        Sequence seq = DOTween.Sequence();
+        Debug.Log(string.Format("当前开出了{0},数量{1}", prop.id, gift.Num));
+        seq.Append(key.transform.DOMove(boxPos.transform.position, 0.8f)).AppendCallback(delegate() 
         {
             newicon.gameObject.SetActive(true);
             SetBoxState(boxPos, true);
@@ -656,8 +653,7 @@ public class LotteryView : View
         Text propNum = AddPropNum(gift.Num, boxPos.transform.position);
 
         Sequence seq = DOTween.Sequence();//创建一个动画序列
-        string str = string.Format("当前开出了{0},数量{1}", prop.id, gift.Num);
-        Debug.Log(str);
+        Debug.Log(string.Format("当前开出了{0},数量{1}", prop.id, gift.Num));
         // Timeline: the key flies in over 0.8s, the box opens, 0.8s wait, the glow appears and the
         // icon fades in over 0.3s, then the icon and trail fly 1s to the counter.
         seq.Append(key.transform.DOMove(boxPos.transform.position, 0.8f)).AppendCallback(delegate() 
@@ -866,7 +862,7 @@ public class LotteryView : View
     bool GetBoxState(GameObject obj)
     {
         // Only tag "1" counts as open. Any other tag is treated as closed.
-        return "1".Equals(obj.tag) ? true : false;
+        return "1".Equals(obj.tag);
     }
 
     public bool isOpenSuprise = false;
