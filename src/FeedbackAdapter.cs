@@ -216,8 +216,7 @@ public class FeedbackAdapter : MonoBehaviour
                 return localData;
             }
             // Own messages: time and name in grey over a new line, then the text in black.
-            string temp = string.Format("<size=22><color=#6e6e6e>{0}{1}:\n</color><color=#000000>{2}</color></size>", this.sendTime, sendName, this.SendContent);
-            return temp;
+            return string.Format("<size=22><color=#6e6e6e>{0}{1}:\n</color><color=#000000>{2}</color></size>", this.sendTime, sendName, this.SendContent);
         }
     }
 
@@ -233,8 +232,7 @@ public class FeedbackAdapter : MonoBehaviour
                 return localData;
             }
             // Server messages are one purple block: time, new line, then name and text.
-            string temp = string.Format("<size=22><color=#844ee7>{0}\n{1}:{2}</color></size>", sendTime, this.sendName, this.SendContent);
-            return temp;
+            return string.Format("<size=22><color=#844ee7>{0}\n{1}:{2}</color></size>", sendTime, this.sendName, this.SendContent);
         }
     }
 

@@ -20,12 +20,12 @@ public class TaskGetContent : HttpTask
 
             // int.Parse below throws if the number prints with a decimal point or exponent.
             string newLastTime = obj["data"]["lastTime"].n.ToString();
-            string oldLaseTime = FeedBackProxy.lastTime;
+            string oldLastTime = FeedBackProxy.lastTime;
             FeedBackProxy.Ins.SetLastTime(newLastTime);
             FeedBackProxy.Ins.SetSessionClose(false);
-            if (int.Parse(oldLaseTime) != 0)
+            if (int.Parse(oldLastTime) != 0)
             {
-                if((int.Parse(oldLaseTime) - int.Parse(newLastTime)) != 0)
+                if((int.Parse(oldLastTime) - int.Parse(newLastTime)) != 0)
                 {
                     var msg_list = obj["data"]["content"].list;
                     for (int i = 0; i < msg_list.Count; i++)

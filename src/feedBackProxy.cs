@@ -74,7 +74,7 @@ public class FeedBackProxy : MonoBehaviour
     void GetSession()
     {
         int session = Util.GetInt("SessionClose");
-        sessionClose = session > 0 ? true : false;
+        sessionClose = session > 0;
     }
     void SaveLastTime()
     {
