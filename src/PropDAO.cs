@@ -43,10 +43,10 @@ public class PropDAO : SingletonTemplate<PropDAO> {
         int count = csv.GetCount();
         for (int i = 0; i < count; i++)
         {
-            List<string> userData0 = lists[i];
+            List<string> row = lists[i];
             // Rows whose first cell is missing or empty are skipped, so trailing blank lines are
             // harmless.
-            if (userData0 == null || userData0.Count == 0 || userData0[0] == null || userData0[0] == string.Empty)
+            if (row == null || row.Count == 0 || row[0] == null || row[0] == string.Empty)
             {
                 continue;
             }
@@ -226,10 +226,7 @@ public class PropDAO : SingletonTemplate<PropDAO> {
     /// </summary>
     public List<string> GetKindByGKType(StageData.GameType type)
     {
-        List<string> strs = null;
-        strs = GetKindByKey((int)type);
-
-        return strs;
+        return GetKindByKey((int)type);
     }
 
     /// <summary>
@@ -260,11 +257,9 @@ public class PropDAO : SingletonTemplate<PropDAO> {
 
     public string GetPropIdByType(PropManager.PropType type)
     {
-        string id = string.Empty;
         // Inverse of GetPropTypeById, e.g. 2001 gives "2001". A table id with leading zeros would
         // not match it.
-        id = ((int)type).ToString();
-        return id;
+        return ((int)type).ToString();
     }
 
     /// <summary>
@@ -329,8 +324,8 @@ public class PropDAO : SingletonTemplate<PropDAO> {
 
     public string GetPropNameByType(PropManager.PropType type)
     {
-        string Id = GetPropIdByType(type);
-        Prop prop = getOneProp(Id);
+        string id = GetPropIdByType(type);
+        Prop prop = getOneProp(id);
         string name = string.Empty;
         if (prop != null)
         {
@@ -353,13 +348,11 @@ public class PropDAO : SingletonTemplate<PropDAO> {
     public string GetErrorTxtByPropType(PropManager.PropType type)
     {
         // The format gets the translated prop name and the fixed number 99.
-        string txt = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("propBuyFailDes")), MyLocalization.ins.Translate(GetPropNameByType(type)), 99);
-        return txt;
+        return string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("propBuyFailDes")), MyLocalization.ins.Translate(GetPropNameByType(type)), 99);
     }
     public string GetErrorTxtByPropId(string propId)
     {
-        string txt = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("propBuyFailDes")), MyLocalization.ins.Translate(GetPropNameById(propId)), 99);
-        return txt;
+        return string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("propBuyFailDes")), MyLocalization.ins.Translate(GetPropNameById(propId)), 99);
     }
 
     /// <summary>

@@ -22,8 +22,7 @@ public class TimeRefluxProp : BaseProp
     public int GetScoreImp()
     {
         // Each use adds 200, for example four uses give 800.
-        int score = (UseNum) * 200;
-        return score;
+        return UseNum * 200;
     }
 
     public int GetUseNum()
