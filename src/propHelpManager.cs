@@ -40,10 +40,10 @@ public class propHelpManager : MonoBehaviour {
             Transform tempItem = items[i];
             Image icon = tempItem.FindChild("propIcon").GetComponent<Image>();
             Text title = tempItem.FindChild("itemTitle").GetComponent<Text>();
-            Text content = tempItem.FindChild("itemDes").GetComponent<Text>();
+            Text description = tempItem.FindChild("itemDes").GetComponent<Text>();
             icon.overrideSprite = ResTools.CreateUiSprite(tempData.iconId);
             title.text = MyLocalization.ins.Translate(tempData.name.ToString());
-            content.text = MyLocalization.ins.Translate(tempData.description.ToString());
+            description.text = MyLocalization.ins.Translate(tempData.description.ToString());
         }
     }
 }

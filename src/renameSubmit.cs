@@ -27,10 +27,10 @@ public class renameSubmit : UGuiBtnEvent {
     }
 
 
-    void OnReturnBack(bool flag)
+    void OnReturnBack(bool isTaken)
     {
         // A true value means the name is already taken.
-        if (flag)
+        if (isTaken)
         {
             nameChangeEvent.Instance.setFailTxt(MyLocalization.ins.Translate(AttributeTabel.GetString("nameExits")));
         }

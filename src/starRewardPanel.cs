@@ -27,10 +27,10 @@ public class starRewardPanel : MonoSingleton<starRewardPanel>
         {
             Prop prop = PropDAO.Instance.getOneProp(starReward.rewardId);
             string iconId = prop.iconId;
-            int num = starReward.rewardNum;
-            Debug.Log("icon:\t" + iconId + "\tnum\t:" + num);
+            int rewardNum = starReward.rewardNum;
+            Debug.Log("icon:\t" + iconId + "\tnum\t:" + rewardNum);
             iconImg.overrideSprite = ResTools.CreateUiSprite(iconId);
-            numTxt.text = num.ToString();
+            numTxt.text = rewardNum.ToString();
             title.text = string.Format(MyLocalization.ins.Translate(AttributeTabel.GetString("starReward")), starReward.starNum);
         }
 
