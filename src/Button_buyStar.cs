@@ -61,10 +61,10 @@ public class Button_buyStar : UGuiBtnEvent {
         // This assumes the unlock node sits at Grid's first child, then "middle", then
         // "unLock(Clone)".
         Transform middle = grid.transform.GetChild(0).FindChild("middle");
-        Transform ob = middle.FindChild("unLock(Clone)");
-        ob.GetComponent<Animator>().SetTrigger("isClick");
-        ob.GetComponent<Button>().interactable = true;
-        ob.gameObject.AddComponent<AutoDestory>();
+        Transform unlock = middle.FindChild("unLock(Clone)");
+        unlock.GetComponent<Animator>().SetTrigger("isClick");
+        unlock.GetComponent<Button>().interactable = true;
+        unlock.gameObject.AddComponent<AutoDestory>();
         yield return 1;
         
         

@@ -13,10 +13,10 @@ public class Button_buyTimePanel : UGuiBtnEvent {
         // While the game is paused, closing the panel only resumes "otherAudio".
         if (Field.ins.isPause == true)//暂停游戏的同时有弹出闹钟弹出节点
         {
-            GameObject ter = GameObject.Find("otherAudio");
-            if (ter != null)
+            GameObject otherAudio = GameObject.Find("otherAudio");
+            if (otherAudio != null)
             {
-                ter.GetComponent<AudioSource>().UnPause();
+                otherAudio.GetComponent<AudioSource>().UnPause();
             }
         }
         else {

@@ -961,15 +961,15 @@ public class Field : FSMOwner
         else if (data.gridType == GridType.Ice)
         {
             GameObject grid_ice = NGUITools.AddChild(myScene.fieldTopLeftPoint.parent.gameObject, gridIce);
-            Ice auto = grid_ice.AddComponent<Ice>();
-            auto.data = data;
-            auto.field = this;
-            auto.Init();
-            auto.transform.localPosition = gridManager.GridToWorld(data.row, data.col);
-            auto.data.x = auto.transform.localPosition.x;
-            auto.data.y = auto.transform.localPosition.y;
+            Ice ice = grid_ice.AddComponent<Ice>();
+            ice.data = data;
+            ice.field = this;
+            ice.Init();
+            ice.transform.localPosition = gridManager.GridToWorld(data.row, data.col);
+            ice.data.x = ice.transform.localPosition.x;
+            ice.data.y = ice.transform.localPosition.y;
             grid_ice.AddComponent<BtnSelectGrid>();
-            blockData = auto;
+            blockData = ice;
         }
         if (blockData == null)
         {
