@@ -321,20 +321,20 @@ public class PlayerConfig
     private void UpdateBagByType(PropManager.PropType propType)
     {
         // Bag updates are only queued while Field.ins exists; otherwise the change stays local.
-        if (!(Field.ins != null))
+        if (Field.ins == null)
         {
             return;
         }
-        string i = propType.ToString();
+        string propName = propType.ToString();
         // The count is looked up by the numeric id: types 1001-1008, coins, cash and energy report
         // their real count.
-        string i2 = getNumForAnyType(((int)propType).ToString()).ToString();
+        string count = getNumForAnyType(((int)propType).ToString()).ToString();
 
         System.Collections.Hashtable hashtable = new Hashtable();
         Dictionary<string, JSONObject> jsonDict = new Dictionary<string, JSONObject>();
         // The payload is a one-entry JSON object keyed by the enum name with the count as its
         // value, e.g. {"Hammer":"3"} for three hammers.
-        jsonDict.Add(i, new JSONObject(i2.ToString(), -2, false, false));
+        jsonDict.Add(propName, new JSONObject(count, -2, false, false));
         JSONObject obj = new JSONObject(jsonDict);
         hashtable.Add("jsonData", obj.ToString());
         TaskFactory.RegisterTask(TaskFactory.TaskType.UpdateBag, hashtable);
@@ -392,18 +392,18 @@ public class PlayerConfig
         // field as now; otherwise it keeps its current value.
         int tempSignCount = ObscuredPrefs.GetInt("signCount", 0);
         // With no stored sign-in date there is nothing to compare, so isSign stays false.
-        if (!(lastSignData != string.Empty))
+        if (lastSignData == string.Empty)
         {
             return;
         }
-        string[] array = lastSignData.Split(new char[1] { '/' });
+        string[] lastDate = lastSignData.Split('/');
         // This sentinel date is treated as already signed, so no sign-in is offered.
         if (currentTime == "1/1/1960")
         {
             isSign = true;
             return;
         }
-        string[] array2 = currentTime.Split(new char[1] { '/' });
+        string[] nowDate = currentTime.Split('/');
 
         Util.Log("lastTime:-------------" + lastSignData);
         Util.Log("currentTime:----------" + currentTime);
@@ -412,12 +412,12 @@ public class PlayerConfig
 
         // Assumes both dates split into at least three '/'-separated fields; a shorter string
         // throws IndexOutOfRangeException here.
-        if (array[1] != null && array2[1] != null && array[0] == array2[0])
+        if (lastDate[1] != null && nowDate[1] != null && lastDate[0] == nowDate[0])
         {
             signCount = tempSignCount;
         }
         // All three date fields equal means the player already signed in today.
-        if (array[0] == array2[0] && array[1] == array2[1] && array[2] == array2[2])
+        if (lastDate[0] == nowDate[0] && lastDate[1] == nowDate[1] && lastDate[2] == nowDate[2])
         {
             isSign = true;
         }
@@ -675,7 +675,7 @@ public class PlayerConfig
         coinNum = ObscuredPrefs.GetInt("coinNum", 3500);
         diamondNum = ObscuredPrefs.GetInt("diamondNum", 0);
         int isPresentInt = ObscuredPrefs.GetInt("isPresent", 0);
-        isPresent = ((isPresentInt != 0) ? true : false);
+        isPresent = isPresentInt != 0;
         lastLeftSecond = ObscuredPrefs.GetInt("lastLeftSecond", 0);
 
         starNum = ObscuredPrefs.GetInt("starNum", 0);
@@ -696,10 +696,10 @@ public class PlayerConfig
 
     private void ConfigInit()
     {
-        int num = ObscuredPrefs.GetInt("isAudio", 1);
-        isAudio = ((num != 0) ? true : false);
-        int num3 = ObscuredPrefs.GetInt("isMusic", 1);
-        isMusic = ((num3 != 0) ? true : false);
+        int isAudioInt = ObscuredPrefs.GetInt("isAudio", 1);
+        isAudio = isAudioInt != 0;
+        int isMusicInt = ObscuredPrefs.GetInt("isMusic", 1);
+        isMusic = isMusicInt != 0;
 
         version = ObscuredPrefs.GetString("version", "0.0");
         milliseconds = ObscuredPrefs.GetString("millisecond", "0");
@@ -1002,14 +1002,14 @@ public class PlayerConfig
     /// </summary>
     private void updateStarNum()
     {
-        int num = 0;
+        int starSum = 0;
         for (int i = 0; i < uStageInfos.Count; i++)
         {
             int lv = uStageInfos[i].lv;
-            num += lv;
+            starSum += lv;
         }
-        Debug.Log("starSum:----" + num);
-        starNum = num;
+        Debug.Log("starSum:----" + starSum);
+        starNum = starSum;
     }
 
     public void SetDiamonds()
@@ -1131,19 +1131,18 @@ public class PlayerConfig
             }
         }
         isLock = islock;
-        int num = 0;
+        int openStageNum = 0;
         if (isLock)
         {
             // Opens stages up to the next multiple of 20. Locked: curStageNo 40 gives (39/20+1)*20
             // = 40. Unlocked: 40 gives (40/20+1)*20 = 60.
-            int num2 = curStageNo - 1;
-            num = (num2 / 20 + 1) * 20;
+            openStageNum = ((curStageNo - 1) / 20 + 1) * 20;
         }
         else
         {
-            num = (curStageNo / 20 + 1) * 20;
+            openStageNum = (curStageNo / 20 + 1) * 20;
         }
-        StageManager.GetInstance().openStageNum = num;
+        StageManager.GetInstance().openStageNum = openStageNum;
         LockPanel.Ins.lockItem = curStageNo / 20;
         ObscuredPrefs.SetInt("isLock", (bool)isLock ? 1 : 0);
     }
@@ -1157,7 +1156,7 @@ public class PlayerConfig
     {
         // Writes are retried up to five times until a read-back matches; false means the value
         // could not be confirmed.
-        for (int num = 5; num > 0; num--)
+        for (int tries = 5; tries > 0; tries--)
         {
             ObscuredPrefs.SetInt("BuyStarNum", startNum);
             if (GetBuyStarNum() == startNum)
@@ -1514,12 +1513,12 @@ public class PlayerConfig
         // always matches the saved stages.
         uStageInfos.Add(stageInfo);
         ObscuredPrefs.SetString("uStageInfos", convertListToString(uStageInfos));
-        int num = 0;
+        int starSum = 0;
         for (int i = 0; i < uStageInfos.Count; i++)
         {
-            num += uStageInfos[i].lv;
+            starSum += uStageInfos[i].lv;
         }
-        SaveStar(num);
+        SaveStar(starSum);
     }
 
     private void SendStageInfoToServer(StageInfo stageInfo)
@@ -1587,7 +1586,7 @@ public class PlayerConfig
 
     public bool saveCoins()
     {
-        bool flag = false;
+        bool saved = false;
         try
         {
             if (Field.ins != null)
@@ -1603,13 +1602,13 @@ public class PlayerConfig
             // If registering the task throws, coinNum has already changed in memory but is not
             // written to prefs, and false is returned.
             ObscuredPrefs.SetInt("coinNum", coinNum);
-            flag = true;
+            saved = true;
         }
         catch (Exception)
         {
-            flag = false;
+            saved = false;
         }
-        return flag;
+        return saved;
     }
 
 
@@ -1690,7 +1689,7 @@ public class PlayerConfig
     public int updateStarReward()
     {
         int result = -1;
-        int num = -1;
+        int lastIndex = -1;
         List<StarReward> lesStarReward = StarRewardDAO.Instance.GetLesStarReward(starNum);
         if (lastStarReward == null || lastStarReward == string.Empty)
         {
@@ -1701,13 +1700,13 @@ public class PlayerConfig
             StarReward starReward = lesStarReward[i];
             if (lastStarReward.Equals(starReward.id))
             {
-                num = i;
+                lastIndex = i;
                 break;
             }
         }
-        if (num != -1)
+        if (lastIndex != -1)
         {
-            result = lesStarReward.Count - num - 1;
+            result = lesStarReward.Count - lastIndex - 1;
         }
         return result;
     }
@@ -1893,22 +1892,19 @@ public class PlayerConfig
     {
         Util.Log("convertStringToList:---" + str + "\t" + curStageNo);
         List<StageInfo> list = new List<StageInfo>();
-        string[] array = str.Split(new char[]
-        {
-            ';'
-        }, StringSplitOptions.RemoveEmptyEntries);
-        for (int i = 0; i < array.Length; i++)
+        string[] records = str.Split(';', StringSplitOptions.RemoveEmptyEntries);
+        for (int i = 0; i < records.Length; i++)
         {
             StageInfo stageInfo = new StageInfo();
-            string[] array2 = array[i].Split(',');
-            stageInfo.minStep = int.Parse(array2[0]);
-            stageInfo.maxCombo = int.Parse(array2[1]);
-            stageInfo.minTime = int.Parse(array2[2]);
-            stageInfo.isOpen = ((int.Parse(array2[3]) != 0) ? true : false);
-            stageInfo.score = int.Parse(array2[4]);
-            stageInfo.isBuy = ((int.Parse(array2[5]) != 0) ? true : false);
-            stageInfo.lv = int.Parse(array2[6]);
-            stageInfo.number = int.Parse(array2[7]);
+            string[] fields = records[i].Split(',');
+            stageInfo.minStep = int.Parse(fields[0]);
+            stageInfo.maxCombo = int.Parse(fields[1]);
+            stageInfo.minTime = int.Parse(fields[2]);
+            stageInfo.isOpen = int.Parse(fields[3]) != 0;
+            stageInfo.score = int.Parse(fields[4]);
+            stageInfo.isBuy = int.Parse(fields[5]) != 0;
+            stageInfo.lv = int.Parse(fields[6]);
+            stageInfo.number = int.Parse(fields[7]);
            
 
             list.Add(stageInfo);
