@@ -87,8 +87,7 @@ public class GkTask2
     }
     bool con_0()
     {
-        bool result = true;
-        return result;
+        return true;
     }
     TaskStatus run_0(GuiManager manager)
     {
@@ -109,9 +108,7 @@ public class GkTask2
     }
     bool con_1()
     {
-        bool result = false;
-        result = true;
-        return result;
+        return true;
     }
     TaskStatus run_1(GuiManager manager)
     {
@@ -123,9 +120,7 @@ public class GkTask2
     }
     bool con_2()
     {
-        bool result = false;
-        result = true;
-        return result;
+        return true;
     }
     TaskStatus run_2(GuiManager manager)
     {
@@ -196,8 +191,8 @@ public class GkTask2
         propDesc.text = MyLocalization.ins.Translate(AttributeTabel.GetString("scoreUpGuideTxt"));
         // Moves slot prop2 onto the guide canvas so it stays visible above the overlay. run_4
         // moves it back to the prop panel.
-        Transform scenePropPfat = Field.ins.myScene.PropPanle.transform.FindChild("prop2");
-        scenePropPfat.parent = parent;
+        Transform propSlot = Field.ins.myScene.PropPanle.transform.FindChild("prop2");
+        propSlot.parent = parent;
         manager.needNext = true;
         return TaskStatus.running;
     }
@@ -287,17 +282,15 @@ public class GkTask2
             Text propDesc = obj.transform.FindChild("propDesc").GetComponent<Text>();
             propDesc.text = MyLocalization.ins.Translate(AttributeTabel.GetString("timeFluxGuideTxt"));
             // Slot prop1 is raised in the same way and returned to the prop panel in run_6.
-            Transform scenePropPfat = Field.ins.myScene.PropPanle.transform.FindChild("prop1");
-            scenePropPfat.parent = parent;
+            Transform propSlot = Field.ins.myScene.PropPanle.transform.FindChild("prop1");
+            propSlot.parent = parent;
             manager.needNext = true;
         }
         return TaskStatus.running;
     }
     bool con_6()
     {
-        bool result = false;
-        result = true;
-        return result;
+        return true;
     }
     TaskStatus run_6(GuiManager manager)
     {
@@ -361,17 +354,15 @@ public class GkTask2
             Text propDesc = obj.transform.FindChild("propDesc").GetComponent<Text>();
             propDesc.text = MyLocalization.ins.Translate(AttributeTabel.GetString("rebackGuideTxt"));
             // Slot prop0 is raised here and returned to the prop panel by the next step.
-            Transform scenePropPfat = Field.ins.myScene.PropPanle.transform.FindChild("prop0");
-            scenePropPfat.parent = parent;
+            Transform propSlot = Field.ins.myScene.PropPanle.transform.FindChild("prop0");
+            propSlot.parent = parent;
             manager.needNext = true;
         }
         return TaskStatus.running;
     }
     bool con_8_1()
     {
-        bool result = false;
-        result = true;
-        return result;
+        return true;
     }
     TaskStatus run_8_1(GuiManager manager)
     {
@@ -388,9 +379,7 @@ public class GkTask2
     }
     bool con_8()
     {
-        bool result = false;
-        result = true;
-        return result;
+        return true;
     }
     TaskStatus run_8(GuiManager manager)
     {
@@ -438,8 +427,8 @@ public class GkTask2
         Transform parent = (manager.scene as FieldScene).GuideCanvas.transform;
         UGUITool.Ins.addChild(obj, parent);
         // Btn_GotoGk is raised above the overlay so it stays the one visible target.
-        Transform scenePropPfat = Field.ins.myScene.winPanle.transform.FindChild("Btn_GotoGk");
-        scenePropPfat.parent = parent;
+        Transform gotoGkBtn = Field.ins.myScene.winPanle.transform.FindChild("Btn_GotoGk");
+        gotoGkBtn.parent = parent;
         manager.needNext = true;
         lastGameObj = obj;
         return TaskStatus.running;

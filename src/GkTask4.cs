@@ -38,8 +38,7 @@ public class GkTask4
     }
     bool con_0()
     {
-        bool result = true;
-        return result;
+        return true;
     }
     TaskStatus run_0(GuiManager manager)
     {

@@ -50,17 +50,16 @@ public class GkTask6 : MonoBehaviour
     #region
     bool con_0()
     {
-        bool con = true;
-        return con;
+        return true;
     }
     TaskStatus run_0(GuiManager manager)
     {
 
-        Transform[] PlaceHolder = Field.ins.myScene.propPorItems;
-        for (int i = 0; i < PlaceHolder.Length; i++)
+        Transform[] propItems = Field.ins.myScene.propPorItems;
+        for (int i = 0; i < propItems.Length; i++)
         {
             GameObject prefabObj = GameObject.Instantiate(ResManager.GetInstance().Load("isMask") as GameObject);
-            UGUITool.Ins.addChild(prefabObj, PlaceHolder[i]);
+            UGUITool.Ins.addChild(prefabObj, propItems[i]);
             prefabObj.transform.localPosition = new Vector3(-4, 0, 0);
         }
 
@@ -71,8 +70,7 @@ public class GkTask6 : MonoBehaviour
     #region
     bool con_1()
     {
-        bool isPass = true;
-        return isPass;
+        return true;
     }
     TaskStatus run_1(GuiManager manager)
     {
@@ -106,9 +104,9 @@ public class GkTask6 : MonoBehaviour
     }
     TaskStatus run_2(GuiManager manager)
     {
-        GameObject guidePrefab2 = GameObject.Instantiate(manager.guiPrefabsArrays[14]);
-        Transform canvas2 = (manager.scene as FieldScene).GuideCanvas.transform;
-        UGUITool.Ins.addChild(guidePrefab2, canvas2);
+        GameObject guidePrefab = GameObject.Instantiate(manager.guiPrefabsArrays[14]);
+        Transform canvas = (manager.scene as FieldScene).GuideCanvas.transform;
+        UGUITool.Ins.addChild(guidePrefab, canvas);
         return TaskStatus.running;
     }
     #endregion
@@ -147,9 +145,9 @@ public class GkTask6 : MonoBehaviour
     }
     TaskStatus run_3(GuiManager manager)
     {
-        GameObject guidePrefab3 = GameObject.Instantiate(manager.guiPrefabsArrays[15]);
-        Transform canvas3 = (manager.scene as FieldScene).GuideCanvas.transform;
-        UGUITool.Ins.addChild(guidePrefab3, canvas3);
+        GameObject guidePrefab = GameObject.Instantiate(manager.guiPrefabsArrays[15]);
+        Transform canvas = (manager.scene as FieldScene).GuideCanvas.transform;
+        UGUITool.Ins.addChild(guidePrefab, canvas);
 
         // Found by name, and each lock is skipped if its object is missing.
         GameObject resetBtn = GameObject.Find("Reset");
