@@ -33,9 +33,9 @@ public class ActivityGotRewardPanle : MonoBehaviour {
         BtnGetRewardAndClose script = transform.FindChild("BtnGotReward").GetComponent<BtnGetRewardAndClose>();
         if (script == null)
         {
-            BtnSubmitBuyGift script2 = transform.FindChild("BtnGotReward").GetComponent<BtnSubmitBuyGift>();
-            script2.panel = this.gameObject;
-            script2.pack = curPackage;
+            BtnSubmitBuyGift submitScript = transform.FindChild("BtnGotReward").GetComponent<BtnSubmitBuyGift>();
+            submitScript.panel = this.gameObject;
+            submitScript.pack = curPackage;
         }
         else
         {

@@ -9,10 +9,10 @@ public class Button_alarmPanel : UGuiBtnEvent {
         // exists.
         Field.ins.myScene.SetBuyTimePanle(true);
         Field.ins.myScene.pauseGame();
-        GameObject ter = GameObject.Find("otherAudio");
-        if (ter != null)
+        GameObject otherAudio = GameObject.Find("otherAudio");
+        if (otherAudio != null)
         {
-            ter.GetComponent<AudioSource>().Pause();
+            otherAudio.GetComponent<AudioSource>().Pause();
         }
     }
 }

@@ -68,12 +68,12 @@ public class FieldOver : FSMState<Field>
         {
             string proId = proIds[i];
             PropManager.PropType propType = (PropManager.PropType)(int.Parse(proId));
-            int num = Field.ins.myScene.GetConsumePropNum(propType);
-            if (num > 0)
+            int consumeNum = Field.ins.myScene.GetConsumePropNum(propType);
+            if (consumeNum > 0)
             {
                 Hashtable args = new Hashtable();
                 args.Add("prop_name", propType.ToString());
-                args.Add("prop_num", num.ToString());
+                args.Add("prop_num", consumeNum.ToString());
                 args.Add("prop_price", (SingletonTemplate<PropDAO>.Instance.GetDiamonPriceByType(propType)));
                 args.Add("stage_id", Field.ins.fieldStageData.GetStageNo().ToString());
                 TaskFactory.RegisterTask(TaskFactory.TaskType.PropUse,args);

@@ -15,7 +15,7 @@ public class InfiniteEnergyWidget : MonoBehaviour {
     void Start() {
         img = GetComponent<Image>();
         if (Field.ins != null && Field.ins.myScene.isRun) {
-            if ((int)Field.ins.fieldStageData.GetGameType() == 0) {//非僵尸模式
+            if (Field.ins.fieldStageData.GetGameType() == StageData.GameType.normal) {//非僵尸模式
                 /** 无尽券有效 */
                 MaskShow();
                 // Refreshes once a second instead of every frame.

@@ -32,7 +32,7 @@ public class ShareTools {
 		shareSuccessContents = new ArrayList();
 		// One localized string holds all success texts separated by '|', e.g. "A|B" gives two
 		// entries. Each piece may use {0} for the stage number.
-		string[] contents = MyLocalization.ins.Translate(AttributeTabel.GetString("shareSuccessStr")).Split(new char[]{'|'});
+		string[] contents = MyLocalization.ins.Translate(AttributeTabel.GetString("shareSuccessStr")).Split('|');
 		for (int i = 0; i < contents.Length; i++) {
 			shareSuccessContents.Add(contents[i]);
 		}

@@ -30,12 +30,12 @@ public class StarRewardDAO : SingletonTemplate<StarRewardDAO> {
         // Columns: id, star threshold, type, reward id, reward amount.
         for (int i = 0; i < lists.Count; i++)
         {
-            List<string> userData0 = lists[i];
-            string id = userData0[0].Trim();
-            int starNum = int.Parse(userData0[1].Trim());
-            int type = int.Parse(userData0[2].Trim());
-            string rewardId = userData0[3].Trim();
-            int rewardNum = int.Parse(userData0[4].Trim());
+            List<string> row = lists[i];
+            string id = row[0].Trim();
+            int starNum = int.Parse(row[1].Trim());
+            int type = int.Parse(row[2].Trim());
+            string rewardId = row[3].Trim();
+            int rewardNum = int.Parse(row[4].Trim());
 
             StarReward reward = new StarReward(id, starNum, type, rewardId, rewardNum);
             rewards.Add(reward);

@@ -48,7 +48,7 @@ public class nameChangeEvent : MonoSingleton<nameChangeEvent>
     /// <param name="inputTxt"></param>
     /// <returns></returns>
     private int isLessOrUpper(string inputTxt) {
-        int flag = 0;
+        int result = 0;
         string hanzi = Regex.Replace(inputTxt, @"[一-龥]", string.Empty);
         int all = inputTxt.Length;
         int other = hanzi.Length;
@@ -57,13 +57,13 @@ public class nameChangeEvent : MonoSingleton<nameChangeEvent>
         int leng = 2 * all - other;
         if (leng < 2)
         {
-            flag = -1;
+            result = -1;
         }
         else if (leng > 14)
         {
-            flag = 1;
+            result = 1;
         }
-        return flag;
+        return result;
     }
 
     private void LockInput(InputField input)
@@ -78,7 +78,7 @@ public class nameChangeEvent : MonoSingleton<nameChangeEvent>
         Regex regex = new Regex(@"^[一-龥A-Za-z0-9]+$");
         // Checks run in order: empty, symbols, length, then diamonds. The first failure sets the
         // message.
-        int flag = isLessOrUpper(input.text.Trim());
+        int lengthCheck = isLessOrUpper(input.text.Trim());
         if (input.text.Trim().Length == 0) {
             setFailTxt(MyLocalization.ins.Translate(AttributeTabel.GetString("notEmptyName")));
             return;
@@ -88,12 +88,12 @@ public class nameChangeEvent : MonoSingleton<nameChangeEvent>
             return;
         }
 
-        if (flag == -1) {
+        if (lengthCheck == -1) {
             setFailTxt(MyLocalization.ins.Translate(AttributeTabel.GetString("tooShortName")));
             return;
         }
         
-        if (flag == 1) {
+        if (lengthCheck == 1) {
             setFailTxt(MyLocalization.ins.Translate(AttributeTabel.GetString("tooLongName")));
             return;
         }
@@ -114,7 +114,7 @@ public class nameChangeEvent : MonoSingleton<nameChangeEvent>
     {
         bool isOk = false;
         Regex regex = new Regex(@"^[一-龥A-Za-z0-9]+$");
-        int flag = isLessOrUpper(inputTxt);
+        int lengthCheck = isLessOrUpper(inputTxt);
         int cur = PlayerConfig.GetInstance().diamondNum;
         if (inputTxt.Length == 0)
         {
@@ -124,7 +124,7 @@ public class nameChangeEvent : MonoSingleton<nameChangeEvent>
         {
             isOk=false;
         }
-        else if (flag !=0)
+        else if (lengthCheck !=0)
         {
             isOk =false;
         }

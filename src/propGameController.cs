@@ -86,8 +86,8 @@ public class propGameController : MonoSingleton<propGameController>
             for (int i = 0; i < propNums.Length; i++)
             {
                 Text tempText = propNums[i];
-                int num = playerConfig.getNumForAnyType(propIds[i]);
-                tempText.text = num.ToString();
+                int propCount = playerConfig.getNumForAnyType(propIds[i]);
+                tempText.text = propCount.ToString();
             }
         }
         catch (System.Exception e)

@@ -80,8 +80,8 @@ public class propPurpseInGoal : MonoSingleton<propPurpseInGoal>
             icon.overrideSprite = ResTools.CreateUiSprite(prop.iconId);
             Transform isSelect = item.FindChild("isSelect");
             isSelect.gameObject.SetActive(false);
-            Text coint = item.FindChild("coinPanel/propPrice").GetComponent<Text>();
-            coint.text = prop.coinPrice.ToString();
+            Text priceText = item.FindChild("coinPanel/propPrice").GetComponent<Text>();
+            priceText.text = prop.coinPrice.ToString();
             Transform isMore = item.FindChild("isMore");
             isMore.gameObject.SetActive(false); 
         }
@@ -142,11 +142,11 @@ public class propPurpseInGoal : MonoSingleton<propPurpseInGoal>
         {
             if ('1'.Equals(curSelectFlag[i]))
             {
-                int notasum = PropDAO.Instance.GetCoinPriceById(props[i]);
+                int coinPrice = PropDAO.Instance.GetCoinPriceById(props[i]);
                 // A price of -1 marks no coin price and adds nothing to the total.
-                if (notasum != -1)
+                if (coinPrice != -1)
                 {
-                    totalCost += notasum;
+                    totalCost += coinPrice;
                 }
 
                 addProps.Add(props[i]);
@@ -184,8 +184,8 @@ public class propPurpseInGoal : MonoSingleton<propPurpseInGoal>
                         // If the prop cannot be added, its slot is cleared and its price refunded.
                         curSelectFlag = curSelectFlag.Remove(propIndex, 1);
                         curSelectFlag = curSelectFlag.Insert(propIndex, "0");
-                        int notasum = PropDAO.Instance.GetCoinPriceById(addProps[i]);
-                        playerConfig.addCoins(notasum);
+                        int coinPrice = PropDAO.Instance.GetCoinPriceById(addProps[i]);
+                        playerConfig.addCoins(coinPrice);
                         Toast.ShowToast(PropDAO.Instance.GetErrorTxtByPropId(addProps[i]));
                     }
                 }
