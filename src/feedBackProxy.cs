@@ -20,19 +20,19 @@ public class FeedBackProxy : MonoBehaviour
     private float time = 0f;
     private float cooldown = 3.0f;
 
-    public void SetLastTime(string Time)
+    public void SetLastTime(string newTime)
     {
-        Util.Log("Time:" + Time);
+        Util.Log("Time:" + newTime);
         // Any change of at least 1 against the stored time fetches the conversation before the
         // stored time is updated.
-        CheckSessionNews(int.Parse(Time));
-        if (!lastTime.Equals(Time))
+        CheckSessionNews(int.Parse(newTime));
+        if (!lastTime.Equals(newTime))
         {
-            lastTime = Time;
+            lastTime = newTime;
             isNews = true;
             // A time of 0 from the server closes the session; SetSessionClose then calls back here
             // with "0", which no longer differs, so the calls stop.
-            if (int.Parse(Time) == 0)
+            if (int.Parse(newTime) == 0)
             {
                 SetSessionClose(true);
             }
@@ -41,9 +41,9 @@ public class FeedBackProxy : MonoBehaviour
         SaveLastTime();
     }
 
-    public void CheckSessionNews(int Time) {
+    public void CheckSessionNews(int newTime) {
         int last = int.Parse(lastTime);
-        if (Mathf.Abs(Time - last) >= 1) {
+        if (Mathf.Abs(newTime - last) >= 1) {
             
             HttpServers.RegisterTask(new TaskGetContent());
         }
