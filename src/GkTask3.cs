@@ -16,22 +16,22 @@ public class GkTask3
     {
         ArrayList tasks = new ArrayList();
         GuideTask task0 = new GuideTask(0);//屏蔽所有道具
-        task0.condition = new GuideTask.Condition(con_0);
-        task0.run = new GuideTask.Run(run_0);
+        task0.condition = con_0;
+        task0.run = run_0;
 
         GuideTask task1 = new GuideTask(0);
-        task1.condition = new GuideTask.Condition(con_1);
-        task1.run = new GuideTask.Run(run_1);
+        task1.condition = con_1;
+        task1.run = run_1;
         GuideTask task2 = new GuideTask(0);
-        task2.condition = new GuideTask.Condition(con_2);
-        task2.run = new GuideTask.Run(run_2);
+        task2.condition = con_2;
+        task2.run = run_2;
 
         GuideTask task3 = new GuideTask(0);
-        task3.condition = new GuideTask.Condition(con_3);
-        task3.run = new GuideTask.Run(run_3);
+        task3.condition = con_3;
+        task3.run = run_3;
         GuideTask task4 = new GuideTask(0);
-        task4.condition = new GuideTask.Condition(con_4);
-        task4.run = new GuideTask.Run(run_4);
+        task4.condition = con_4;
+        task4.run = run_4;
         tasks.Add(task0);
         tasks.Add(task1);
         tasks.Add(task2);
