@@ -251,7 +251,7 @@ public class Idle : FSMState<Grid>
         Owner.PlayerAnim("idle");
         base.OnEnter();
         // Only arriving from MoveDes tells the field that the move has finished.
-        if (Owner.fsm.GetPreviousStageName() != null && Owner.fsm.GetPreviousStageName() == GridState.MoveDes.ToString())
+        if (Owner.fsm.GetPreviousStateName() != null && Owner.fsm.GetPreviousStateName() == GridState.MoveDes.ToString())
         {
             Owner.field.fsm.HandleMessage(new FSMMessage(Owner, MSGType.FieldMoveOver));
         }

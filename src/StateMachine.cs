@@ -49,7 +49,7 @@ public class StateMachine<T>
     /// <summary>
     /// The name of the state left last, or null before the first change of state.
     /// </summary>
-    public string GetPreviousStageName()
+    public string GetPreviousStateName()
     {
         return m_PreviousStateName;
     }
