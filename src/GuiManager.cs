@@ -195,7 +195,7 @@ public class GuiManager : MonoBehaviour
             }
             catch (Exception e)
             {
-                global::UnityEngine.Debug.LogWarning(e.ToString());
+                Debug.LogWarning(e.ToString());
                 isRun = false;
             }
 
