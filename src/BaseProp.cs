@@ -152,6 +152,15 @@ public abstract class BaseProp
         return true;
     }
 
+    /// <summary>
+    /// The name an effect object is given and looked up by: its path with no '/', which Find would
+    /// read as a path.
+    /// </summary>
+    protected static string EffectObjectName(string effectName)
+    {
+        return effectName.Replace("/", "_");
+    }
+
     public void IconFly(string name)
     {
         // The icon is cloned so the original button stays in place while the copy flies and fades.

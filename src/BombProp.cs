@@ -59,9 +59,8 @@ public class BombProp : TimeRefluxProp
             // z of 80 places the effect in front of the grid in depth.
             pos.z = 80.0f;
             GameObject effect = grid.GenerateEffect(pos, effectName);
-            // Renamed, with no '/' that Find would read as a path, so that Use can detect by name when
-            // the effect object has destroyed itself.
-            effect.name = effectName.Replace("/", "_");
+            // Renamed so that Use can detect by name when the effect object has destroyed itself.
+            effect.name = EffectObjectName(effectName);
 
 
         }
@@ -83,7 +82,7 @@ public class BombProp : TimeRefluxProp
         {
             // The cells are cleared only after the effect object disappears, so the blast visual
             // plays out first.
-            if (GameObject.Find(effectName.Replace("/", "_")))
+            if (GameObject.Find(EffectObjectName(effectName)))
             {
                 //这里播放特效
             }

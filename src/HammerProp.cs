@@ -59,7 +59,7 @@ public class HammerProp : BaseProp
                 effect.transform.parent = grid.transform.parent;
                 effect.transform.localScale = Vector3.one;
                 effect.transform.localPosition = grid.transform.localPosition;
-                effect.name = effectName.Replace("/", "_");
+                effect.name = EffectObjectName(effectName);
 
                 CurState = PropUseState.useIn;
 
@@ -86,7 +86,7 @@ public class HammerProp : BaseProp
         if (CurState == PropUseState.useIn)
         {
             // While the named effect still exists, the cell is not yet removed.
-            if (GameObject.Find(effectName.Replace("/", "_")))
+            if (GameObject.Find(EffectObjectName(effectName)))
             {
                 //这里播放特效
             }

@@ -63,7 +63,7 @@ public class TimeRefluxProp : BaseProp
                 Vector3 pos = grid.gameObject.transform.TransformPoint(Vector3.zero);
                 pos.z = 80.0f;
                 GameObject effect = grid.GenerateEffect(pos, effectName);
-                effect.name = effectName.Replace("/", "_");
+                effect.name = EffectObjectName(effectName);
                 CurState = PropUseState.useIn;
                 //数量减一
                 PlayerConfig.GetInstance().consumeProp(PropType);
@@ -85,7 +85,7 @@ public class TimeRefluxProp : BaseProp
 
             // Clearing waits until the effect object named effectName no longer exists in the
             // scene.
-            if (GameObject.Find(effectName.Replace("/", "_")))
+            if (GameObject.Find(EffectObjectName(effectName)))
             {
                 //这里播放特效
             }
