@@ -425,8 +425,8 @@ public class Grid : FSMOwner
         clone.transform.localPosition =this.transform.localPosition;
         clone.transform.localScale = this.transform.localScale;
         clone.GetComponent<Grid>().data = data;
-        if (clone.GetComponent<Grid>() is Ice)
-            ((Ice)clone.GetComponent<Grid>()).Init();
+        if (clone.GetComponent<Grid>() is Ice ice)
+            ice.Init();
         else
             clone.GetComponent<Grid>().Init();
         return clone;
